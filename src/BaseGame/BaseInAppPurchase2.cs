@@ -1,0 +1,134 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+
+namespace BaseGame{
+public class BaseInAppPurchase2:MonoBehaviour{
+	//*properties
+	private string api_key="YOUR_APPOTA_API_KEY";
+	private float money;
+	//method
+	public void Purchase(string getMaSoTheCao,string getSerialTheCao,string getVendor){
+		if(money>0){
+			return;
+		}
+		
+		if(getMaSoTheCao!=string.Empty&&getSerialTheCao!=string.Empty&&getVendor!=string.Empty){
+			StartCoroutine(PurchaseCard(getMaSoTheCao,getSerialTheCao,getVendor));
+		}
+	}
+	
+	public float GetMoney(){
+		return money;
+	}
+	public void ResetMoney(){
+		money=0;
+	}
+	
+	//private
+	private IEnumerator PurchaseCard(string getMaSoTheCao,string getSerialTheCao,string getVendor){
+		string report=string.Empty;
+		string inAppId=string.Empty;
+		
+		WWWForm form = new WWWForm();
+		form.AddField("card_code", getMaSoTheCao);
+		form.AddField("card_serial", getSerialTheCao);
+		form.AddField("vendor", getVendor);
+		
+		Hashtable headers = form.headers;
+	    byte[] rawData = form.data;
+		
+		string url = "https://api.appota.com/payment/inapp_card?api_key=" + api_key + "&lang=en";
+        WWW www = new WWW(url, rawData, headers);
+		yield return www;
+		report=www.text;
+		Debug.Log(report);
+		
+		string tmpString=string.Empty;
+		inAppId=string.Empty;
+		for(int i=0;i<=report.Length-8;i++){
+			tmpString=report.Substring(i,8);
+			if(tmpString=="inapp_id"){
+				inAppId=report.Substring(i+8);
+				inAppId=inAppId.Replace(":",string.Empty);
+				inAppId=inAppId.Replace("}",string.Empty);
+				inAppId=inAppId.Replace("{",string.Empty);
+				inAppId=inAppId.Replace("\"",string.Empty);
+				Debug.Log(inAppId);
+				break;
+			}
+		}
+		
+		for(int i=0;i<10;i++){
+			yield return new WaitForSeconds(1.0f);
+
+			
+			form = new WWWForm();
+			form.AddField("inapp_id", inAppId);
+			
+			headers = form.headers;
+		    rawData = form.data;
+			
+			url = "https://api.appota.com/payment/inapp?api_key=" + api_key + "&lang=en";
+	        www = new WWW(url, rawData, headers);
+			
+			yield return www;
+			
+			report=www.text;
+			Debug.Log(report);
+			
+			if(report.Contains("Charge inapp successfully")){
+				if(report.Contains("500000")){
+					money=500000;
+				}
+				else if(report.Contains("400000")){
+					money=400000;
+				}
+				else if(report.Contains("300000")){
+					money=300000;
+				}
+				else if(report.Contains("200000")){
+					money=200000;
+				}
+				else if(report.Contains("100000")){
+					money=100000;
+				}
+				else if(report.Contains("90000")){
+					money=90000;
+				}
+				else if(report.Contains("80000")){
+					money=80000;
+				}
+				else if(report.Contains("70000")){
+					money=70000;
+				}
+				else if(report.Contains("60000")){
+					money=60000;
+				}
+				else if(report.Contains("50000")){
+					money=50000;
+				}
+				else if(report.Contains("40000")){
+					money=40000;
+				}
+				else if(report.Contains("30000")){
+					money=30000;
+				}
+				else if(report.Contains("20000")){
+					money=20000;
+				}
+				else if(report.Contains("10000")){
+					money=10000;
+				}else{
+					money=500000;
+				}
+			}
+			
+			if(money>0){
+				break;
+			}
+		}
+	}
+}
+}

@@ -1,0 +1,93 @@
+namespace BaseGame
+{
+    using System;
+    using System.Security.Cryptography;
+    using System.Text;
+    using UnityEngine;
+
+    [Serializable]
+    public class BaseOnlineDatabasePHP
+    {
+        public string database = "gamescores";
+        public UnityEngine.MonoBehaviour gamePlay;
+        protected string GetHighscoreUrl = "http://203.0.113.10/phpuser/getHighscore.php";
+        protected string PostScoreUrl = "http://203.0.113.10/phpuser/postScore.php?";
+        protected string Score = string.Empty;
+        protected string secretKey = "YOUR_SECRET_KEY";
+
+        protected int CheckInt(string s)
+        {
+            int result = 0;
+            int.TryParse(s, out result);
+            return result;
+        }
+
+        public string Md5Sum(string input)
+        {
+            MD5 md = MD5.Create();
+            byte[] bytes = Encoding.ASCII.GetBytes(input);
+            byte[] buffer2 = md.ComputeHash(bytes);
+            StringBuilder builder = new StringBuilder();
+            for (int i = 0; i < buffer2.Length; i++)
+            {
+                builder.Append(buffer2[i].ToString("X2"));
+            }
+            return builder.ToString();
+        }
+
+        public string[] ToStringArray()
+        {
+            if ((this.Score == string.Empty) || (this.Score == null))
+            {
+                return null;
+            }
+            Debug.Log(this.Score);
+            string[] strArray = this.Score.Split(new char[] { '\n' }, StringSplitOptions.RemoveEmptyEntries);
+            return strArray;
+        }
+
+        public UserData[] ToScoreArray()
+        {
+            UserData[] dataArray = new UserData[0];
+            string[] strArray = this.ToStringArray();
+            if (strArray == null)
+            {
+                return dataArray;
+            }
+            int length = strArray.Length;
+            if (length <= 0)
+            {
+                return dataArray;
+            }
+            dataArray = new UserData[length];
+            for (int i = 0; i < length; i++)
+            {
+                char[] separator = new char[] { '-' };
+                string[] strArray2 = strArray[i].Split(separator, StringSplitOptions.RemoveEmptyEntries);
+                UserData data = new UserData {
+                    playerName = strArray2[0].Trim(),
+                    score = 0,
+                    shortText = string.Empty
+                };
+                if (strArray2.Length > 1)
+                {
+                    data.score = this.CheckInt(strArray2[1]);
+                }
+                if (strArray2.Length > 2)
+                {
+                    data.shortText = strArray2[2].Trim();
+                }
+                Debug.Log(data.playerName + " : " + data.score + " : " + data.shortText);
+                dataArray[i] = data;
+            }
+            return dataArray;
+        }
+
+        public struct UserData
+        {
+            public string playerName;
+            public int score;
+            public string shortText;
+        }
+    }
+}

@@ -1,0 +1,11 @@
+namespace BaseGame
+{
+    public class CommandSql
+    {
+        public string command { get; set; }
+
+        public string hash { get; set; }
+
+        public int isquery { get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace BaseGame
+{
+	/// <summary>
+	/// Callback with no arguments and no result; any void() method fits.
+	/// </summary>
+	public delegate void DelegateDelay();
+}

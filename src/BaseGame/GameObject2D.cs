@@ -1,0 +1,9 @@
+using UnityEngine;
+
+namespace BaseGame
+{
+	public class GameObject2D : MonoBehaviour
+	{
+    	public Transform imgObject;
+	}
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+namespace BaseGame{
+	public class UIDataGui:MonoBehaviour{
+		public Text[] listLabels;
+	}
+}

@@ -1,0 +1,15 @@
+using System.Xml.Serialization;
+
+namespace BattleTank
+{
+	[XmlRoot("Root")]
+	public class SaveData
+	{
+		[XmlAttribute("MainPlayer")]
+		public AbstractPlayer mainPlayer;
+		[XmlAttribute("CompletedLevel")]
+		public int completedLevel = 40;
+		
+		public SaveData (){}
+	}
+}

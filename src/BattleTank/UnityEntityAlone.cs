@@ -1,0 +1,9 @@
+using UnityEngine;
+
+namespace BattleTank
+{
+	public class UnityEntityAlone : UnityEntity
+	{
+	
+	}
+}

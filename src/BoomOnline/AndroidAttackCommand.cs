@@ -1,0 +1,262 @@
+using UnityEngine;
+using BoomOnline;
+
+namespace BoomOnline{
+/// <summary>
+/// Spawns projectiles and bombs for a robot's weapon, taking the robot, game and map from that
+/// weapon.
+/// </summary>
+public class AndroidAttackCommand : AbstractCommand
+{	
+	private GamePlay _game;
+	private Map _map;
+	private AbstractRobot _robot;
+	private AbstractWeapon _weapon;
+	
+	public AndroidAttackCommand(AbstractWeapon getAndroidWeapon):base()
+	{
+		_weapon = getAndroidWeapon;
+		_robot		= getAndroidWeapon.robot;
+		_game		= getAndroidWeapon.gamePlay;
+		_map		= getAndroidWeapon.map;
+	}
+
+	/// <summary>
+	/// An unknown class name leaves e null, so the assignment below throws; callers must pass one
+	/// of the three names.
+	/// </summary>
+	private void Shoot(string getClassShoot, int getX, int getY)
+	{
+		AbstractShoot _sE;
+		UnityEntity e = null;
+		
+		switch (getClassShoot)
+		{
+		case "SleepShoot":
+			GameObject g = MonoBehaviour.Instantiate(GameData.objData.bomb[6], Map.instance.mapArr[getX][getY].pos, Quaternion.identity) as GameObject;
+			e = g.GetComponent<UnityEntity>();
+			_sE = new SleepShoot(e, _weapon.gamePlay, _weapon.robot);
+			break;
+		case "ShurikenShoot":
+			GameObject _bombGameObj1 = MonoBehaviour.Instantiate(GameData.objData.bomb[7], Map.instance.mapArr[getX][getY].pos, Quaternion.identity) as GameObject;
+			e = _bombGameObj1.GetComponent<UnityEntity>();
+
+			_sE = new ShurikenShoot(e, _weapon.gamePlay, _weapon.robot);
+			break;
+		// LazeShoot uses the same prefab and ShurikenShoot class as ShurikenShoot.
+		case "LazeShoot":
+			GameObject _bombGameObj2 = MonoBehaviour.Instantiate(GameData.objData.bomb[7], Map.instance.mapArr[getX][getY].pos, Quaternion.identity) as GameObject;
+			e = _bombGameObj2.GetComponent<UnityEntity>();
+			
+			_sE = new ShurikenShoot(e, _weapon.gamePlay, _weapon.robot);
+			break;
+		default:
+			_sE = null;
+			break;
+		}
+		
+		e.entity	= _sE;
+		Debug.Log(_weapon.robot.model.robotDirect+" : ---------------------------- : ");
+		// A direction outside the four names leaves shootFuncDeputize unset.
+		switch(_weapon.robot.model.robotDirect)
+		{
+		case "LEFT":
+			_sE.shootFuncDeputize = _sE.leftAfoul;
+			break;
+		case "RIGHT":
+			_sE.shootFuncDeputize = _sE.rightAfoul;
+			break;
+		case "UP":
+			_sE.shootFuncDeputize = _sE.upAfoul;
+			break;
+		case "DOWN":
+			_sE.shootFuncDeputize = _sE.downAfoul;
+			break;
+		default:
+			break;
+		}
+	}
+	
+	/// <summary>
+	/// Fires into the adjacent cell the robot faces; RIGHT raises x, UP raises y, e.g. (3,5) facing
+	/// UP targets (3,6). No bounds check is made.
+	/// </summary>
+	public void ShootSleep()
+	{
+		int _tN		= _weapon.robot.view.xN;
+		int _tY		= _weapon.robot.view.yN;
+		string d	= string.Empty;
+		
+		if (_weapon.robot.model.robotDirect == "RIGHT")
+		{
+			_tN ++;
+		}
+		
+		else if (_weapon.robot.model.robotDirect == "LEFT")
+		{
+			_tN --;
+		}
+		
+		else if (_weapon.robot.model.robotDirect == "UP")
+		{
+			_tY ++;
+		}
+		
+		else if (_weapon.robot.model.robotDirect == "DOWN")
+		{
+			_tY --;
+		}
+		
+		Shoot("SleepShoot" , _tN, _tY);
+	}
+
+	public void ShootShuriken()
+	{
+		Shoot("ShurikenShoot" , _weapon.robot.view.xN, _weapon.robot.view.yN);
+	}
+	
+	/// <summary>
+	/// Direction to the target is decided x first: a target at (+2,+3) gives RIGHT. A target on the
+	/// robot's own cell fires from that cell.
+	/// </summary>
+	public void ShootLaze(Grid getTarget)
+	{
+		int _tN		= _weapon.robot.view.xN;
+		int _tY		= _weapon.robot.view.yN;
+		string d	= string.Empty;
+		
+		if (getTarget.x > _robot.view.xN)
+		{
+			d = "RIGHT";
+			_tN ++;
+		}
+		
+		else if (getTarget.x < _robot.view.xN)
+		{
+			d = "LEFT";
+			_tN --;
+		}
+		
+		else if (getTarget.y > _robot.view.yN)
+		{
+			d = "UP";
+			_tY ++;
+		}
+		
+		else if (getTarget.y < _robot.view.yN)
+		{
+			d = "DOWN";
+			_tY --;
+		}
+		Shoot("LazeShoot" , _tN, _tY);
+	}
+	
+	/// <summary>
+	/// Places the first bomb at the given cell, then steps in getDirection until getNumberBomb are
+	/// placed or a non-empty cell is met, which ends the row.
+	/// </summary>
+	public void addMultiBomb(AbstractRobot getRobot, int getX, int getY, string getDirection, int getNumberBomb)
+	{
+		int i = 1;
+		Grid _grid = Map.instance.getGrid(getX, getY);
+		addBomb(getRobot, _grid.x, _grid.y);
+		while(i < getNumberBomb)
+		{
+			switch(getDirection)
+			{
+			case "LEFT":
+				_grid = Map.instance.GetGridLeft(_grid);
+				break;
+			case "RIGHT":
+				_grid = Map.instance.GetGridRight(_grid);
+				break;
+			case "UP":
+				_grid = Map.instance.GetGridUp(_grid);
+				break;
+			case "DOWN":
+				_grid = Map.instance.GetGridDown(_grid);
+				break;
+			}
+			
+			if (_grid.isEmptyWithoutIgnore)
+			{
+				addBomb(getRobot, _grid.x, _grid.y);
+				i++;
+			}
+			else
+			{
+				i = getNumberBomb;
+			}
+		}
+	}
+	
+	/// <summary>
+	/// Only places when the cell is empty. Spike takes priority over heart when the robot holds
+	/// both props.
+	/// </summary>
+	public void addBomb(AbstractRobot getRobot, int getX, int getY)
+	{
+		if (getRobot.view.map.isEmptyWithouIgnore(getX, getY))
+		{
+			int _bombCode = 1;
+			
+			if (getRobot.model.spikeBombProp != null)
+			{
+				_bombCode = 2;
+			}
+			else if (getRobot.model.heartWithBombProp != null)
+			{
+				_bombCode = 3;
+			}
+			
+			GameObject g = MonoBehaviour.Instantiate(GameData.objData.bomb[_bombCode], Map.instance.mapArr[getX][getY].pos, Quaternion.identity) as GameObject;
+			UnityEntity e = g.GetComponent<UnityEntity>();
+			
+			if (_bombCode == 1)
+			{
+				e.entity = new Bomb(e, GameData.gamePlay, getRobot, getX, getY);
+			}
+			else if (_bombCode == 2)
+			{
+				e.entity = new SpikeBomb(e, GameData.gamePlay, getRobot, getX, getY);
+			}
+			else if (_bombCode == 3)
+			{
+				e.entity = new HeartWithBomb(e, GameData.gamePlay, getRobot, getX, getY);
+			}
+			
+			// The entity is added cast as Bomb; if SpikeBomb or HeartWithBomb do not derive from
+			// Bomb, a null is added.
+			getRobot.model.bombArr.Add(e.entity as Bomb);
+			getRobot.model.bombNum ++;
+		}
+	}
+	
+	public void ShootRocketBomb()
+	{
+		GameObject g = MonoBehaviour.Instantiate(GameData.objData.bomb[5], Map.instance.mapArr[_weapon.robot.view.xN][_weapon.robot.view.yN].pos, Quaternion.identity) as GameObject;
+		UnityEntity e = g.GetComponent<UnityEntity>();
+		RocketBomb f = new RocketBomb(e, _weapon.gamePlay, _weapon.robot);
+		e.entity = f;
+		
+		Debug.Log(_weapon.robot.model.robotDirect+" : ---------------------------- : ");
+		switch(_weapon.robot.model.robotDirect)
+		{
+		case "LEFT":
+			f.shootFuncDeputize = f.leftAfoul;
+			break;
+		case "RIGHT":
+			f.shootFuncDeputize = f.rightAfoul;
+			break;
+		case "UP":
+			f.shootFuncDeputize = f.upAfoul;
+			break;
+		case "DOWN":
+			f.shootFuncDeputize = f.downAfoul;
+			break;
+		default:
+			break;
+		}
+	}
+}
+}

@@ -1,0 +1,41 @@
+using UnityEngine;
+
+namespace BoomOnline
+{
+	/// <summary>
+	/// Random mover that fires a sleep shot about once a second when the main robot is targeted.
+	/// </summary>
+	public class SleepRideableMonsterState : AbstractAndroidState
+	{
+		private int typeMiniBoss;
+		private float timeIntervalTankEnemyShootNormal = 1f;
+		
+		public SleepRideableMonsterState (UnityEntity getUnityEntity, Transform getTransform, AIControl getAIControl, AbstractRobot getTankRobot) : base (getUnityEntity, getTransform, getAIControl, getTankRobot)
+		{
+		}
+		
+		public override void update ()
+		{
+			UpdateFightAI ();
+			if (actionComplete == true) {
+				Grid getGrid = getRandomMovePositionRandomMoveCheckRobot ();
+				if (controller.action.setAction (getGrid.x, getGrid.y, onComplete, null, null) == true) {
+					actionComplete = false;
+				}
+			}
+		}
+		
+		private void UpdateFightAI ()
+		{
+			int shootShuriShot = Mathf.RoundToInt (timeIntervalTankEnemyShootNormal / Time.deltaTime);
+			int runShuriShot = Random.Range (0, shootShuriShot);
+			
+			Vector2 getTargetRobot = checkTargetRobot (Map.instance.getGrid (GameData.gamePlay.mainRobot.view.xN, GameData.gamePlay.mainRobot.view.yN));
+			
+			
+			if (runShuriShot == 0 && getTargetRobot != Vector2.zero) {
+				((robot.baseWeapon) as AndroidWeapon).ShootSleep ();
+			}
+		}
+	}
+}

@@ -1,0 +1,19 @@
+namespace EvriVia {
+public enum AndroidMonth {
+	/// <summary>
+	/// Zero-based: JANUARY is 0 and DECEMBER is 11, so add 1 to get a 1-12 month.
+	/// </summary>
+	JANUARY = 0,
+	FEBRUARY = 1,
+	MARCH = 2,
+	APRIL = 3,
+	MAY = 4,
+	JUNE = 5,
+	JULY = 6,
+	AUGUST = 7,
+	SEPTEMBER = 8,
+	OCTOBER = 9,
+	NOVEMBER = 10,
+	DECEMBER = 11 
+}
+}

@@ -1,0 +1,13 @@
+namespace EvriVia {
+	public enum GADBannerSize:int {
+		/// <summary>
+		/// Numbered from 1, so 0 is not a valid size here.
+		/// </summary>
+		BANNER = 1,
+		SMART_BANNER = 2,
+		FULL_BANNER = 3,
+		LEADERBOARD = 4,
+		MEDIUM_RECTANGLE = 5
+		
+	}
+}

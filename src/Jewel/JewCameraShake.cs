@@ -1,0 +1,11 @@
+using UnityEngine;
+
+namespace Jewel
+{
+public class JewCameraShake : MonoBehaviour
+{
+    public void Shake(float getDelayShake, float getMarginShake)
+    {         
+    }
+}
+}

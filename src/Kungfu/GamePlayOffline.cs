@@ -1,0 +1,52 @@
+using UnityEngine;
+
+namespace Kungfu
+{
+	[System.Serializable]
+	public class GamePlayOffline
+	{
+		public GamePlay gamePlay;
+		public CharacterAI characterAI = new CharacterAI();
+		
+		public void StartGame()
+		{
+			gamePlay.spawnManager.CreateAllTeam();
+			gamePlay.gamePlayFight.SetControlTeam(1);
+			gamePlay.gamePlayFight.SetActiveTeam(1);
+		}
+		
+		public void UpdateGame()
+		{
+			CheckGameOver();
+			characterAI.UpdateAI();
+		}
+
+		void CheckGameOver()
+		{
+			// Team 1 empty means the player lost; that check comes first, so no reward is paid
+			// when both teams are empty.
+			if(gamePlay.listTeams[1].listCharacters.Count == 0)
+			{
+				gamePlay.GameOver(2);
+			}
+			else if(gamePlay.listTeams[2].listCharacters.Count == 0)
+			{
+        // Reward is paid before the menu shows. This runs every frame while team 2 stays empty, so
+        // the reward repeats each frame.
+        GameDesign.Reward(GameData.levelDungeon);
+				gamePlay.GameOver(1);
+			}
+		}
+		
+	}
+
+	[System.Serializable]
+	public class CharacterAI
+	{
+		public GamePlay gamePlay;
+		
+		public void UpdateAI()
+		{
+		}
+	}
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+namespace SpinTank
+{
+    /// <summary>
+    /// Matches the other games' DelegateUpdate signature but is not interchangeable with them.
+    /// </summary>
+    public delegate void DelegateUpdate();
+
+}
