@@ -47,6 +47,15 @@ public class BaseGameData: MonoBehaviour
 
 	public static bool isServer;
 
+	/// <summary>
+	/// Values for BaseGamePlayOnline.state; Playing is 0, as every game reads it.
+	/// </summary>
+	public static class GamePlayonlineState
+	{
+		public const int Playing = 0;
+		public const int None = 1;
+	}
+
 	public static int player1Layer = LayerMask.NameToLayer("Player1");
 	public static int player2Layer = LayerMask.NameToLayer("Player2");
 	public static int guiMask = 1 << LayerMask.NameToLayer("2DGUI");

@@ -4,7 +4,7 @@ namespace BaseGame
 {
 	public class BaseAudioManager : MonoBehaviour
 	{
-		public static GameObject PlayAudioClip(AudioClip clip, float volume)
+		public static GameObject PlayAudioClip(AudioClip clip, float volume = 1.00f)
 		{
 			GameObject soundObj = new GameObject("Audio");
 			AudioSource audioSource = soundObj.AddComponent<AudioSource>();

@@ -38,7 +38,7 @@ namespace BaseGame
 			
 			string sMessage;
 			
-			PhotonNetworkOnline.InRoomChat tmpChat = GetComponent<PhotonNetworkOnline.InRoomChat>();
+			BaseOnlineRoomChat tmpChat = GetComponent<BaseOnlineRoomChat>();
 			
 			if(tmpChat !=null)
 			{

@@ -1,0 +1,26 @@
+// The player: dotnet run --project Player -- SCENE [FILE] loads a scene and reads commands from FILE or standard input.
+using System;
+using System.IO;
+
+namespace Player
+{
+	public static class Program
+	{
+		public static int Main(string[] args)
+		{
+			if (args.Length < 1)
+			{
+				Console.Error.WriteLine("usage: Player SCENE [FILE]");
+				return 2;
+			}
+			if (!Runner.Start(args[0])) return 1;
+			TextReader tmpInput = args.Length > 1 ? new StreamReader(args[1]) : Console.In;
+			string tmpLine;
+			while ((tmpLine = tmpInput.ReadLine()) != null)
+			{
+				if (!Runner.Execute(tmpLine)) break;
+			}
+			return 0;
+		}
+	}
+}

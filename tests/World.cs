@@ -1,0 +1,43 @@
+// Loads a scene through Player/Scenes in a fresh world and drives it with the player's commands.
+using System;
+using System.IO;
+using UnityEngine;
+using UnityEngine.Host;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace Tests
+{
+	public static class World
+	{
+		// Resets the statics a game's start reads, then loads the scene; the output of the commands is returned by Run.
+		public static void Start(string scene)
+		{
+			Environment.SetEnvironmentVariable("UNITY_PREFS", Path.Combine(Path.GetTempPath(), "unity-prefs-test-" + Guid.NewGuid() + ".json"));
+			BaseGameData.objData = null;
+			BaseGameData.isInitGame = false;
+			Assert.True(Player.Runner.Start(scene));
+		}
+
+		public static string Run(params string[] commands)
+		{
+			StringWriter tmpOut = new StringWriter();
+			TextWriter tmpOld = Console.Out;
+			Console.SetOut(tmpOut);
+			try
+			{
+				foreach (string c in commands) Player.Runner.Execute(c);
+			}
+			finally { Console.SetOut(tmpOld); }
+			return tmpOut.ToString();
+		}
+
+		public static T Find<T>(string path) where T : Component
+		{
+			GameObject go = GameObject.Find(path);
+			Assert.NotNull(go);
+			return go.GetComponent<T>();
+		}
+	}
+}
