@@ -154,6 +154,8 @@ namespace UnityEngine
 		public static Vector3 gravity = new Vector3(0, -9.81f, 0);
 		static HashSet<Tuple<Collider, Collider>> contacts = new HashSet<Tuple<Collider, Collider>>();
 
+		internal static void Reset() { contacts.Clear(); }
+
 		internal static List<Collider> Colliders() { return Engine.Objects().SelectMany(g => g.GetComponents<Collider>()).Where(c => c.Live).ToList(); }
 		internal static IEnumerable<Collider> Solids(Collider self) { return Colliders().Where(c => c != self && !c.isTrigger && !(c is CharacterController) && !c.transform.IsChildOf(self.transform)); }
 
@@ -329,6 +331,8 @@ namespace UnityEngine
 		public const int DefaultRaycastLayers = ~(1 << 2);
 		public static Vector2 gravity = new Vector2(0, -9.81f);
 		static HashSet<Tuple<Collider2D, Collider2D>> contacts = new HashSet<Tuple<Collider2D, Collider2D>>();
+
+		internal static void Reset() { contacts.Clear(); }
 
 		static List<Collider2D> Colliders() { return Engine.Objects().SelectMany(g => g.GetComponents<Collider2D>()).Where(c => c.Live).ToList(); }
 		static bool InMask(Collider2D c, int mask) { return ((1 << c.gameObject.layer) & mask) != 0; }
