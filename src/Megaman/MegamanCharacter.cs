@@ -161,9 +161,7 @@ namespace Megaman
 					case 14:
 						SetActivePlane(2);
 						renderStates[2].sharedMaterial = materials[getState];
-						// This sets the grid on uvStates[1] while plane 2 is the one shown, so
-						// plane 2 keeps its previous grid.
-						uvStates[1].ChangeUV(4,4,16);
+						uvStates[2].ChangeUV(4,4,16);
 					
 						indexRenderer = 2;
 						break;

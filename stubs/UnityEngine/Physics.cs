@@ -85,7 +85,7 @@ namespace UnityEngine
 				foreach (Collider c in Physics.Solids(this))
 				{
 					Bounds a = bounds, b = c.bounds;
-					if (!a.Intersects(b)) continue;
+					if (!a.Intersects(b) || Touches(a, b, axis)) continue;
 					p = transform.position;
 					p[axis] += motion[axis] > 0 ? b.min[axis] - a.max[axis] : b.max[axis] - a.min[axis];
 					transform.position = p;
@@ -96,6 +96,15 @@ namespace UnityEngine
 			collisionFlags = tmpFlags;
 			velocity = Time.deltaTime > 0 ? (transform.position - tmpStart) / Time.deltaTime : Vector3.zero;
 			return tmpFlags;
+		}
+		// A collider that only touches on another axis (standing on the ground while moving sideways) does not block.
+		static bool Touches(Bounds a, Bounds b, int axis)
+		{
+			for (int i = 0; i < 3; i++)
+			{
+				if (i != axis && Mathf.Min(a.max[i], b.max[i]) - Mathf.Max(a.min[i], b.min[i]) < 0.001f) return true;
+			}
+			return false;
 		}
 		public bool SimpleMove(Vector3 speed) { Move((speed + Physics.gravity) * Time.deltaTime); return isGrounded; }
 	}
