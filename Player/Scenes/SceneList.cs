@@ -15,6 +15,7 @@ namespace Player.Scenes
 			Add("TitleScene", Framework.TitleScene);
 			Add("BaseMenuLogin", Framework.BaseMenuLogin);
 			Add("MegamanMainGame", MegamanScenes.MainGame);
+			Add("IQMainGame", IQScenes.MainGame);
 		}
 	}
 }
