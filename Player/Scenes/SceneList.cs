@@ -14,6 +14,7 @@ namespace Player.Scenes
 			BaseData.Reset();
 			Add("TitleScene", Framework.TitleScene);
 			Add("BaseMenuLogin", Framework.BaseMenuLogin);
+			Add("ZumaMainGame", ZumaScenes.ZumaMainGame);
 		}
 	}
 }

@@ -90,10 +90,10 @@ namespace Zuma {
 
 		}
 		/// <summary>
-		/// Always reports false, so no ball is ever treated as off-screen.
+		/// True once the ball has left the scene.
 		/// </summary>
 		public bool outOfScene(){
-			return false;
+			return ZumaGameData.gamePlay.outOfScene(new Vector2(this._x, this._y));
 		}
 	}
 

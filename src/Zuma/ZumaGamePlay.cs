@@ -254,7 +254,9 @@ namespace Zuma
 			ZumaBall left = first_remove.left;
 			ZumaBall right = last_remove.right;
 			if(left == null && right == null) {
-				first_remove.link_left.link_right = last_remove.link_right;
+				if(first_remove.link_left != null) {
+					first_remove.link_left.link_right = last_remove.link_right;
+				}
 				
 				if(last_remove.link_right != null) {
 					last_remove.link_right.link_left = first_remove.link_left;

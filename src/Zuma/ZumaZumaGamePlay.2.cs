@@ -291,8 +291,8 @@ namespace Zuma
 			}
 		}
 
-		private bool outOfScene(Vector2 pos) {
-			return  false;
+		public bool outOfScene(Vector2 pos) {
+			return pos.x < 0 || pos.x > sceneWidth || pos.y < 0 || pos.y > sceneHeight;
 		}
 
 		/// <summary>
@@ -605,7 +605,7 @@ namespace Zuma
 				tgt_speed = tgt_speed + speed_a;
 			}
 			// For example, a tgt_speed of 40 becomes 50 while the head is below -200.
-			if (firstBall.pos < -200 && tgt_speed < 100) {
+			if (firstBall != null && firstBall.pos < -200 && tgt_speed < 100) {
 				tgt_speed = tgt_speed + Mathf.Round(Mathf.Abs(tgt_speed / 4 ));
 			}
 			if (boom_bool) {
@@ -937,7 +937,9 @@ namespace Zuma
 					m_lock = true;
 					clearBall();
 				}
-				last_ball.left.right = null;
+				if (last_ball.left != null) {
+					last_ball.left.right = null;
+				}
 				balls_num--;
 				type_num_array[last_ball.type]--;
 				myGrid.pop(last_ball._x, last_ball._y, last_ball, "tgt_ball");

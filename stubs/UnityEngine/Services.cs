@@ -122,6 +122,10 @@ namespace UnityEngine
 		public static bool GetKey(KeyCode k) { return keysHeld.Contains(k); }
 		public static bool GetKeyUp(KeyCode k) { return keysUp.Contains(k); }
 		public static bool GetMouseButtonDown(int b) { return b == 0 && mouseDown; }
+		// By name, as the engine's input manager takes it: "mouse 0" is the left button, others name a KeyCode.
+		public static bool GetKeyDown(string name) { return name == "mouse 0" ? mouseDown : keysDown.Contains(KeyByName(name)); }
+		public static bool GetKeyUp(string name) { return name == "mouse 0" ? mouseUp : keysUp.Contains(KeyByName(name)); }
+		static KeyCode KeyByName(string name) { KeyCode k; return Enum.TryParse(name.Replace(" ", ""), true, out k) ? k : KeyCode.None; }
 		public static bool GetMouseButton(int b) { return b == 0 && mouseHeld; }
 		public static bool GetMouseButtonUp(int b) { return b == 0 && mouseUp; }
 		public static bool GetButtonDown(string name) { return name == "Fire1" ? mouseDown : name == "Jump" && keysDown.Contains(KeyCode.Space); }
