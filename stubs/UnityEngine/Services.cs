@@ -125,6 +125,10 @@ namespace UnityEngine
 		public static bool GetKeyDown(string name) { return name == "mouse 0" ? mouseDown : GetKeyDown((KeyCode)Enum.Parse(typeof(KeyCode), name, true)); }
 		public static bool GetKeyUp(string name) { return name == "mouse 0" ? mouseUp : GetKeyUp((KeyCode)Enum.Parse(typeof(KeyCode), name, true)); }
 		public static bool GetMouseButtonDown(int b) { return b == 0 && mouseDown; }
+		// By name, as the engine's input manager takes it: "mouse 0" is the left button, others name a KeyCode.
+		public static bool GetKeyDown(string name) { return name == "mouse 0" ? mouseDown : keysDown.Contains(KeyByName(name)); }
+		public static bool GetKeyUp(string name) { return name == "mouse 0" ? mouseUp : keysUp.Contains(KeyByName(name)); }
+		static KeyCode KeyByName(string name) { KeyCode k; return Enum.TryParse(name.Replace(" ", ""), true, out k) ? k : KeyCode.None; }
 		public static bool GetMouseButton(int b) { return b == 0 && mouseHeld; }
 		public static bool GetMouseButtonUp(int b) { return b == 0 && mouseUp; }
 		public static bool GetButtonDown(string name) { return name == "Fire1" ? mouseDown : name == "Jump" && keysDown.Contains(KeyCode.Space); }
