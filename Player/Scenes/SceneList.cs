@@ -12,8 +12,14 @@ namespace Player.Scenes
 		{
 			Engine.scenes.Clear();
 			BaseData.Reset();
+			GunBoundScenes.Reset();
+			KungfuScenes.Reset();
 			Add("TitleScene", Framework.TitleScene);
 			Add("BaseMenuLogin", Framework.BaseMenuLogin);
+			Add("GBMenuStart", GunBoundScenes.MenuStart);
+			Add("GBMainGame", GunBoundScenes.MainGame);
+			Add("KungfuMenuStart", KungfuScenes.MenuStart);
+			Add("KungfuMainGame", KungfuScenes.MainGame);
 		}
 	}
 }

@@ -24,6 +24,11 @@ namespace GunBound
 					rigidBody.AddForce(tmpDirection * gravityForce);
 				}
 			}
+			// A shot that leaves the screen goes back to the pool; kept as currentShoot, it would block firing.
+			Vector3 tmpView = Camera.main.WorldToViewportPoint(thisTransform.position);
+			if (tmpView.x < 0 || tmpView.x > 1 || tmpView.y < 0 || tmpView.y > 1) {
+				Destroy();
+			}
 		}
 		
 		public void SetupGameObject(int getType, Vector3 getV)

@@ -23,6 +23,11 @@ namespace Kungfu
 
 		void CheckGameOver()
 		{
+			// Once the result shows, the fight is over and nothing is checked or paid again.
+			if(gamePlay.menuGameOver.activeSelf)
+			{
+				return;
+			}
 			// Team 1 empty means the player lost; that check comes first, so no reward is paid
 			// when both teams are empty.
 			if(gamePlay.listTeams[1].listCharacters.Count == 0)
@@ -31,8 +36,7 @@ namespace Kungfu
 			}
 			else if(gamePlay.listTeams[2].listCharacters.Count == 0)
 			{
-        // Reward is paid before the menu shows. This runs every frame while team 2 stays empty, so
-        // the reward repeats each frame.
+        // Reward is paid before the menu shows, once, as the menu ends the checks.
         GameDesign.Reward(GameData.levelDungeon);
 				gamePlay.GameOver(1);
 			}

@@ -153,6 +153,13 @@ namespace UnityEngine
 		public const int AllLayers = -1;
 		public static Vector3 gravity = new Vector3(0, -9.81f, 0);
 		static HashSet<Tuple<Collider, Collider>> contacts = new HashSet<Tuple<Collider, Collider>>();
+		// The project's layer collision matrix: pairs of layers that never touch (set by the scenes, cleared with the world).
+		internal static readonly HashSet<int> ignoredLayerPairs = new HashSet<int>();
+		public static void IgnoreLayerCollision(int layer1, int layer2, bool ignore = true)
+		{
+			int tmpPair = Math.Min(layer1, layer2) * 32 + Math.Max(layer1, layer2);
+			if (ignore) ignoredLayerPairs.Add(tmpPair); else ignoredLayerPairs.Remove(tmpPair);
+		}
 
 		internal static List<Collider> Colliders() { return Engine.Objects().SelectMany(g => g.GetComponents<Collider>()).Where(c => c.Live).ToList(); }
 		internal static IEnumerable<Collider> Solids(Collider self) { return Colliders().Where(c => c != self && !c.isTrigger && !(c is CharacterController) && !c.transform.IsChildOf(self.transform)); }
@@ -210,6 +217,7 @@ namespace UnityEngine
 					Collider a = tmpColliders[i], b = tmpColliders[j];
 					Rigidbody ra = a.attachedRigidbody, rbb = b.attachedRigidbody;
 					if ((ra == null && rbb == null) || ra == rbb) continue;
+					if (ignoredLayerPairs.Contains(Math.Min(a.gameObject.layer, b.gameObject.layer) * 32 + Math.Max(a.gameObject.layer, b.gameObject.layer))) continue;
 					bool tmpTrigger = a.isTrigger || b.isTrigger;
 					if (!tmpTrigger && (ra == null || ra.isKinematic) && (rbb == null || rbb.isKinematic)) continue;
 					if (!a.bounds.Intersects(b.bounds)) continue;

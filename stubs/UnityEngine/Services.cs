@@ -119,6 +119,7 @@ namespace UnityEngine
 		}
 
 		public static bool GetKeyDown(KeyCode k) { return keysDown.Contains(k); }
+		public static bool GetKeyDown(string name) { return name == "mouse 0" ? mouseDown : keysDown.Contains((KeyCode)System.Enum.Parse(typeof(KeyCode), name, true)); }
 		public static bool GetKey(KeyCode k) { return keysHeld.Contains(k); }
 		public static bool GetKeyUp(KeyCode k) { return keysUp.Contains(k); }
 		public static bool GetMouseButtonDown(int b) { return b == 0 && mouseDown; }

@@ -37,6 +37,7 @@ namespace UnityEngine.Host
 			building = 0; pendingScene = null;
 			Time.Reset(); Input.Reset(); Application.loadedLevelName = ""; Application.loadedLevel = -1;
 			PlayerPrefs.Reload();
+			Physics.ignoredLayerPairs.Clear();
 		}
 
 		// Builds a scene: objects made in the builder wake together once it returns, as when a scene file loads.
