@@ -128,6 +128,20 @@ namespace Tests
 		}
 
 		[Fact]
+		public void OneHeartInTheHandHealsTheTeamByATenth()
+		{
+			Start("KungfuMainGame");
+			World.Run("wait 0.2");
+			GamePlay g = World.Find<GamePlay>("GamePlay");
+			int[] tmpHand = { 0, 6, 1, 2, 3, 4 };
+			for (int i = 1; i < 6; i++) g.gamePlayFight.chooseElementals[i].typeElemental = tmpHand[i];
+			foreach (Character c in g.listTeams[1].listCharacters) c.hp = 10;
+			World.Run("tap Canvas/Control/ButStartBattle");
+			Character tmpFirst = g.listTeams[1].listCharacters[0];
+			Assert.Equal(10 + 0.1f * tmpFirst.maxHP, tmpFirst.hp, 3);
+		}
+
+		[Fact]
 		public void QuickPlayOpensARoomAndPlaysOnline()
 		{
 			Start("KungfuMenuStart");

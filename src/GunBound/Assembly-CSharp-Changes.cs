@@ -692,10 +692,10 @@ namespace Kungfu
                 {
                     listCharacters[i].numberElemental++;
                 }
-                if (getTypeElemental == 6)
-                {
-                    numberElementalHeart ++;
-                }
+            }
+            if (getTypeElemental == 6)
+            {
+                numberElementalHeart ++;
             }
         }
     }
