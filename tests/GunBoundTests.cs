@@ -55,6 +55,22 @@ namespace Tests
 		}
 
 		[Fact]
+		public void StartLoadsTheMissionOnlyFromASavedGame()
+		{
+			GBGameData.completedMission = 0;
+			World.Start("GBMenuStart");
+			PlayerPrefs.SetInt("completedMission", 3);
+			World.Run("wait 0.1");
+			Assert.Equal(0, GBGameData.completedMission);
+
+			World.Start("GBMenuStart");
+			PlayerPrefs.SetInt("flagSave", 1);
+			PlayerPrefs.SetInt("completedMission", 3);
+			World.Run("wait 0.1");
+			Assert.Equal(3, GBGameData.completedMission);
+		}
+
+		[Fact]
 		public void ShopsBuyWithMoneyAndRefuseWhatItCannotPay()
 		{
 			Start("GBMenuStart");
