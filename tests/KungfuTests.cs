@@ -156,6 +156,8 @@ namespace Tests
 			World.Run("wait 2");
 			Assert.Equal(BaseGameData.GamePlayonlineState.Playing, g.gamePlayOnline.state);
 			Assert.NotNull(GameObject.Find("Canvas/MenuGameOver/MenuYouWin"));
+			World.Run("tap Canvas/Control/ButStartBattle", "wait 5");
+			Assert.Equal(2, g.gamePlayFight.activeTeam);
 
 			World.Run("tap Canvas/ButHome", "wait 0.2");
 			Assert.False(PhotonNetwork.inRoom);
