@@ -12,11 +12,17 @@ namespace Player.Scenes
 		{
 			Engine.scenes.Clear();
 			BaseData.Reset();
+			GunBoundScenes.Reset();
+			KungfuScenes.Reset();
 			Add("TitleScene", Framework.TitleScene);
 			Add("BaseMenuLogin", Framework.BaseMenuLogin);
 			Add("MegamanMainGame", MegamanScenes.MainGame);
 			Add("IQMainGame", IQScenes.MainGame);
 			Add("ZumaMainGame", ZumaScenes.ZumaMainGame);
+			Add("GBMenuStart", GunBoundScenes.MenuStart);
+			Add("GBMainGame", GunBoundScenes.MainGame);
+			Add("KungfuMenuStart", KungfuScenes.MenuStart);
+			Add("KungfuMainGame", KungfuScenes.MainGame);
 		}
 	}
 }

@@ -162,6 +162,13 @@ namespace UnityEngine
 		public const int AllLayers = -1;
 		public static Vector3 gravity = new Vector3(0, -9.81f, 0);
 		static HashSet<Tuple<Collider, Collider>> contacts = new HashSet<Tuple<Collider, Collider>>();
+		// The project's layer collision matrix: pairs of layers that never touch (set by the scenes, cleared with the world).
+		internal static readonly HashSet<int> ignoredLayerPairs = new HashSet<int>();
+		public static void IgnoreLayerCollision(int layer1, int layer2, bool ignore = true)
+		{
+			int tmpPair = Math.Min(layer1, layer2) * 32 + Math.Max(layer1, layer2);
+			if (ignore) ignoredLayerPairs.Add(tmpPair); else ignoredLayerPairs.Remove(tmpPair);
+		}
 
 		internal static void Reset() { contacts.Clear(); }
 
@@ -221,6 +228,7 @@ namespace UnityEngine
 					Collider a = tmpColliders[i], b = tmpColliders[j];
 					Rigidbody ra = a.attachedRigidbody, rbb = b.attachedRigidbody;
 					if ((ra == null && rbb == null) || ra == rbb) continue;
+					if (ignoredLayerPairs.Contains(Math.Min(a.gameObject.layer, b.gameObject.layer) * 32 + Math.Max(a.gameObject.layer, b.gameObject.layer))) continue;
 					bool tmpTrigger = a.isTrigger || b.isTrigger;
 					if (!tmpTrigger && (ra == null || ra.isKinematic) && (rbb == null || rbb.isKinematic)) continue;
 					if (!a.bounds.Intersects(b.bounds)) continue;

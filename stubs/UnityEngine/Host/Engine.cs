@@ -38,6 +38,7 @@ namespace UnityEngine.Host
 			Time.Reset(); Input.Reset(); Application.loadedLevelName = ""; Application.loadedLevel = -1;
 			PlayerPrefs.Reload();
 			Physics.Reset(); Physics2D.Reset();
+			Physics.ignoredLayerPairs.Clear();
 		}
 
 		// Builds a scene: objects made in the builder wake together once it returns, as when a scene file loads.
