@@ -12,8 +12,11 @@ namespace Player.Scenes
 		{
 			Engine.scenes.Clear();
 			BaseData.Reset();
+			JewelScenes.Reset();
 			Add("TitleScene", Framework.TitleScene);
 			Add("BaseMenuLogin", Framework.BaseMenuLogin);
+			Add("JewMenuStart", JewelScenes.JewMenuStart);
+			Add("JewMainGame", JewelScenes.JewMainGame);
 		}
 	}
 }

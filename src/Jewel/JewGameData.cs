@@ -4,8 +4,6 @@ using System.IO;
 using System.Xml.Serialization;
 using BaseGame;
 using Jewel;
-using BaseDefine;
-using BaseSystem;
 
 namespace Jewel
 {

@@ -3,7 +3,6 @@ using System.Collections;
 using BaseGame;
 using UnityEngine.UI;
 using System.Collections.Generic;
-using AssemblyCSharp;
 
 namespace Jewel{
 	/// <summary>

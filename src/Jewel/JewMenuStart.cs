@@ -1,4 +1,5 @@
 using UnityEngine;
+using BaseGame;
 using UnityEngine.UI;
 
 namespace Jewel

@@ -100,4 +100,24 @@ namespace UnityEngine
 		public int index;
 		public override string ToString() { return index.ToString(); }
 	}
+
+	// The legacy networking: this process never starts a legacy connection, so it is no server, and an RPC reaches only
+	// this object's scripts, when it is sent to all or to this player.
+	public enum RPCMode { Server, Others, OthersBuffered, All, AllBuffered }
+
+	public static class Network
+	{
+		public static bool isServer;
+		public static NetworkPlayer player;
+	}
+
+	public class NetworkView : Behaviour
+	{
+		public void RPC(string name, RPCMode mode, params object[] args)
+		{
+			if (mode != RPCMode.All && mode != RPCMode.AllBuffered) return;
+			foreach (MonoBehaviour mb in GetComponents<MonoBehaviour>()) Host.Engine.Invoke(mb, name, args);
+		}
+		public void RPC(string name, NetworkPlayer target, params object[] args) { if (target.Equals(Network.player)) RPC(name, RPCMode.All, args); }
+	}
 }

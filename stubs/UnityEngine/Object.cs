@@ -97,6 +97,7 @@ namespace UnityEngine
 		public GUIText guiText { get { return owner.guiText; } }
 		public ParticleSystem particleSystem { get { return owner.particleSystem; } }
 		public ParticleEmitter particleEmitter { get { return owner.particleEmitter; } }
+		public NetworkView networkView { get { return owner.GetComponent<NetworkView>(); } }
 	}
 
 	public class Behaviour : Component
