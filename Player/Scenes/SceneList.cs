@@ -23,6 +23,11 @@ namespace Player.Scenes
 			Add("GBMainGame", GunBoundScenes.MainGame);
 			Add("KungfuMenuStart", KungfuScenes.MenuStart);
 			Add("KungfuMainGame", KungfuScenes.MainGame);
+			JewelScenes.Reset();
+			Add("TitleScene", Framework.TitleScene);
+			Add("BaseMenuLogin", Framework.BaseMenuLogin);
+			Add("JewMenuStart", JewelScenes.JewMenuStart);
+			Add("JewMainGame", JewelScenes.JewMainGame);
 		}
 	}
 }
