@@ -1,4 +1,3 @@
-using BaseCore;
 using BaseGame;
 using UnityEngine;
 namespace BirdRace

@@ -86,7 +86,7 @@ namespace UnityEngine
 		public void SetWidth(float start, float end) { }
 		public void SetColors(Color start, Color end) { }
 	}
-	public class TrailRenderer : Renderer { public float time = 5f; }
+	public class TrailRenderer : Renderer { public float time = 5f; public float startWidth = 1f; }
 	public class Mesh : Object { public Bounds bounds; }
 	public class MeshFilter : Component { public Mesh mesh = new Mesh(); public Mesh sharedMesh { get { return mesh; } set { mesh = value; } } }
 
@@ -284,6 +284,7 @@ namespace UnityEngine
 		public bool loop = true, playOnAwake = true;
 		public float duration = 5f, startSpeed, startSize = 1f, startLifetime = 5f, emissionRate = 10f;
 		public Color startColor = Color.white;
+		public bool enableEmission = true;
 		public int particleCount { get; private set; }
 		public bool isPlaying { get { return playing; } }
 		public bool isStopped { get { return !playing; } }
