@@ -12,8 +12,11 @@ namespace Player.Scenes
 		{
 			Engine.scenes.Clear();
 			BaseData.Reset();
+			BirdScenes.Reset();
 			Add("TitleScene", Framework.TitleScene);
 			Add("BaseMenuLogin", Framework.BaseMenuLogin);
+			Add("BirdMenuStart", BirdScenes.BirdMenuStart);
+			Add("BirdMainGame", BirdScenes.BirdMainGame);
 		}
 	}
 }
