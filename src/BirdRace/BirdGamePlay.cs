@@ -221,10 +221,9 @@ namespace BirdRace
 
 		/// <summary>
 		/// Ranks are recomputed every frame for planes still racing, while finished planes keep
-		/// their frozen rank. A plane's rank is 1 plus the number of unranked racers ahead of it.
-		/// On a tie, it only counts the other plane if that plane already has a rank. Since all
-		/// still-racing ranks are reset to 0 first, a racer ranked earlier in this pass is no
-		/// longer 0 and is skipped. The ranks therefore depend on list order.
+		/// their frozen rank. A plane's rank is 1 plus the number of planes ahead of it, finished
+		/// ones included. On a tie, it only counts the other plane if that plane already has a
+		/// rank, i.e. was ranked earlier in this pass, so no two planes share a rank.
 		/// </summary>
 		private void UpdateRank()
 		{
@@ -244,8 +243,6 @@ namespace BirdRace
 					{
 						if(BirdGameData.gamePlay.enemyCharacters[j] != c1)
 						{
-							if(BirdGameData.gamePlay.enemyCharacters[j].rank == 0)
-							{
 								if(c1.planeMovement.GetRealPosition() < BirdGameData.gamePlay.enemyCharacters[j].planeMovement.GetRealPosition())
 								{
 									c1.rank ++ ;
@@ -257,7 +254,6 @@ namespace BirdRace
 										c1.rank ++ ;
 									}
 								}
-							}
 						}
 					}		
 				}

@@ -44,6 +44,7 @@ public class BirdMenuFinish : MonoBehaviour {
 		
 		// The run's coins are added to the saved total each time this runs, so calling it twice
 		// counts them twice.
+		BaseGameData.money += temp2;
 		BirdGameData.gamePlay.SetCoins(BirdGameData.saveGame.coinAmmount + temp2);
 	}
 }

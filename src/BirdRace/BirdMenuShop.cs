@@ -233,23 +233,23 @@ namespace BirdRace
 		}
 		
 		/// <summary>
-		/// Adds modifyBy to the shield total and copies the result into row 5's count.
+		/// Adds modifyBy to the shield total and copies the result into row 1's count.
 		/// </summary>
 		public static void ModifySheildBy(int modifyBy)
 		{
 			#region difficulty
 			BirdGameData.planeDataPlayer.sheild += modifyBy;
-			BirdGameData.shopItems [5].numberItem = BirdGameData.planeDataPlayer.sheild;
+			BirdGameData.shopItems [1].numberItem = BirdGameData.planeDataPlayer.sheild;
 			#endregion
 		}
 		/// <summary>
-		/// Adds modifyBy to the revive total and copies the result into row 6's count.
+		/// Adds modifyBy to the revive total and copies the result into row 2's count.
 		/// </summary>
 		public static void ModifyReviveBy(int modifyBy)
 		{
 			#region difficulty
 			BirdGameData.planeDataPlayer.revive += modifyBy;
-			BirdGameData.shopItems [6].numberItem = BirdGameData.planeDataPlayer.revive;
+			BirdGameData.shopItems [2].numberItem = BirdGameData.planeDataPlayer.revive;
 			#endregion
 		}
 	}

@@ -631,7 +631,7 @@ public class BirdMissionManager
         }
         else
         {
-            getMissionA = missions[ activeMissionIDs[0] ].description;
+            getMissionA = activeMissionIDs[0] == -1 ? string.Empty : missions[ activeMissionIDs[0] ].description;
             BirdGameData.gamePlay.UpdateMissionStatus(true, 0, 0, 0);
         }
         
@@ -643,7 +643,7 @@ public class BirdMissionManager
         }
         else
         {
-            getMissionB = missions[ activeMissionIDs[1] ].description;
+            getMissionB = activeMissionIDs[1] == -1 ? string.Empty : missions[ activeMissionIDs[1] ].description;
             BirdGameData.gamePlay.UpdateMissionStatus(true, 1, 0, 0);
         }
         
@@ -655,7 +655,7 @@ public class BirdMissionManager
         }
         else
         {
-            getMissionC = missions[ activeMissionIDs[2] ].description;
+            getMissionC = activeMissionIDs[2] == -1 ? string.Empty : missions[ activeMissionIDs[2] ].description;
             BirdGameData.gamePlay.UpdateMissionStatus(true, 2, 0, 0);
         }
         

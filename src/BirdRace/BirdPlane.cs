@@ -523,9 +523,9 @@ namespace BirdRace
 
                     tmpBirdShoot.Hit(thisTransform.position);
 
-                    BirdGameData.gamePlay.gamePlayAttackControl.ShowAttack(this, tmpBirdShoot.planeAttack, tmpBirdShoot.idSpecial);
-					if (isMainCamera)
-						BirdGameData.objData.missionManager.ShootEvent(tmpBirdShoot.typeShoot);
+                    BirdGameData.gamePlay.gamePlayAttackControl.ShowAttack(tmpBirdShoot.planeAttack, this, tmpBirdShoot.idSpecial);
+					if (tmpBirdShoot.planeAttack.isMainCamera)
+						BirdGameData.objData.missionManager.ShootEvent(tmpBirdShoot.idSpecial);
                 }
             }
             else if (other.tag == "Player")
