@@ -28,6 +28,11 @@ namespace Player.Scenes
 			Add("BaseMenuLogin", Framework.BaseMenuLogin);
 			Add("JewMenuStart", JewelScenes.JewMenuStart);
 			Add("JewMainGame", JewelScenes.JewMainGame);
+			BirdScenes.Reset();
+			Add("TitleScene", Framework.TitleScene);
+			Add("BaseMenuLogin", Framework.BaseMenuLogin);
+			Add("BirdMenuStart", BirdScenes.BirdMenuStart);
+			Add("BirdMainGame", BirdScenes.BirdMainGame);
 		}
 	}
 }
