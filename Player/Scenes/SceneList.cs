@@ -12,8 +12,13 @@ namespace Player.Scenes
 		{
 			Engine.scenes.Clear();
 			BaseData.Reset();
+			DragonFight.Reset();
 			Add("TitleScene", Framework.TitleScene);
 			Add("BaseMenuLogin", Framework.BaseMenuLogin);
+			Add("DragonFightMenuStart", DragonFight.MenuStartScene);
+			Add("DynomiteMainGame", DragonFight.DynomiteMainGame);
+			Add("FindNumberMenuStart", DragonFight.FindNumberMenuStart);
+			Add("FindNumberMainGame", DragonFight.FindNumberMainGame);
 		}
 	}
 }

@@ -378,6 +378,16 @@ namespace Dragonfight
         [HideInInspector]
         public int currentState;
 
+        public class CharaterState
+        {
+            public const int Idle = 1;
+            public const int Win = 2;
+            public const int Lose = 3;
+            public const int Hurt = 4;
+            public const int HurtIce = 5;
+            public const int HurtWater = 6;
+        }
+
         public override void ChangeState(int getState)
         {
             // Setting the same state again is ignored, so a repeated hurt in the same state

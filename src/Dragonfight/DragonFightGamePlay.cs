@@ -75,6 +75,7 @@ namespace Dragonfight
 		}
 		IEnumerator CompleteRound(DragonFightCharacter getPlayerWin,DragonFightCharacter getPlayerLose)
 		{		
+			state = 2;
 			getPlayerWin.characterGamePlay.Win();
 			getPlayerLose.characterGamePlay.Lose();			
 			// The one-second wait lets the win and lose reactions play before the opponent's stats
@@ -89,6 +90,9 @@ namespace Dragonfight
 			characters[1].damage = (1.0f+0.1f*levelRound)*10.0f;	
 			
 			getPlayerLose.characterGamePlay.Reset();
+			if(state == 2){
+				state = 0;
+			}
 		}
 		public void SpecialSkill(int getIdButton)
 		{
@@ -111,6 +115,7 @@ namespace Dragonfight
 			levelRound++;
 			characters[1].maxHP = (1.0f+0.1f*levelRound)*20.0f;
 			characters[1].hp = characters[1].maxHP;		
+			characters[0].Relive();
 			characters[1].Relive();		
 		}
 	}

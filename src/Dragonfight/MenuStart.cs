@@ -323,13 +323,11 @@ namespace Dragonfight
 			gridButtonShop.StartGame (listItem.Count, 1, 1);
 			for (int i = 0; i < listItem.Count; i++) {
 				UIDataGridItem tmpGridItem = gridButtonShop.listButtons [i].GetComponent<UIDataGridItem> ();
-				// The listener captures the button's name before it is renamed below, so the click
-				// passes that earlier name rather than the index.
+				tmpGridItem.listButton [0].name = i + string.Empty;
 				string tmpButtonName = tmpGridItem.listButton [0].name;
 				tmpGridItem.listButton [0].GetComponent<Button> ().onClick.AddListener (() => {
 					ClickButtonShop (tmpButtonName);
 				});
-				tmpGridItem.listButton [0].name = i + string.Empty;
 			}
 		}
 

@@ -168,7 +168,7 @@ namespace Dynomite {
 		/// <summary>
 		/// Multipliers stack while their items exist: 2X alone gives 2, 4X alone 4, both give 8.
 		/// </summary>
-		public virtual int getMultiScore ()
+		public override int getMultiScore ()
 		{
 			int tmpScore = 1;
 			if (itemX2 != null) {

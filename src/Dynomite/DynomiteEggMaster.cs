@@ -151,11 +151,10 @@ namespace Dynomite
 			
 			remove = 0;
 			tnt = 0;
+			DynomiteGameData.gamePlay.colorarray [frame]--;
 			gotoAndPlay (DynomiteGameData.gamePlay.blankegg);
 			SetSpecialEgg (0);
 			
-			// frame now holds blankegg, so this decrements the blank entry of colorarray.
-			DynomiteGameData.gamePlay.colorarray [frame]--;
 			DynomiteGameData.gamePlay.updaterow (- 1, row);
 			if (0 < babyshake) {
 				babyshake = 0;

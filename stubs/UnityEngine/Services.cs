@@ -121,6 +121,9 @@ namespace UnityEngine
 		public static bool GetKeyDown(KeyCode k) { return keysDown.Contains(k); }
 		public static bool GetKey(KeyCode k) { return keysHeld.Contains(k); }
 		public static bool GetKeyUp(KeyCode k) { return keysUp.Contains(k); }
+		// By name: "mouse 0" is the left button; other names are key names ("space", "a").
+		public static bool GetKeyDown(string name) { return name == "mouse 0" ? mouseDown : GetKeyDown((KeyCode)Enum.Parse(typeof(KeyCode), name, true)); }
+		public static bool GetKeyUp(string name) { return name == "mouse 0" ? mouseUp : GetKeyUp((KeyCode)Enum.Parse(typeof(KeyCode), name, true)); }
 		public static bool GetMouseButtonDown(int b) { return b == 0 && mouseDown; }
 		public static bool GetMouseButton(int b) { return b == 0 && mouseHeld; }
 		public static bool GetMouseButtonUp(int b) { return b == 0 && mouseUp; }
