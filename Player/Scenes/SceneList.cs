@@ -33,6 +33,13 @@ namespace Player.Scenes
 			Add("BaseMenuLogin", Framework.BaseMenuLogin);
 			Add("BirdMenuStart", BirdScenes.BirdMenuStart);
 			Add("BirdMainGame", BirdScenes.BirdMainGame);
+			DragonFight.Reset();
+			Add("TitleScene", Framework.TitleScene);
+			Add("BaseMenuLogin", Framework.BaseMenuLogin);
+			Add("DragonFightMenuStart", DragonFight.MenuStartScene);
+			Add("DynomiteMainGame", DragonFight.DynomiteMainGame);
+			Add("FindNumberMenuStart", DragonFight.FindNumberMenuStart);
+			Add("FindNumberMainGame", DragonFight.FindNumberMainGame);
 		}
 	}
 }

@@ -119,12 +119,8 @@ namespace UnityEngine
 		}
 
 		public static bool GetKeyDown(KeyCode k) { return keysDown.Contains(k); }
-		public static bool GetKeyDown(string name) { return name == "mouse 0" ? mouseDown : keysDown.Contains((KeyCode)System.Enum.Parse(typeof(KeyCode), name, true)); }
 		public static bool GetKey(KeyCode k) { return keysHeld.Contains(k); }
 		public static bool GetKeyUp(KeyCode k) { return keysUp.Contains(k); }
-		// Key names: "mouse 0" is the left button, others are KeyCode names.
-		public static bool GetKeyDown(string name) { return name == "mouse 0" ? mouseDown : GetKeyDown((KeyCode)Enum.Parse(typeof(KeyCode), name, true)); }
-		public static bool GetKeyUp(string name) { return name == "mouse 0" ? mouseUp : GetKeyUp((KeyCode)Enum.Parse(typeof(KeyCode), name, true)); }
 		public static bool GetMouseButtonDown(int b) { return b == 0 && mouseDown; }
 		// By name, as the engine's input manager takes it: "mouse 0" is the left button, others name a KeyCode.
 		public static bool GetKeyDown(string name) { return name == "mouse 0" ? mouseDown : keysDown.Contains(KeyByName(name)); }
