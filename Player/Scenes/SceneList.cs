@@ -12,8 +12,11 @@ namespace Player.Scenes
 		{
 			Engine.scenes.Clear();
 			BaseData.Reset();
+			BattleTankScenes.Reset();
 			Add("TitleScene", Framework.TitleScene);
 			Add("BaseMenuLogin", Framework.BaseMenuLogin);
+			Add("BattleTankMenuStart", BattleTankScenes.MenuStart);
+			Add("BattleTankMainGame", BattleTankScenes.MainGame);
 		}
 	}
 }

@@ -24,6 +24,10 @@ namespace BattleTank
 		public GameObject itemImmortal;
 		public bool isRotateMove;
 		
+		public AbstractTankRobot(UnityEntity getUnityEntity , int getTeamID, bool getIsAItank) : this (getUnityEntity, getTeamID, getIsAItank, 0)
+		{
+		}
+
 		public AbstractTankRobot(UnityEntity getUnityEntity , int getTeamID, bool getIsAItank, int getTypeTank) : base (getUnityEntity, getTeamID)
 		{
 			isAITank = getIsAItank;

@@ -133,7 +133,7 @@ namespace BattleTank
 			// nullFunc instead of null, so callers can invoke moveFunc without a null check while
 			// stopped.
 			robot.moveFunc = new DelegateUpdate ( nullFunc );
-			_stageFunc = new DelegateUpdate ( robotMoveStop );
+			_stageFunc = new DelegateUpdate ( () => robotMoveStop () );
 			
 			view.robotMoveStop ( isForce );
 		}

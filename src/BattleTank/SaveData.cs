@@ -5,7 +5,7 @@ namespace BattleTank
 	[XmlRoot("Root")]
 	public class SaveData
 	{
-		[XmlAttribute("MainPlayer")]
+		[XmlElement("MainPlayer")]
 		public AbstractPlayer mainPlayer;
 		[XmlAttribute("CompletedLevel")]
 		public int completedLevel = 40;

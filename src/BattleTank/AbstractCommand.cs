@@ -1,0 +1,42 @@
+namespace BattleTank
+{
+	/// <summary>
+	/// Base of the commands: an enable flag, a name and the chain it belongs to.
+	/// </summary>
+	public class AbstractCommand : ICommand
+	{
+		protected bool _enable = true;
+		protected string _name = string.Empty;
+		protected CommandChain _chain;
+
+		public AbstractCommand ()
+		{
+		}
+
+		public virtual void execute ()
+		{
+		}
+
+		public bool enable
+		{
+			get { return _enable; }
+			set { _enable = value; }
+		}
+
+		public string name
+		{
+			get { return _name; }
+		}
+
+		public CommandChain chain
+		{
+			get { return _chain; }
+			set { _chain = value; }
+		}
+
+		public virtual void dispose ()
+		{
+			_chain = null;
+		}
+	}
+}

@@ -1,0 +1,9 @@
+namespace BattleTank
+{
+	/// <summary>
+	/// The chain a command belongs to.
+	/// </summary>
+	public class CommandChain
+	{
+	}
+}

@@ -1,0 +1,9 @@
+namespace BattleTank
+{
+	/// <summary>
+	/// The settings a state carries.
+	/// </summary>
+	public class StateSettings
+	{
+	}
+}
