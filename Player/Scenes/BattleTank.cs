@@ -24,7 +24,7 @@ namespace Player.Scenes
 			m.gameObjectData = ObjDataPrefab();
 			m.gameObjectBaseData = BaseData.Prefab();
 			m.objFriendRequest = Engine.Prefab(Ui.Menu("MenuFriendRequest", "ButClose").gameObject);
-			m.objLogin = Engine.Prefab(Ui.Menu("MenuLogin", "ButLogin", "ButClose").gameObject);
+			m.objLogin = BaseData.Prefab().GetComponent<BaseOnlineMenuLogin>().objMenuLogin;
 			m.objHighScore = HighScoreMenu();
 			m.menuGameObjects = new[] { OnlineMenu(tmpCanvas.transform) };
 			GameObject tmpMain = Ui.Node(tmpCanvas.transform, "MenuMain");

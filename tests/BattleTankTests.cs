@@ -1,0 +1,211 @@
+using System.Linq;
+using BaseGame;
+using BattleTank;
+using UnityEngine;
+using UnityEngine.Host;
+using Xunit;
+
+namespace Tests
+{
+	public class BattleTankTests
+	{
+		static void Start(string scene, int level = 1)
+		{
+			GameData.isInitGame = false;
+			GameData.gamePlay = null;
+			GameData.levelMap = level;
+			GameData.modeGame = "Adventure";
+			BaseGameData.isPlayingOnline = false;
+			World.Start(scene);
+		}
+
+		static GamePlay Battle(int level = 1)
+		{
+			Start("BattleTankMainGame", level);
+			World.Run("wait 1.2");
+			Assert.NotNull(GameData.gamePlay.mainRobot);
+			return GameData.gamePlay;
+		}
+
+		// Lets both enemy tanks come in, then stops them as the clock item does, so they neither move nor shoot.
+		static void FreezeEnemies()
+		{
+			World.Run("wait 3");
+			foreach (AbstractTankRobot r in Enemies()) r.InteractionEffect("Freeze");
+		}
+
+		static AbstractTankRobot[] Enemies()
+		{
+			return GameData.gamePlay.robots.OfType<AbstractTankRobot>().Where(r => r.isAITank && r.teamID == 2).ToArray();
+		}
+
+		[Fact]
+		public void MenuShopLevelsAndCoins()
+		{
+			Start("BattleTankMenuStart");
+			World.Run("wait 0.2", "call MenuStart ClickButton ButStartShop");
+			Assert.Contains("\"Turret\"", World.Run("show Canvas/MenuShop"));
+			World.Run("tap Canvas/MenuShop/GridShop/0/Button0", "tap Canvas/MenuShop/GridShop/1/Button0");
+			Assert.Equal(980, BaseGameData.money);
+			Assert.Equal(3, GameData.saveData.mainPlayer.adventureTurretNum);
+			Assert.Equal(3, GameData.saveData.mainPlayer.adventureSpecialNum);
+			// Buying coins: billing answers unpaid, so nothing is added.
+			World.Run("tap Canvas/MenuShop/ButBuyMoney", "wait 0.5");
+			Assert.Equal(980, BaseGameData.money);
+			BaseGameData.money = 10;
+			World.Run("tap Canvas/MenuShop/GridShop/0/Button0");
+			Assert.Equal(10, BaseGameData.money);
+			World.Run("tap Canvas/MenuShop/ButClose");
+			Assert.Null(GameObject.Find("Canvas/MenuShop"));
+
+			World.Run("tap Canvas/MenuMain/ButNext", "tap Canvas/MenuMain/ButNext");
+			Assert.Equal(3, GameData.levelMap);
+			World.Run("tap Canvas/MenuMain/ButBack", "tap Canvas/MenuMain/ButBack", "tap Canvas/MenuMain/ButBack");
+			Assert.Equal(1, GameData.levelMap);
+			Assert.Contains("\"1\"", World.Run("show Canvas/MenuMain/LblLevel"));
+			Assert.Empty(Engine.errors);
+		}
+
+		[Fact]
+		public void MenuOptionsHighScoresAndSave()
+		{
+			Start("BattleTankMenuStart");
+			World.Run("wait 0.2", "call MenuStart ClickButton ButStartRank", "wait 0.2");
+			Assert.NotNull(GameObject.Find("Canvas/MenuHighScore(Clone)"));
+			World.Run("call MenuStart ClickButton ButStartOption", "wait 0.1");
+			Assert.Contains(Engine.Objects(), o => o.name == "MenuLogin(Clone)");
+			Assert.Contains("CompletedLevel=\"40\"", PlayerPrefs.GetString("PriroRenBattleTankData"));
+		}
+
+		[Fact]
+		public void OfflineStartLoadsTheBattleWithTheMapAndFalcon()
+		{
+			Start("BattleTankMenuStart");
+			World.Run("wait 0.2", "call MenuStart ClickButton ButStartOffline", "wait 1.2");
+			Assert.Equal("BattleTankMainGame", Application.loadedLevelName);
+			Assert.False(BaseGameData.isPlayingOnline);
+			Assert.Equal(8, GameData.saveData.mainPlayer.numberTankPlayer);
+			Assert.NotNull(GameData.gamePlay.falconGameObject);
+			Assert.NotNull(Map.instance.getGrid(2, 11).gridGameObject);
+			Assert.True(Map.instance.getGrid(0, 5).isBlocked);
+			Assert.Equal(new Vector3(5, 1, 0), GameData.gamePlay.mainRobot.thisTransform.position);
+			Assert.Empty(Engine.errors);
+		}
+
+		[Fact]
+		public void ArrowKeysMoveAndSpaceFires()
+		{
+			GamePlay g = Battle();
+			AbstractTankRobot tmpTank = g.mainRobot;
+			World.Run("key RightArrow");
+			Assert.True(tmpTank.thisTransform.position.x > 5f);
+			Assert.Equal(270f, tmpTank.unityEntity.imgObj.localEulerAngles.z);
+			World.Run("key UpArrow", "key UpArrow", "key UpArrow");
+			Assert.True(tmpTank.thisTransform.position.y > 1.1f);
+			World.Run("key Space");
+			Assert.Single(g.modeController.listShoot);
+			// A second press within half a second fires nothing.
+			World.Run("key Space");
+			Assert.Single(g.modeController.listShoot);
+			Assert.Empty(Engine.errors);
+		}
+
+		[Fact]
+		public void TurretAndSpecialFollowTheLoadout()
+		{
+			GamePlay g = Battle();
+			World.Run("tap Canvas/Bomb1");
+			FreezeEnemies();
+			Assert.Equal(2, GameData.saveData.mainPlayer.adventureTurretNum);
+			World.Run("wait 2", "tap Canvas/Bomb1", "wait 0.1");
+			Assert.Equal(1, GameData.saveData.mainPlayer.adventureTurretNum);
+			Assert.Contains(Engine.Objects(), o => o.name == "Gunner(Clone)");
+			World.Run("tap Canvas/Bomb2", "wait 0.1");
+			Assert.Contains(Engine.Objects(), o => o.name == "ShootMissile(Clone)");
+
+			World.Run("tap Canvas/ButEditTank", "tap Canvas/MenuEditTank/ButTurretMine", "tap Canvas/MenuEditTank/ButSpecialRush", "tap Canvas/MenuEditTank/ButClose");
+			Assert.Equal("mine", GameData.saveData.mainPlayer.typeTurret);
+			Assert.Null(GameObject.Find("Canvas/MenuEditTank"));
+			g.mainRobot.thisTransform.position = new Vector3(3, 3, 0);
+			World.Run("wait 5", "tap Canvas/Bomb1", "wait 0.1", "key UpArrow", "tap Canvas/Bomb2");
+			Assert.True(Engine.Objects().Any(o => o.name == "Mine(Clone)"), string.Join(",", Engine.Objects().Select(o => o.name)) + string.Join("\n", Engine.errors));
+			Assert.True(g.mainRobot.model.states.isInvincible);
+			World.Run("wait 2");
+			Assert.Equal(new Vector3(3, 13, 0), g.mainRobot.thisTransform.position);
+			Assert.False(g.mainRobot.model.states.isInvincible);
+			Assert.Empty(Engine.errors);
+		}
+
+		[Fact]
+		public void PauseResumeExitAndNextLevel()
+		{
+			GamePlay g = Battle();
+			World.Run("tap Canvas/ButPause");
+			Assert.NotNull(GameObject.Find("Canvas/MenuPause"));
+			World.Run("tap Canvas/MenuPause/ButResume");
+			Assert.Null(GameObject.Find("Canvas/MenuPause"));
+			g.GameOver("win");
+			World.Run("tap Canvas/MenuGameOver/ButNextLevel", "wait 1.2");
+			Assert.Equal(2, GameData.levelMap);
+			Assert.Equal("BattleTankMainGame", Application.loadedLevelName);
+			World.Run("tap Canvas/ButPause", "tap Canvas/MenuPause/ButExit", "wait 0.1");
+			Assert.Equal("BattleTankMenuStart", Application.loadedLevelName);
+		}
+
+		[Fact]
+		public void EnemiesComeRoamAndTheLevelIsWonWhenAllAreDead()
+		{
+			GamePlay g = Battle();
+			World.Run("wait 3");
+			AbstractTankRobot[] tmpEnemies = Enemies();
+			Assert.Equal(2, tmpEnemies.Length);
+			Assert.Equal(2, g.numberEnemyTank);
+			Vector3 tmpStart = tmpEnemies[0].thisTransform.position;
+			World.Run("wait 2");
+			Assert.NotEqual(tmpStart, tmpEnemies[0].thisTransform.position);
+			foreach (AbstractTankRobot r in tmpEnemies) r.Hit(1, Vector3.zero, 2);
+			World.Run("wait 0.1");
+			Assert.Equal(0, g.numberEnemyTank);
+			Assert.NotNull(GameObject.Find("Canvas/MenuGameOver/YouWin"));
+			Assert.NotNull(GameObject.Find("Canvas/MenuGameOver/ButNextLevel"));
+		}
+
+		[Fact]
+		public void ShotsBreakBricksAndTheFalconsLossLosesTheLevel()
+		{
+			GamePlay g = Battle();
+			FreezeEnemies();
+			AbstractTankRobot tmpTank = g.mainRobot;
+			tmpTank.thisTransform.position = new Vector3(2, 9, 0);
+			World.Run("key UpArrow", "key Space", "wait 1");
+			// A shot breaks the first block it meets and the one behind it; the brick stands while blocks are left.
+			Assert.Equal(2, Map.instance.getGrid(2, 11).gridGameObject.transform.childCount);
+			tmpTank.thisTransform.position = new Vector3(7, 4, 0);
+			World.Run("key DownArrow", "wait 0.6", "key Space", "wait 0.6", "key Space", "wait 0.6", "key Space", "wait 1");
+			Assert.True(g.falconGameObject == null, World.Run("show Bricks", "show ShootNormal(Clone)", "show Tank(Clone)"));
+			Assert.NotNull(GameObject.Find("Canvas/MenuGameOver/YouLose"));
+			Assert.Null(GameObject.Find("Canvas/MenuGameOver/ButNextLevel"));
+		}
+
+		[Fact]
+		public void DeadPlayerComesBackUntilNoTankIsLeft()
+		{
+			GamePlay g = Battle();
+			FreezeEnemies();
+			AbstractTankRobot tmpTank = g.mainRobot;
+			tmpTank.player.numberTankPlayer = 2;
+			tmpTank.thisTransform.position = new Vector3(3, 3, 0);
+			tmpTank.Hit(1, Vector3.zero, 1);
+			Assert.Equal(1, tmpTank.player.numberTankPlayer);
+			Assert.True(tmpTank.unityEntity.gameObject.activeSelf);
+			Assert.Equal(new Vector3(5, 1, 0), tmpTank.thisTransform.position);
+			Assert.True(tmpTank.model.states.isImmortal);
+			tmpTank.Hit(1, Vector3.zero, 1);
+			Assert.True(tmpTank.model.hp > 0);
+			World.Run("wait 2.1");
+			tmpTank.Hit(1, Vector3.zero, 1);
+			Assert.False(tmpTank.unityEntity.gameObject.activeSelf);
+			Assert.NotNull(GameObject.Find("Canvas/MenuGameOver/YouLose"));
+		}
+	}
+}
