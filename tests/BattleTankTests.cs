@@ -11,6 +11,8 @@ namespace Tests
 	{
 		static void Start(string scene, int level = 1)
 		{
+			// The joystick and button events are static: the last test's tank lets go of them, as leaving the battle does.
+			if (GameData.gamePlay != null && GameData.gamePlay.mainRobot != null) GameData.gamePlay.mainRobot.gui.RemoveControl();
 			GameData.isInitGame = false;
 			GameData.gamePlay = null;
 			GameData.levelMap = level;
@@ -206,6 +208,142 @@ namespace Tests
 			tmpTank.Hit(1, Vector3.zero, 1);
 			Assert.False(tmpTank.unityEntity.gameObject.activeSelf);
 			Assert.NotNull(GameObject.Find("Canvas/MenuGameOver/YouLose"));
+		}
+	
+		static AbstractTankRobot Enemy(int getTypeTank)
+		{
+			return Enemies().First(r => r.model.typeTank == getTypeTank);
+		}
+
+		[Fact]
+		public void BossPatrolsAndChangesPhaseAsItLosesHp()
+		{
+			GamePlay g = Battle(8);
+			World.Run("wait 2");
+			AbstractTankRobot tmpBoss = Enemy(7);
+			Assert.IsType<TankBossState>(tmpBoss.aiControl.state);
+			Assert.Null(g.falconGameObject);
+			World.Run("wait 2");
+			Assert.True(tmpBoss.thisTransform.position.x < 7);
+			World.Run("wait 3");
+			Assert.True(tmpBoss.thisTransform.position.x > 2);
+			System.Reflection.FieldInfo tmpPhase = typeof(TankBossState).GetField("phaseAI", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
+			tmpBoss.Hit(2, Vector3.zero, 2);
+			World.Run("wait 0.1");
+			Assert.Equal(2, tmpPhase.GetValue(tmpBoss.aiControl.state));
+			tmpBoss.Hit(1, Vector3.zero, 2);
+			World.Run("wait 0.1");
+			Assert.Equal(3, tmpPhase.GetValue(tmpBoss.aiControl.state));
+			tmpBoss.Hit(1, Vector3.zero, 2);
+			World.Run("wait 0.1");
+			Assert.NotNull(GameObject.Find("Canvas/MenuGameOver/YouWin"));
+		}
+
+		[Fact]
+		public void MiniBossAndRoamersFollowThePlayer()
+		{
+			GamePlay g = Battle(3);
+			World.Run("wait 3");
+			AbstractTankRobot tmpMiniBoss = Enemy(6);
+			Assert.IsType<TankMiniBossState>(tmpMiniBoss.aiControl.state);
+			g.ChangeAllTankFollow(1);
+			Assert.Equal(2, Enemy(2).aiControl.state.modeMovement);
+			Assert.Equal(1, tmpMiniBoss.aiControl.state.modeMovement);
+			Vector3 tmpStart = Enemy(2).thisTransform.position;
+			World.Run("wait 2");
+			Assert.NotEqual(tmpStart, Enemy(2).thisTransform.position);
+		}
+
+		[Fact]
+		public void RideableTanksChaseWhenHitAndCanBeRidden()
+		{
+			GamePlay g = Battle(4);
+			World.Run("wait 3");
+			AbstractTankRobot tmpCannon = Enemy(8);
+			Assert.IsType<CannonRideableState>(tmpCannon.aiControl.state);
+			Assert.IsType<FastRideableState>(Enemy(9).aiControl.state);
+			tmpCannon.Hit(1, Vector3.zero, 2);
+			World.Run("wait 0.1");
+			Assert.True(2 == tmpCannon.aiControl.state.modeMovement, string.Join("\n", Engine.errors));
+			tmpCannon.Hit(1, Vector3.zero, 2);
+			World.Run("wait 0.1");
+			GameObject tmpItem = GameObject.Find("Item(Clone)");
+			Assert.IsType<CannonRideableProp>(tmpItem.GetComponent<UnityEntity>().entity);
+			Enemy(9).InteractionEffect("Freeze");
+			tmpItem.transform.position = g.mainRobot.thisTransform.position;
+			World.Run("wait 0.1");
+			Assert.Equal("CannonRideableProp", g.mainRobot.player.typeRideableTank);
+			World.Run("wait 3", "tap Canvas/Bomb2", "wait 0.1");
+			Assert.Contains(Engine.Objects(), o => o.name == "ShootCannon(Clone)");
+			Assert.Equal(1, g.mainRobot.player.adventureSpecialNum);
+			World.Run("wait 2");
+			g.mainRobot.Hit(1, Vector3.zero, 1);
+			Assert.Equal(string.Empty, g.mainRobot.player.typeRideableTank);
+			Assert.True(g.mainRobot.model.hp > 0);
+		}
+
+		[Fact]
+		public void ShieldTakesAHitAndTheClockFreezesEnemies()
+		{
+			GamePlay g = Battle();
+			World.Run("wait 3.1");
+			g.AddItem(5, 1, 1);
+			World.Run("wait 0.1");
+			Assert.True(g.mainRobot.effectHat);
+			World.Run("wait 2");
+			g.mainRobot.Hit(1, Vector3.zero, 1);
+			Assert.False(g.mainRobot.effectHat);
+			Assert.Equal(1f, g.mainRobot.model.hp);
+			g.AddItem(5, 1, 2);
+			World.Run("wait 0.1");
+			Assert.All(Enemies(), r => Assert.True(r.model.states.isStun));
+			Assert.False(g.mainRobot.model.states.isStun);
+		}
+
+		[Fact]
+		public void GunnerShootsAlongItsLinesAndMinesBlowUpEnemies()
+		{
+			GamePlay g = Battle();
+			FreezeEnemies();
+			AbstractTankRobot tmpEnemy = Enemies()[0];
+			tmpEnemy.thisTransform.position = new Vector3(5, 5, 0);
+			g.mainRobot.thisTransform.position = new Vector3(5, 3, 0);
+			World.Run("wait 2", "tap Canvas/Bomb1", "wait 0.5");
+			GunnerRobot tmpGunner = (GunnerRobot)GameObject.Find("Gunner(Clone)").GetComponent<UnityEntity>().entity;
+			Assert.Equal(90f, tmpGunner.imgObj.localEulerAngles.z, 2);
+			Assert.DoesNotContain(tmpEnemy, g.robots);
+			World.Run("wait 15");
+			Assert.Null(GameObject.Find("Gunner(Clone)"));
+
+			GameData.saveData.mainPlayer.typeTurret = "mine";
+			AbstractTankRobot tmpOther = Enemies().Last();
+			tmpOther.thisTransform.position = new Vector3(3, 5, 0);
+			g.mainRobot.thisTransform.position = new Vector3(3, 3, 0);
+			int tmpCount = Enemies().Length;
+			World.Run("wait 0.1", "tap Canvas/Bomb1", "wait 3");
+			Assert.Null(GameObject.Find("Mine(Clone)"));
+			Assert.Equal(tmpCount - 1, Enemies().Length);
+		}
+
+		[Fact]
+		public void CombatJoinsARoomWithTheCastleAndWinsWhenItFalls()
+		{
+			Start("BattleTankMenuStart");
+			World.Run("wait 0.5", "call MenuStart ClickButton ButStartCombat", "wait 2");
+			Assert.True(BaseGameData.isPlayingOnline);
+			Assert.Equal("Combat", GameData.modeGame);
+			GamePlay g = GameData.gamePlay;
+			Assert.Equal(0, g.state);
+			Assert.Equal(1, g.mainRobot.teamID);
+			CastleRobot tmpCastle = (CastleRobot)GameObject.Find("Castle(Clone)").GetComponent<UnityEntity>().entity;
+			Assert.Equal(10, tmpCastle.teamID);
+			World.Run("wait 5");
+			Assert.Contains(g.robots, r => r.teamID == 10 && r.aiControl.state is FollowTankState);
+			tmpCastle.HitOnline(2, Vector3.zero, 1);
+			World.Run("wait 0.1");
+			Assert.NotNull(GameObject.Find("Canvas/MenuGameOver/YouWin"));
+			World.Run("tap Canvas/MenuGameOver/ButHome", "wait 1");
+			Assert.Equal("BattleTankMenuStart", Application.loadedLevelName);
 		}
 	}
 }

@@ -5,8 +5,8 @@ namespace BattleTank
 {
 	/// <summary>
 	/// Adventure on this device. The player's tank starts beside the falcon; the level's tanks
-	/// (LevelTank Tank1..Tank4 are tank codes, 0 for none), and on every eighth level a boss,
-	/// come in from the top, at most maxNumTank at once. A dead player comes back while tanks are
+	/// (LevelTank Tank1..Tank4 are tank codes, 0 for none), and on every eighth level a boss in
+	/// the middle, come in from the top, at most maxNumTank at once. A dead player comes back while tanks are
 	/// left (numberTankPlayer); the level is lost when none is left or the falcon is destroyed,
 	/// and won when every enemy tank is dead.
 	/// </summary>
@@ -62,7 +62,7 @@ namespace BattleTank
 			if (listTankWave.Count > 0 && gamePlay.numberEnemyTank < GameData.gameDesign.maxNumTank && Time.time - lastTimeCreateTank > 2)
 			{
 				lastTimeCreateTank = Time.time;
-				gamePlay.createMonster (listSpawnX[indexSpawn % listSpawnX.Length], 1, listTankWave[0], 2);
+				gamePlay.createMonster (listTankWave[0] >= 25 && listTankWave[0] <= 28 ? 7 : listSpawnX[indexSpawn % listSpawnX.Length], 1, listTankWave[0], 2);
 				listTankWave.RemoveAt (0);
 				indexSpawn++;
 				numberTankAlive++;

@@ -42,6 +42,7 @@ namespace BattleTank
             StartFightAI();
             StartMoveAI();
             randSpeed = (robot as AbstractTankRobot).speed;
+            robot.moveFunc = robot.controller.nullFunc;
         }
 
         public override void update()
@@ -61,10 +62,10 @@ namespace BattleTank
                 // left and right
                 if (stateAI == 1)
                 {
-                    // Keeps moving in the same direction until past x = -5, then turns. The same
-                    // holds at +5 going the other way.
+                    // Keeps moving in the same direction until past x = 2 (five cells left of the
+                    // map's centre cell 7), then turns. The same holds at 12 going the other way.
                     this.robot.controller.hitMove.leftAfoul();
-                    if (robot.thisTransform.position.x < -5)
+                    if (robot.thisTransform.position.x < 2)
                     {
                         stateAI = 2;   
                     }
@@ -72,7 +73,7 @@ namespace BattleTank
                 else if (stateAI == 2)
                 {
                     this.robot.controller.hitMove.rightAfoul();
-                    if (robot.thisTransform.position.x > 5)
+                    if (robot.thisTransform.position.x > 12)
                     {
                         stateAI = 1;
                     }
@@ -121,7 +122,7 @@ namespace BattleTank
                 if (stateAI == 1)
                 {
                     this.robot.controller.hitMove.leftAfoul();
-                    if (robot.thisTransform.position.x < -5)
+                    if (robot.thisTransform.position.x < 2)
                     {
                         stateAI = 2;
                     }
@@ -129,7 +130,7 @@ namespace BattleTank
                 else if (stateAI == 2)
                 {
                     this.robot.controller.hitMove.rightAfoul();
-                    if (robot.thisTransform.position.x > 5)
+                    if (robot.thisTransform.position.x > 12)
                     {
                         stateAI = 1;
                     }
@@ -171,7 +172,7 @@ namespace BattleTank
                 if (stateAI == 1)
                 {
                     this.robot.controller.hitMove.leftAfoul();
-                    if (robot.thisTransform.position.x < -5)
+                    if (robot.thisTransform.position.x < 2)
                     {
                         stateAI = 2;
                     }
@@ -179,7 +180,7 @@ namespace BattleTank
                 else if (stateAI == 2)
                 {
                     this.robot.controller.hitMove.rightAfoul();
-                    if (robot.thisTransform.position.x > 5)
+                    if (robot.thisTransform.position.x > 12)
                     {
                         stateAI = 1;
                     }
