@@ -40,6 +40,11 @@ namespace Player.Scenes
 			Add("DynomiteMainGame", DragonFight.DynomiteMainGame);
 			Add("FindNumberMenuStart", DragonFight.FindNumberMenuStart);
 			Add("FindNumberMainGame", DragonFight.FindNumberMainGame);
+			BattleTankScenes.Reset();
+			Add("TitleScene", Framework.TitleScene);
+			Add("BaseMenuLogin", Framework.BaseMenuLogin);
+			Add("BattleTankMenuStart", BattleTankScenes.MenuStart);
+			Add("BattleTankMainGame", BattleTankScenes.MainGame);
 		}
 	}
 }
