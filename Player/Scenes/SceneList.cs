@@ -16,6 +16,7 @@ namespace Player.Scenes
 			Add("BaseMenuLogin", Framework.BaseMenuLogin);
 			Add("MegamanMainGame", MegamanScenes.MainGame);
 			Add("IQMainGame", IQScenes.MainGame);
+			Add("Line98MainGame", Line98Scenes.MainGame);
 		}
 	}
 }

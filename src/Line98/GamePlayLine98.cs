@@ -269,12 +269,16 @@ public class GamePlayLine98
 	/// <summary>
 	/// Places a ball of the given type, with 0 meaning a random colour, on a random empty cell.
 	/// Random.Range with ints excludes the upper bound, so the colours run from 1 to numberBall-1,
-	/// which is 1 to 6. When no cell is empty, indexing blankBalls throws.
+	/// which is 1 to 6. When no cell is empty, no ball is placed.
 	/// </summary>
 	private void AddBall(int getType, int getState)
 	{
 		line98Event.Invoke("AddBall");
 		RefreshBlankArray();
+		if(blankBalls.Count == 0)
+		{
+			return;
+		}
 		
 		Ball newBall;
 		int newBallIndex = UnityEngine.Random.Range(0,blankBalls.Count);
