@@ -84,7 +84,7 @@ namespace Tests
 			IQGamePlay g = Start("ButChooseTetris");
 			World.Run("tap Canvas/MenuStart/ButPlay", "wait 0.1");
 			IQTetris o = g.obstacleTetrises[0];
-			Assert.NotEqual(o.tetrisValue[0] == 0 ? g.colorTetrises[2] : g.colorTetrises[1], o.tetrisObject[0].color);
+			Assert.Equal(o.tetrisValue[0] == 0 ? g.colorTetrises[1] : g.colorTetrises[2], o.tetrisObject[0].color);
 			Assert.Equal(g.colorTetrises[0], o.tetrisObject[24].color);
 			World.Run("tap Canvas/MenuHub/" + (o.idTetris == 1 ? "ButTetrisLeft" : "ButTetrisRight"));
 			for (int i = Turns(g.tetrisCharacter.direction, o.direction); i > 0; i--) World.Run("tap Canvas/MenuHub/ButRotateLeft");

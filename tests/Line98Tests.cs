@@ -47,16 +47,6 @@ namespace Tests
 		}
 
 		[Fact]
-		public void StartsWithFiveBallsAndThreePreviews()
-		{
-			GamePlay g = Start();
-			Assert.Equal(5, Count(g, 2));
-			Assert.Equal(3, Count(g, 1));
-			Assert.Equal(State.play, g.state);
-			Assert.Empty(Engine.errors);
-		}
-
-		[Fact]
 		public void MovesAlongAFreePathRefusesWithoutOneGrowsPreviewsAndUndoes()
 		{
 			GamePlay g = Start();
@@ -136,6 +126,7 @@ namespace Tests
 			World.Run("tap Canvas/MenuHud/ButtonOption", "tap Canvas/MenuOption/ButtonOptionNew", "wait 0.2");
 			g = World.Find<GamePlay>("GamePlay");
 			Assert.False(g.menu.stateNextBall.isOn);
+			Assert.True(Count(g, 2) == 5 && Count(g, 1) == 3);
 			Ball tmpPreview = null;
 			for (int r = 0; r < 9; r++) for (int c = 0; c < 9; c++) if (At(g, r, c).type > 0 && At(g, r, c).state == 1) tmpPreview = At(g, r, c);
 			Assert.Equal(Vector3.zero, tmpPreview.spriteRender.transform.localScale);
