@@ -45,6 +45,7 @@ namespace Player.Scenes
 			Add("BaseMenuLogin", Framework.BaseMenuLogin);
 			Add("BattleTankMenuStart", BattleTankScenes.MenuStart);
 			Add("BattleTankMainGame", BattleTankScenes.MainGame);
+			Add("Line98MainGame", Line98Scenes.MainGame);
 		}
 	}
 }
