@@ -1,13 +1,72 @@
+using System;
 using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
 using BaseGame;
+using EvriVia;
+using Microsoft.Data.Sqlite;
 using UnityEngine;
 using UnityEngine.Host;
+using UnityEngine.UI;
 using Xunit;
 
 namespace Tests
 {
-	public class FrameworkTests
+	public class TestSave
 	{
+		public int level;
+	}
+
+	public class FrameworkTests : IDisposable
+	{
+		readonly string database = Path.Combine(Path.GetTempPath(), "dataserver-test-" + Guid.NewGuid() + ".db");
+		readonly DataServer.Server server;
+
+		// Each test has its own data server on a free port; the card top-up host is pointed at it too.
+		public FrameworkTests()
+		{
+			server = DataServer.Server.Start(0, database);
+			Environment.SetEnvironmentVariable("UNITY_HOSTS", "203.0.113.11=127.0.0.1:" + server.port + ",api.appota.com=127.0.0.1:" + server.port);
+			BaseGameData.userName = BaseGameData.userNameAccount = BaseGameData.userNameNickName = string.Empty;
+		}
+
+		public void Dispose()
+		{
+			server.Stop();
+		}
+
+		// What another device or the site's admin left in the database.
+		string Sql(string command)
+		{
+			using (SqliteConnection c = new SqliteConnection("Data Source=" + database))
+			{
+				c.Open();
+				using (SqliteCommand q = new SqliteCommand(command, c)) return Convert.ToString(q.ExecuteScalar());
+			}
+		}
+
+		// Frames with a little real time between them, so that the data server's replies arrive as they would.
+		static string Wait(double seconds)
+		{
+			System.Text.StringBuilder tmpOut = new System.Text.StringBuilder();
+			for (int i = 0; i < seconds * 30; i++)
+			{
+				tmpOut.Append(World.Run("wait 0.03"));
+				System.Threading.Thread.Sleep(20);
+			}
+			return tmpOut.ToString();
+		}
+
+		static void OtherPlayersRoom(string name, string type, bool friendsOnly)
+		{
+			ExitGames.Client.Photon.Hashtable p = new ExitGames.Client.Photon.Hashtable();
+			p.Add("l", type);
+			p.Add("f", friendsOnly);
+			PhotonNetwork.CreateRoom(name, true, true, 4, p, new[] { "l", "f" });
+			((List<PhotonPlayer>)typeof(RoomInfo).GetField("players", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(PhotonNetwork.room)).Add(new PhotonPlayer(false, 99, "bob"));
+			PhotonNetwork.LeaveRoom();
+		}
 		[Fact]
 		public void TitleSceneStartsTheFrameworkAndShowsTheLoginScene()
 		{
@@ -62,6 +121,285 @@ namespace Tests
 			BaseGameData.language = 2;
 			Assert.Equal("phòng", BaseGameData.GetGuide(0));
 			BaseGameData.language = 1;
+		}
+
+		[Fact]
+		public void ASecondInitGameKeepsTheFirstStart()
+		{
+			World.Start("TitleScene");
+			World.Run("wait 0.2");
+			BaseObjData tmpData = BaseGameData.objData;
+			FightRunner.FightRunnerGameData.InitGame(Player.Scenes.BaseData.Prefab());
+			Assert.Same(tmpData, BaseGameData.objData);
+			Assert.Single(UnityEngine.Object.FindObjectsOfType<BaseObjData>());
+		}
+
+		[Fact]
+		public void LoginWritesTheAccountAndRefusesAnEmptyOne()
+		{
+			World.Start("TitleScene");
+			Wait(0.3);
+			World.Run("call BaseSceneMenuLogin ClickButton ButStartLogin");
+			World.Run("tap MenuLogin(Clone)/ButLogin");
+			Assert.NotNull(GameObject.Find("MenuLogin(Clone)"));
+			Assert.Equal(string.Empty, BaseGameData.userName);
+
+			World.Find<Text>("MenuLogin(Clone)/InputAccount/Text").text = "carol";
+			World.Find<Text>("MenuLogin(Clone)/InputNickName/Text").text = "Caro";
+			World.Run("tap MenuLogin(Clone)/ButLogin");
+			Wait(0.3);
+			Assert.Null(GameObject.Find("MenuLogin(Clone)"));
+			Assert.Equal("carol", BaseGameData.userName);
+			Assert.Equal("carol%nCaro", BaseGameData.objData.login.GetUserNameOnline());
+			Assert.Equal("Caro", Sql("SELECT nickname FROM UserName WHERE name='carol'"));
+			Assert.Contains("carol", World.Run("show Canvas/MenuMain/LblUserName"));
+
+			BaseGameData.objData.login.ShowMenuNickname();
+			World.Find<Text>("MenuLogin(Clone)/InputNickName/Text").text = "Caroline";
+			World.Run("tap MenuLogin(Clone)/ButLogin");
+			Wait(0.3);
+			Assert.Equal("Caroline", Sql("SELECT nickname FROM UserName WHERE name='carol'"));
+			Assert.Equal("1", Sql("SELECT COUNT(*) FROM UserName"));
+			Assert.Empty(Engine.errors);
+		}
+
+		[Fact]
+		public void LoginSceneButtonsPostTheScoreAndOpenTheLink()
+		{
+			Sql("INSERT INTO crosspromotion (id,image,android,ios) VALUES (1,'http://203.0.113.11/a.png','market://a','itms://a'),(2,'','market://b','itms://b'),(3,'','market://c','itms://c')");
+			Application.platform = RuntimePlatform.Android;
+			try
+			{
+				World.Start("TitleScene");
+				Wait(0.5);
+				string tmpOut = World.Run("call BaseSceneMenuLogin ClickButton ButStartAds");
+				Assert.Contains("OpenURL: market://" + "abc"[BaseGameData.objData.crossPromotion.currentIndexAds], tmpOut);
+			}
+			finally
+			{
+				Application.platform = RuntimePlatform.LinuxPlayer;
+			}
+			World.Run("call BaseSceneMenuLogin ClickButton ButStartOption");
+			Wait(0.2);
+			Assert.Equal("2", Sql("SELECT COUNT(*) FROM score"));
+			World.Run("call BaseSceneMenuLogin ClickButton ButClose");
+			Assert.True(GameObject.Find("Canvas/MenuMain").activeSelf);
+			Assert.Empty(Engine.errors);
+		}
+
+		[Fact]
+		public void OptionsSwitchTheSoundAndItsVolume()
+		{
+			World.Start("TitleScene");
+			World.Run("wait 0.2", "call BaseSceneMenuLogin ClickButton ButStartOption");
+			Toggle tmpSound = World.Find<Toggle>("Canvas/MenuOption(Clone)/CheckBoxSound");
+			tmpSound.isOn = false;
+			World.Find<Button>("Canvas/MenuOption(Clone)/CheckBoxSound").onClick.Invoke();
+			Assert.False(BaseGameData.modeSound);
+			Assert.Equal(0f, AudioListener.volume);
+
+			World.Find<Slider>("Canvas/MenuOption(Clone)/SliderSound").value = 0.4f;
+			Assert.Equal(0.4f, BaseGameData.volumeSound);
+			Assert.Equal(0f, AudioListener.volume);
+			tmpSound.isOn = true;
+			World.Run("tap Canvas/MenuOption(Clone)/ButClose");
+			Assert.Equal(0.4f, AudioListener.volume);
+			Assert.Null(GameObject.Find("Canvas/MenuOption(Clone)"));
+		}
+
+		[Fact]
+		public void TheGamesSaveComesBackFromTheDeviceThenTheServer()
+		{
+			World.Start("TitleScene");
+			World.Run("wait 0.2");
+			BaseSaveGame tmpSave = BaseGameData.objData.saveGame;
+			BaseGameData.userName = "dave";
+			BaseGameData.score = 12;
+			BaseGameData.money = 5;
+			tmpSave.SaveData(new TestSave { level = 7 });
+			Wait(1);
+			Assert.Equal("12", Sql("SELECT score FROM PriroRenFightRunnerData WHERE name='dave'"));
+
+			// This device's copy is older than the server's.
+			PlayerPrefs.SetString(BaseGameData.nameGame + "Data", BaseXmlContainer.SaveToText(new TestSave { level = 3 }));
+			BaseGameData.score = 0;
+			BaseGameData.money = 0;
+			TestSave tmpLoaded = new TestSave();
+			tmpSave.LoadData(tmpLoaded);
+			Assert.Equal(3, tmpLoaded.level);
+			Wait(0.3);
+			Assert.Equal(7, tmpLoaded.level);
+			Assert.Equal(12, BaseGameData.score);
+			Assert.Equal(5, BaseGameData.money);
+		}
+
+		[Fact]
+		public void RemoteConfigHandsOnTheStoredXml()
+		{
+			Sql("INSERT INTO PriroRenFightRunnerConfig (name,data) VALUES ('level','<Level Id=\\1\\ />')");
+			World.Start("TitleScene");
+			World.Run("wait 0.1");
+			string tmpXml = null;
+			BaseGameData.objData.saveGame.FinishLoadConfig = d => tmpXml = d;
+			BaseGameData.objData.saveGame.LoadConfig("level");
+			Wait(0.3);
+			Assert.Equal("<Level Id=\"1\" />", tmpXml);
+		}
+
+		[Fact]
+		public void HighScoresShowTheServersTopRowsOrAnEmptyGrid()
+		{
+			World.Start("TitleScene");
+			Wait(0.3);
+			World.Run("call BaseSceneMenuLogin ClickButton ButStartGameCenter");
+			Wait(0.3);
+			Assert.Empty(World.Find<UIDataGrid>("Canvas/MenuHighScore(Clone)/GridScore").listButtons);
+			Assert.Empty(Engine.errors);
+			World.Run("tap Canvas/MenuHighScore(Clone)/ButClose");
+
+			Sql("INSERT INTO UserName (name,nickname) VALUES ('bob','Bobby'),('ann','Ann')");
+			Sql("INSERT INTO PriroRenFightRunnerData (name,data,score,rank,money) VALUES ('bob','x',90,0,0),('ann','x',70,0,0),('cid','x',99,0,0)");
+			BaseGameData.userName = "ann";
+			World.Run("call BaseSceneMenuLogin ClickButton ButStartGameCenter");
+			Wait(0.3);
+			List<GameObject> tmpRows = World.Find<UIDataGrid>("Canvas/MenuHighScore(Clone)/GridScore").listButtons;
+			Assert.Equal(new[] { "Bobby 90", "Ann 70" }, tmpRows.Select(r => r.GetComponent<UIDataGridItem>()).Select(i => i.listStringItem[0].text + " " + i.listStringItem[2].text));
+			Assert.Equal(Color.red, tmpRows[1].GetComponent<UIDataGridItem>().listStringItem[0].color);
+		}
+
+		[Fact]
+		public void TheLobbyListsRoomsJoinsARowPlaysAndChatsInTheRoom()
+		{
+			World.Start("TitleScene");
+			Wait(0.3);
+			BaseGameData.userName = "alice";
+			BaseGameData.SceneNameOnlineWait = "BaseMenuOnline";
+			OtherPlayersRoom("other game", "XX0", false);
+			OtherPlayersRoom("bob%nBobby7", "FR0", false);
+			World.Run("load BaseMenuOnline");
+			Wait(4.5);
+			Assert.Equal("Connect OK", World.Find<Text>("MenuOnline/LblConnect").text);
+			Assert.Equal("1 rooms", World.Find<Text>("MenuOnline/LblNetworkStatus").text);
+			Assert.Equal("Bobby7 1/4", string.Join(" ", World.Find<UIDataGridItem>("MenuOnline/GridRoom/0").listStringItem.Select(t => t.text)));
+			Assert.Empty(Engine.errors);
+
+			string tmpOut = World.Run("tap MenuOnline/GridRoom/0/1");
+			Assert.Single(tmpOut.Split('\n'), l => l.StartsWith("join room :"));
+			Assert.Equal("bob%nBobby7", PhotonNetwork.room.name);
+			PhotonNetwork.LeaveRoom();
+			World.Run("tap MenuOnline/ButQuickPlay");
+			Assert.Equal("bob%nBobby7", PhotonNetwork.room.name);
+			Assert.Contains("OnFailedToConnectToPhoton", World.Run("call BaseObjData(Clone) OnFailedToConnectToPhoton 1", "tap MenuOnline/ButTryAgain", "show"));
+
+			// The game's online scene: the room's main object with its chat.
+			GameObject go = new GameObject("MainGame");
+			go.AddComponent<PhotonView>();
+			BaseOnlineRoomChat tmpChat = go.AddComponent<BaseOnlineRoomChat>();
+			tmpChat.txtChat = Player.Scenes.Ui.Text(go.transform, "Input");
+			tmpChat.txtLogChat = Player.Scenes.Ui.Text(go.transform, "Log");
+			tmpChat.buttons = Player.Scenes.Ui.Buttons(go.transform, "ButChat");
+			go.AddComponent<BaseOnlineMainGame>();
+			World.Run("wait 0.1");
+			for (int i = 1; i <= 6; i++)
+			{
+				tmpChat.txtChat.text = "line" + i;
+				World.Run("tap MainGame/ButChat");
+			}
+			Assert.Equal("line2\nline3\nline4\nline5\nline6\n", tmpChat.txtLogChat.text);
+			go.GetComponent<BaseOnlineMainGame>().OnMasterClientSwitched(PhotonNetwork.player);
+			Assert.True(BaseGameData.isServer);
+			Assert.Equal("You are Master Client now.", tmpChat.messages.Last());
+			go.GetComponent<BaseOnlineMainGame>().ReturnToMainMenu();
+			World.Run("wait 0.2");
+			Assert.False(PhotonNetwork.inRoom);
+			Assert.Equal("TitleScene", Application.loadedLevelName);
+		}
+
+		[Fact]
+		public void FriendsListInviteUnfriendAndRequests()
+		{
+			Sql("INSERT INTO UserName (name,nickname) VALUES ('alice','Al'),('bob','Bobby'),('carol','Caro')");
+			Sql("INSERT INTO UserFriend (userName,friendName) VALUES ('alice','bob'),('bob','alice')");
+			Sql("INSERT INTO UserFriendRequest (userName,requestFriend) VALUES ('alice','carol')");
+			World.Start("TitleScene");
+			Wait(0.3);
+			BaseGameData.userName = "alice";
+			BaseGameData.SceneNameOnlineWait = "BaseMenuOnline";
+			OtherPlayersRoom("bob%nBobby", "FR0", true);
+			World.Run("load BaseMenuOnline");
+			Wait(3.5);
+			Assert.Equal("Bobby", World.Find<UIDataGridItem>("MenuOnline/MenuFriend/GridFriend/0").listStringItem[0].text);
+			Assert.Equal("1", World.Find<Text>("MenuOnline/MenuFriend/Badge/LblCount").text);
+			Assert.Equal("Bobby", World.Find<Text>("MenuOnline/MenuFriend/Invitation/LblInviter").text);
+			World.Run("tap MenuOnline/MenuFriend/ButInvitePlay");
+			Assert.Equal("bob%nBobby", PhotonNetwork.room.name);
+			PhotonNetwork.LeaveRoom();
+
+			World.Run("tap MenuOnline/MenuFriend/GridFriend/0/0");
+			Assert.Equal("Bobby", World.Find<Text>("MenuOnline/MenuFriend/Detail/LblName").text);
+			World.Run("tap MenuOnline/MenuFriend/ButFriendUnFriend");
+			Wait(0.3);
+			Assert.Equal("0", Sql("SELECT COUNT(*) FROM UserFriend"));
+
+			World.Run("tap MenuOnline/MenuFriend/ButMail");
+			Wait(0.3);
+			UIDataGridItem tmpRequest = World.Find<UIDataGridItem>("MenuFriendRequest(Clone)/GridRequest/0");
+			Assert.Equal("Caro", tmpRequest.listStringItem[0].text);
+			tmpRequest.listButton[1].GetComponent<Button>().onClick.Invoke();
+			Wait(0.5);
+			Assert.Equal("2", Sql("SELECT COUNT(*) FROM UserFriend WHERE userName='carol' OR friendName='carol'"));
+			Assert.Equal("0", Sql("SELECT COUNT(*) FROM UserFriendRequest"));
+
+			World.Run("tap MenuOnline/MenuFriend/ButFriendInvite");
+			Assert.Equal("alice%n" + BaseGameData.objData.login.GetUserNameDisplay(), PhotonNetwork.room.name);
+			Assert.Equal(true, PhotonNetwork.room.customProperties["f"]);
+			Assert.Empty(Engine.errors);
+		}
+
+		[Fact]
+		public void AdsShowNothingBillingAnswersUnpaidFacebookNeverSignsIn()
+		{
+			World.Start("TitleScene");
+			Wait(0.3);
+			Assert.Contains("UM_AdManager", World.Run("call BaseSceneMenuLogin Update") + CaptureLog(() => BaseUnity3D.ResetGamePlay()));
+			BaseGameData.objData.billing.BuyConsumableItem("com.galrirel.findnumber.removeads");
+			Assert.False(BaseGameData.isRemoveAds);
+			UM_InAppPurchaseManager.paidForTest = true;
+			try
+			{
+				BaseGameData.objData.billing.BuyConsumableItem("com.galrirel.findnumber.removeads");
+			}
+			finally
+			{
+				UM_InAppPurchaseManager.paidForTest = false;
+			}
+			Assert.True(BaseGameData.isRemoveAds);
+
+			World.Run("tap Canvas/MenuMain/ButLoginFacebook", "tap Canvas/MenuMain/ButFacebookOpenFeedDialog");
+			Assert.Equal(string.Empty, BaseGameData.userNameFacebook);
+			Assert.Empty(Engine.errors);
+		}
+
+		static string CaptureLog(Action action)
+		{
+			StringWriter tmpOut = new StringWriter();
+			TextWriter tmpOld = Console.Out;
+			Console.SetOut(tmpOut);
+			try { action(); }
+			finally { Console.SetOut(tmpOld); }
+			return tmpOut.ToString();
+		}
+
+		[Fact]
+		public void TitleAndTsubasaMenusLoadTheirScenes()
+		{
+			World.Start("TsubasaMenuStart");
+			World.Run("wait 0.1", "tap Canvas/ButStart", "wait 0.1");
+			Assert.Contains(Engine.errors, e => e.Contains("'Football_match'"));
+
+			World.Start("TitleScene");
+			World.Run("wait 0.2", "load TitleScene", "wait 0.1", "tap Canvas/ButStartPlay", "wait 0.1");
+			Assert.Contains(Engine.errors, e => e.Contains("'GamePlay'"));
 		}
 	}
 }

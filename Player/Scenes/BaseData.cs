@@ -30,10 +30,12 @@ namespace Player.Scenes
 			d.highScore = go.AddComponent<BaseOnlineMenuHighScore>();
 			d.highScore.objMenuHighScore = HighScoreMenu();
 			d.friend = go.AddComponent<BaseOnlineMenuFriend>();
+			d.friend.objMenuFriendRequest = FriendRequestMenu();
 			d.www = go.AddComponent<BaseOnlineWWW>();
 			d.www.wwwImage.parentWWW = d.www;
 			d.crossPromotion = go.AddComponent<BaseOnlineCrossPromotion>();
 			d.onlineMenuRoom = go.AddComponent<BaseOnlineMenuRoom>();
+			d.onlineMenuRoom.objMenuOnline = Engine.Prefab(OnlineMenu());
 			d.billing = go.AddComponent<BaseBilling>();
 			d.menuCommon = go.AddComponent<BaseOnlineMenuCommon>();
 			d.menuCommon.menuMessage.SetupMenu(MessageMenu());
@@ -74,6 +76,40 @@ namespace Player.Scenes
 		{
 			BaseMenuGameObject m = Ui.Menu("MenuHighScore", "ButClose");
 			m.listDataGrid = new[] { Ui.Grid(m.transform, "GridScore", 3) };
+			return Engine.Prefab(m.gameObject);
+		}
+
+		// Online menu (M1), with its own canvas: the buttons, the connecting panel, the friends menu (M2), the room grid
+		// (rows: name, players, join) and the labels "Connect OK", user name and status.
+		public static GameObject OnlineMenu()
+		{
+			BaseMenuGameObject m = Ui.Menu("MenuOnline", "ButClose", "ButCreateRoom", "ButQuickPlay", "ButPlayFriend", "ButTryAgain");
+			m.gameObject.AddComponent<Canvas>();
+			m.listMenus = new[] { Ui.Node(m.transform, "Connecting"), FriendMenu(m.transform) };
+			m.listDataGrid = new[] { Ui.Grid(m.transform, "GridRoom", 2, 1) };
+			m.listText = new[] { Ui.Text(m.transform, "LblConnect"), Ui.Text(m.transform, "LblUserName"), Ui.Text(m.listMenus[0].transform, "LblStatus") };
+			return m.gameObject;
+		}
+
+		// Friends (M2): the friend grid (rows: name, two texts, a button), the detail and invitation popups, the request badge.
+		static GameObject FriendMenu(Transform parent)
+		{
+			BaseMenuGameObject m = Ui.Menu("MenuFriend", "ButClose", "ButFriendInvite", "ButFriendClose", "ButFriendUnFriend", "ButInviteClose", "ButInvitePlay", "ButMail");
+			m.transform.SetParent(parent, false);
+			m.listDataGrid = new[] { Ui.Grid(m.transform, "GridFriend", 3, 1) };
+			m.listMenus = new[] { Ui.Node(m.transform, "Detail"), Ui.Node(m.transform, "Invitation"), Ui.Node(m.transform, "Badge") };
+			m.listText = new[] { Ui.Text(m.listMenus[0].transform, "LblName"), Ui.Text(m.listMenus[1].transform, "LblInviter"), Ui.Text(m.listMenus[2].transform, "LblCount") };
+			m.listMenus[0].SetActive(false);
+			m.listMenus[1].SetActive(false);
+			return m.gameObject;
+		}
+
+		// Friend requests (M5), with its own canvas: ButClose and a grid (rows: name, decline, accept).
+		static GameObject FriendRequestMenu()
+		{
+			BaseMenuGameObject m = Ui.Menu("MenuFriendRequest", "ButClose");
+			m.gameObject.AddComponent<Canvas>();
+			m.listDataGrid = new[] { Ui.Grid(m.transform, "GridRequest", 1, 2) };
 			return Engine.Prefab(m.gameObject);
 		}
 

@@ -1,4 +1,4 @@
-// The framework's scenes: TitleScene (FightRunner's start) and BaseMenuLogin.
+// The framework's scenes: TitleScene (FightRunner's start), BaseMenuLogin, BaseMenuOnline and Tsubasa's start menu.
 using UnityEngine;
 using UnityEngine.UI;
 using BaseGame;
@@ -39,6 +39,24 @@ namespace Player.Scenes
 			m.lblUserName = Ui.Text(tmpMenuMain.transform, "LblUserName");
 			m.textureUserTexture = Ui.Node(tmpMenuMain.transform, "UserTexture").AddComponent<RawImage>();
 			m.textureCrossPromotion = Ui.Node(tmpMenuMain.transform, "CrossPromotion").AddComponent<RawImage>();
+		}
+
+		public static void BaseMenuOnline()
+		{
+			Camera();
+			GameObject go = new GameObject("BaseSceneMenuOnline");
+			BaseSceneMenuOnline m = go.AddComponent<BaseSceneMenuOnline>();
+			m.menuOnline = BaseData.OnlineMenu();
+			m.lblNetworkStatus = Ui.Text(m.menuOnline.transform, "LblNetworkStatus");
+		}
+
+		public static void TsubasaMenuStart()
+		{
+			Camera();
+			GameObject tmpCanvas = Ui.Canvas();
+			GameObject go = new GameObject("TsubasaMenuStart");
+			Tsubasa.TsubasaMenuStart m = go.AddComponent<Tsubasa.TsubasaMenuStart>();
+			m.menuMain.buttons = Ui.Buttons(tmpCanvas.transform, "ButStart");
 		}
 	}
 }

@@ -14,6 +14,8 @@ namespace Player.Scenes
 			BaseData.Reset();
 			Add("TitleScene", Framework.TitleScene);
 			Add("BaseMenuLogin", Framework.BaseMenuLogin);
+			Add("BaseMenuOnline", Framework.BaseMenuOnline);
+			Add("TsubasaMenuStart", Framework.TsubasaMenuStart);
 		}
 	}
 }

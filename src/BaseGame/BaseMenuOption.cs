@@ -49,6 +49,7 @@ namespace BaseGame
 
             this.checkBoxSound.isOn = BaseGameData.modeSound;
             this.sliderSound.value = BaseGameData.volumeSound;
+            this.sliderSound.onValueChanged.AddListener(delegate { OnSliderSoundChange(); });
 
             // The volume applies only while sound is on; otherwise the listener is muted and the
             // stored volume is kept.

@@ -97,7 +97,7 @@ namespace BaseGame
 		
 		public UIDataGrid gridFriend;
 		private BaseMenuGameObject menuFriend;
-		public BaseOnlineFriend[] friends;
+		public BaseOnlineFriend[] friends = new BaseOnlineFriend[0];
 		private string roomFriend;
 		private string detailFriend;
 		private bool isRefuseFriend;

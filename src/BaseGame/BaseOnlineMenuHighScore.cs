@@ -105,7 +105,7 @@ namespace BaseGame
 				}
 			}
 			
-			if (!inTop)
+			if (!inTop && gridButtonShop.listButtons.Count > 0)
 			{
 				UIDataGridItem tmpGridItem  = gridButtonShop.listButtons[gridButtonShop.listButtons.Count-1].GetComponent<UIDataGridItem>();
 				tmpGridItem.listStringItem[0].text = BaseGameData.userNameNickName;

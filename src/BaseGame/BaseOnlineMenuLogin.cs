@@ -10,6 +10,7 @@ namespace BaseGame
 	{
 		public GameObject objMenuLogin;
 		public bool isSupportOnline;
+		public BaseOnlineDatabaseASP asp = new BaseOnlineDatabaseASP();
 
 		private GameObject gameObjectMenuLogin;
 		private BaseMenuGameObject menuLogin;
@@ -86,6 +87,22 @@ namespace BaseGame
 		{
 			BaseGameData.userNameNickName = getNickName;
 			BaseGameData.SaveGame();
+			if (BaseGameData.userName != string.Empty)
+			{
+				StartCoroutine(this.SaveUserName());
+			}
+		}
+
+		/// <summary>
+		/// The account's row in UserName, which the high-score and friend lists join on: made on
+		/// the first login, then its nickname kept up to date.
+		/// </summary>
+		private System.Collections.IEnumerator SaveUserName()
+		{
+			string tmpName = BaseOnlineDatabaseASP.EscapeSql(BaseGameData.userName);
+			string tmpNickName = BaseOnlineDatabaseASP.EscapeSql(BaseGameData.userNameNickName);
+			yield return StartCoroutine(this.asp.Post(0, "INSERT INTO UserName (name,nickname,account) VALUES('" + tmpName + "','" + tmpNickName + "','" + BaseOnlineDatabaseASP.EscapeSql(BaseGameData.userNameAccount) + "')"));
+			yield return StartCoroutine(this.asp.Post(0, "UPDATE UserName SET nickname='" + tmpNickName + "' WHERE name='" + tmpName + "'"));
 		}
 
 		/// <summary>

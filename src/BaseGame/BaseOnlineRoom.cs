@@ -163,6 +163,7 @@ namespace BaseGame
                         this.gridButtonItem.StartGame(sizeNewGird);
                     }
 
+                    int tmpRow = 0;
                     for (int loop = 0; loop < currentRoomList.Length; loop++)
                     {
                         // Room names are split on "%n"; names that give fewer than two parts are
@@ -184,19 +185,16 @@ namespace BaseGame
                                 {
                                     if (this.gridButtonItem != null)
                                     {
-                                        // The button is looked up by the index in the full room
-                                        // list, not by the count of public rooms. Grid rows and
-                                        // list indices match only when no skipped or other rooms
-                                        // come earlier.
-                                        UIDataGridItem tmpUIDataGridItem = this.gridButtonItem.listButtons[loop].GetComponent<UIDataGridItem>();
+                                        // Rows are counted over the public rooms of this type, as the grid was sized.
+                                        UIDataGridItem tmpUIDataGridItem = this.gridButtonItem.listButtons[tmpRow++].GetComponent<UIDataGridItem>();
 
                                         tmpUIDataGridItem.listStringItem[0].text = tmps[1];
                                         tmpUIDataGridItem.listStringItem[1].text = currentRoomList[loop].playerCount + "/" + currentRoomList[loop].maxPlayers;
 
                                         tmpUIDataGridItem.listButton[0].name = loop + string.Empty;
                                         int tmpItem = loop;
-                                        // A listener is added on every poll, so a button kept
-                                        // across polls can gather several handlers.
+                                        // A row kept across polls joins only the room it shows now.
+                                        tmpUIDataGridItem.listButton[0].GetComponent<UnityEngine.UI.Button>().onClick.RemoveAllListeners();
                                         tmpUIDataGridItem.listButton[0].GetComponent<UnityEngine.UI.Button>().onClick.AddListener(() => ClickButtonItem(tmpItem));
                                     }
 
