@@ -13,10 +13,12 @@ namespace Player
 				Console.Error.WriteLine("usage: Player SCENE [FILE]");
 				return 2;
 			}
-			// Without UNITY_HOSTS the data server stand-in runs in this process, on a free port.
+			// Without UNITY_HOSTS the data server stand-in runs in this process, on a free port; the card top-up host is
+			// pointed at it too, so that no card is ever charged.
 			if (Environment.GetEnvironmentVariable("UNITY_HOSTS") == null)
 			{
-				Environment.SetEnvironmentVariable("UNITY_HOSTS", "203.0.113.11=127.0.0.1:" + DataServer.Server.Start(0).port);
+				int tmpPort = DataServer.Server.Start(0).port;
+				Environment.SetEnvironmentVariable("UNITY_HOSTS", "203.0.113.11=127.0.0.1:" + tmpPort + ",api.appota.com=127.0.0.1:" + tmpPort);
 			}
 			if (!Runner.Start(args[0])) return 1;
 			TextReader tmpInput = args.Length > 1 ? new StreamReader(args[1]) : Console.In;

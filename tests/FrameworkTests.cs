@@ -401,5 +401,80 @@ namespace Tests
 			World.Run("wait 0.2", "load TitleScene", "wait 0.1", "tap Canvas/ButStartPlay", "wait 0.1");
 			Assert.Contains(Engine.errors, e => e.Contains("'GamePlay'"));
 		}
+
+		[Fact]
+		public void ACardTopUpIsRefusedAndAddsNoMoney()
+		{
+			World.Start("TitleScene");
+			World.Run("wait 0.2");
+			BaseGameData.money = 0;
+			BaseGameData.objData.inApp.ShowMenu(null);
+			World.Find<Text>("MenuCard(Clone)/InputCode/Text").text = "1234";
+			World.Find<Text>("MenuCard(Clone)/InputSerial/Text").text = "5678";
+			World.Find<Text>("MenuCard(Clone)/InputVendor/Text").text = "viettel";
+			World.Run("tap MenuCard(Clone)/ButGui");
+			Assert.Equal("dang thuc hien giao dich", World.Find<Text>("MenuCard(Clone)/LblStatus").text);
+			World.Run("wait 10.5");
+			Assert.Equal("thuc hien giao dich khong thanh cong", World.Find<Text>("MenuCard(Clone)/LblStatus").text);
+			Assert.Equal(0, BaseGameData.money);
+			Assert.Contains("OpenURL: sms:0900000123", World.Run("tap MenuCard(Clone)/ButSMS"));
+		}
+
+		[Fact]
+		public void TheLanguageFileTranslatesLabelsInVietnamese()
+		{
+			World.Start("TitleScene");
+			World.Run("wait 0.2");
+			Assert.Equal("players online", BaseGameData.GetGuide(60));
+			Text tmpLabel = Player.Scenes.Ui.Text(null, "Label", "rooms");
+			BaseGameData.language = 2;
+			new BaseTranslateLanguage { texts = new[] { tmpLabel } }.TranslateLanguage(BaseGameData.languages);
+			Assert.Equal("phòng", tmpLabel.text);
+			Assert.Equal("người chơi trực tuyến", BaseTranslateLanguage.GetText(BaseGameData.languages, "players online"));
+			BaseGameData.language = 1;
+			Assert.Equal("rooms", BaseTranslateLanguage.GetText(BaseGameData.languages, "rooms"));
+		}
+
+		[Fact]
+		public void SharedHelpersPoolSoundAvatarAndScreenFit()
+		{
+			World.Start("TitleScene");
+			World.Run("wait 0.2");
+			GameObject tmpPrefab = Engine.Prefab(new GameObject("Effect"));
+			GameObject tmpFirst = GameObjectPoolManager.pool.AddGameObject(tmpPrefab, Vector3.zero, Quaternion.identity);
+			GameObjectPoolManager.pool.RemoveGameObject(tmpFirst);
+			Assert.Same(tmpFirst, GameObjectPoolManager.pool.AddGameObject(tmpPrefab, Vector3.one, Quaternion.identity));
+			Assert.True(tmpFirst.activeSelf);
+			Assert.Equal(Vector3.one, tmpFirst.transform.position);
+			Assert.NotSame(tmpFirst, GameObjectPoolManager.pool.AddGameObject(tmpPrefab, Vector3.zero, Quaternion.identity));
+
+			BaseGameData.modeSound = false;
+			GameObject tmpSound = BaseAudioManager.PlayAudioClip(new AudioClip { length = 0.5f }, 0.8f);
+			Assert.Equal(0f, tmpSound.GetComponent<AudioSource>().volume);
+			World.Run("wait 0.6");
+			Assert.Null(GameObject.Find("Audio"));
+			BaseGameData.modeSound = true;
+
+			Texture2D tmpAvatar = new Texture2D(4, 3);
+			tmpAvatar.SetPixel(1, 1, Color.red);
+			tmpAvatar.Apply();
+			Texture2D tmpBack = BaseUnity3D.StringToAvatar(BaseUnity3D.AvatarToString(tmpAvatar));
+			Assert.Equal(4, tmpBack.width);
+			Assert.Equal(Color.red, tmpBack.GetPixel(1, 1));
+
+			Camera.main.orthographicSize = 5;
+			Screen.width = 900;
+			Screen.height = 750;
+			try
+			{
+				BaseCameraResolution.StartGame();
+			}
+			finally
+			{
+				Screen.width = 960;
+				Screen.height = 640;
+			}
+			Assert.Equal(5f / (1.2f / (4f / 3f)), Camera.main.orthographicSize, 3);
+		}
 	}
 }

@@ -40,6 +40,8 @@ namespace Player.Scenes
 			d.menuCommon = go.AddComponent<BaseOnlineMenuCommon>();
 			d.menuCommon.menuMessage.SetupMenu(MessageMenu());
 			d.inApp = go.AddComponent<BaseOnlineMenuInAppPurchase>();
+			d.inApp.gameObjectMenu = CardMenu();
+			d.inApp.varInAppPurchase = new BaseInAppPurchase { gamePlay = d.inApp };
 			d.inAppPurchaseAppota = d.inApp;
 			prefab = Engine.Prefab(go);
 			return prefab;
@@ -110,6 +112,15 @@ namespace Player.Scenes
 			BaseMenuGameObject m = Ui.Menu("MenuFriendRequest", "ButClose");
 			m.gameObject.AddComponent<Canvas>();
 			m.listDataGrid = new[] { Ui.Grid(m.transform, "GridRequest", 1, 2) };
+			return Engine.Prefab(m.gameObject);
+		}
+
+		// Card top-up (M7), with its own canvas: the card code, serial and vendor fields, the status, ButClose, ButGui, ButSMS.
+		static GameObject CardMenu()
+		{
+			BaseMenuGameObject m = Ui.Menu("MenuCard", "ButClose", "ButGui", "ButSMS");
+			m.gameObject.AddComponent<Canvas>();
+			m.listLabel = new[] { Input(m.transform, "InputCode"), Input(m.transform, "InputSerial"), Input(m.transform, "InputVendor"), Ui.Text(m.transform, "LblStatus") };
 			return Engine.Prefab(m.gameObject);
 		}
 
