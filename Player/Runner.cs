@@ -86,10 +86,11 @@ namespace Player
 			{
 				GameObject go = Need(words[1]);
 				if (go == null) return;
-				UnityEngine.EventSystems.IPointerClickHandler tmpHandler = go.GetComponent<UnityEngine.EventSystems.IPointerClickHandler>();
-				if (tmpHandler != null)
+				// Every click handler on the object gets the click, in component order, as the event system does.
+				UnityEngine.EventSystems.IPointerClickHandler[] tmpHandlers = go.GetComponents<UnityEngine.EventSystems.IPointerClickHandler>();
+				if (tmpHandlers.Length > 0)
 				{
-					tmpHandler.OnPointerClick(new UnityEngine.EventSystems.PointerEventData { position = go.transform.position, pointerPress = go });
+					foreach (UnityEngine.EventSystems.IPointerClickHandler h in tmpHandlers) h.OnPointerClick(new UnityEngine.EventSystems.PointerEventData { position = go.transform.position, pointerPress = go });
 					Engine.Step();
 					return;
 				}

@@ -192,18 +192,16 @@ namespace Tests
 		{
 			World.Start("TitleScene");
 			World.Run("wait 0.2", "call BaseSceneMenuLogin ClickButton ButStartOption");
-			Toggle tmpSound = World.Find<Toggle>("Canvas/MenuOption(Clone)/CheckBoxSound");
-			tmpSound.isOn = false;
-			World.Find<Button>("Canvas/MenuOption(Clone)/CheckBoxSound").onClick.Invoke();
+			World.Run("tap Canvas/MenuOption(Clone)/CheckBoxSound");
 			Assert.False(BaseGameData.modeSound);
 			Assert.Equal(0f, AudioListener.volume);
 
 			World.Find<Slider>("Canvas/MenuOption(Clone)/SliderSound").value = 0.4f;
 			Assert.Equal(0.4f, BaseGameData.volumeSound);
 			Assert.Equal(0f, AudioListener.volume);
-			tmpSound.isOn = true;
-			World.Run("tap Canvas/MenuOption(Clone)/ButClose");
+			World.Run("tap Canvas/MenuOption(Clone)/CheckBoxSound");
 			Assert.Equal(0.4f, AudioListener.volume);
+			World.Run("tap Canvas/MenuOption(Clone)/ButClose");
 			Assert.Null(GameObject.Find("Canvas/MenuOption(Clone)"));
 		}
 

@@ -64,11 +64,14 @@ namespace Player.Scenes
 			return f.textComponent;
 		}
 
-		// Options (M4): the sound checkbox (a Toggle that is also a Button), a volume slider, ButClose.
+		// Options (M4): the sound checkbox (a Toggle, then the Button that reports its click), a volume slider, ButClose.
 		static GameObject OptionMenu()
 		{
-			BaseMenuGameObject m = Ui.Menu("MenuOption", "CheckBoxSound", "ButClose");
-			m.listCheckbox = new[] { m.listButton[0].AddComponent<Toggle>() };
+			BaseMenuGameObject m = Ui.Menu("MenuOption", "ButClose");
+			GameObject tmpCheckBox = Ui.Node(m.transform, "CheckBoxSound");
+			m.listCheckbox = new[] { tmpCheckBox.AddComponent<Toggle>() };
+			tmpCheckBox.AddComponent<Button>();
+			m.listButton = new[] { tmpCheckBox, m.listButton[0] };
 			m.listSlider = new[] { Ui.Node(m.transform, "SliderSound").AddComponent<Slider>() };
 			return Engine.Prefab(m.gameObject);
 		}
