@@ -46,18 +46,6 @@ namespace Tests
 			}
 		}
 
-		// Frames with a little real time between them, so that the data server's replies arrive as they would.
-		static string Wait(double seconds)
-		{
-			System.Text.StringBuilder tmpOut = new System.Text.StringBuilder();
-			for (int i = 0; i < seconds * 30; i++)
-			{
-				tmpOut.Append(World.Run("wait 0.03"));
-				System.Threading.Thread.Sleep(20);
-			}
-			return tmpOut.ToString();
-		}
-
 		static void OtherPlayersRoom(string name, string type, bool friendsOnly)
 		{
 			ExitGames.Client.Photon.Hashtable p = new ExitGames.Client.Photon.Hashtable();
@@ -138,7 +126,7 @@ namespace Tests
 		public void LoginWritesTheAccountAndRefusesAnEmptyOne()
 		{
 			World.Start("TitleScene");
-			Wait(0.3);
+			World.Run("wait 0.3");
 			World.Run("call BaseSceneMenuLogin ClickButton ButStartLogin");
 			World.Run("tap MenuLogin(Clone)/ButLogin");
 			Assert.NotNull(GameObject.Find("MenuLogin(Clone)"));
@@ -147,7 +135,7 @@ namespace Tests
 			World.Find<Text>("MenuLogin(Clone)/InputAccount/Text").text = "carol";
 			World.Find<Text>("MenuLogin(Clone)/InputNickName/Text").text = "Caro";
 			World.Run("tap MenuLogin(Clone)/ButLogin");
-			Wait(0.3);
+			World.Run("wait 0.3");
 			Assert.Null(GameObject.Find("MenuLogin(Clone)"));
 			Assert.Equal("carol", BaseGameData.userName);
 			Assert.Equal("carol%nCaro", BaseGameData.objData.login.GetUserNameOnline());
@@ -157,7 +145,7 @@ namespace Tests
 			BaseGameData.objData.login.ShowMenuNickname();
 			World.Find<Text>("MenuLogin(Clone)/InputNickName/Text").text = "Caroline";
 			World.Run("tap MenuLogin(Clone)/ButLogin");
-			Wait(0.3);
+			World.Run("wait 0.3");
 			Assert.Equal("Caroline", Sql("SELECT nickname FROM UserName WHERE name='carol'"));
 			Assert.Equal("1", Sql("SELECT COUNT(*) FROM UserName"));
 			Assert.Empty(Engine.errors);
@@ -171,7 +159,7 @@ namespace Tests
 			try
 			{
 				World.Start("TitleScene");
-				Wait(0.5);
+				World.Run("wait 0.5");
 				string tmpOut = World.Run("call BaseSceneMenuLogin ClickButton ButStartAds");
 				Assert.Contains("OpenURL: market://" + "abc"[BaseGameData.objData.crossPromotion.currentIndexAds], tmpOut);
 			}
@@ -180,7 +168,7 @@ namespace Tests
 				Application.platform = RuntimePlatform.LinuxPlayer;
 			}
 			World.Run("call BaseSceneMenuLogin ClickButton ButStartOption");
-			Wait(0.2);
+			World.Run("wait 0.2");
 			Assert.Equal("2", Sql("SELECT COUNT(*) FROM score"));
 			World.Run("call BaseSceneMenuLogin ClickButton ButClose");
 			Assert.True(GameObject.Find("Canvas/MenuMain").activeSelf);
@@ -215,7 +203,7 @@ namespace Tests
 			BaseGameData.score = 12;
 			BaseGameData.money = 5;
 			tmpSave.SaveData(new TestSave { level = 7 });
-			Wait(1);
+			World.Run("wait 1");
 			Assert.Equal("12", Sql("SELECT score FROM PriroRenFightRunnerData WHERE name='dave'"));
 
 			// This device's copy is older than the server's.
@@ -225,7 +213,7 @@ namespace Tests
 			TestSave tmpLoaded = new TestSave();
 			tmpSave.LoadData(tmpLoaded);
 			Assert.Equal(3, tmpLoaded.level);
-			Wait(0.3);
+			World.Run("wait 0.3");
 			Assert.Equal(7, tmpLoaded.level);
 			Assert.Equal(12, BaseGameData.score);
 			Assert.Equal(5, BaseGameData.money);
@@ -240,7 +228,7 @@ namespace Tests
 			string tmpXml = null;
 			BaseGameData.objData.saveGame.FinishLoadConfig = d => tmpXml = d;
 			BaseGameData.objData.saveGame.LoadConfig("level");
-			Wait(0.3);
+			World.Run("wait 0.3");
 			Assert.Equal("<Level Id=\"1\" />", tmpXml);
 		}
 
@@ -248,9 +236,9 @@ namespace Tests
 		public void HighScoresShowTheServersTopRowsOrAnEmptyGrid()
 		{
 			World.Start("TitleScene");
-			Wait(0.3);
+			World.Run("wait 0.3");
 			World.Run("call BaseSceneMenuLogin ClickButton ButStartGameCenter");
-			Wait(0.3);
+			World.Run("wait 0.3");
 			Assert.Empty(World.Find<UIDataGrid>("Canvas/MenuHighScore(Clone)/GridScore").listButtons);
 			Assert.Empty(Engine.errors);
 			World.Run("tap Canvas/MenuHighScore(Clone)/ButClose");
@@ -259,7 +247,7 @@ namespace Tests
 			Sql("INSERT INTO PriroRenFightRunnerData (name,data,score,rank,money) VALUES ('bob','x',90,0,0),('ann','x',70,0,0),('cid','x',99,0,0)");
 			BaseGameData.userName = "ann";
 			World.Run("call BaseSceneMenuLogin ClickButton ButStartGameCenter");
-			Wait(0.3);
+			World.Run("wait 0.3");
 			List<GameObject> tmpRows = World.Find<UIDataGrid>("Canvas/MenuHighScore(Clone)/GridScore").listButtons;
 			Assert.Equal(new[] { "Bobby 90", "Ann 70" }, tmpRows.Select(r => r.GetComponent<UIDataGridItem>()).Select(i => i.listStringItem[0].text + " " + i.listStringItem[2].text));
 			Assert.Equal(Color.red, tmpRows[1].GetComponent<UIDataGridItem>().listStringItem[0].color);
@@ -269,13 +257,13 @@ namespace Tests
 		public void TheLobbyListsRoomsJoinsARowPlaysAndChatsInTheRoom()
 		{
 			World.Start("TitleScene");
-			Wait(0.3);
+			World.Run("wait 0.3");
 			BaseGameData.userName = "alice";
 			BaseGameData.SceneNameOnlineWait = "BaseMenuOnline";
 			OtherPlayersRoom("other game", "XX0", false);
 			OtherPlayersRoom("bob%nBobby7", "FR0", false);
 			World.Run("load BaseMenuOnline");
-			Wait(4.5);
+			World.Run("wait 4.5");
 			Assert.Equal("Connect OK", World.Find<Text>("MenuOnline/LblConnect").text);
 			Assert.Equal("1 rooms", World.Find<Text>("MenuOnline/LblNetworkStatus").text);
 			Assert.Equal("Bobby7 1/4", string.Join(" ", World.Find<UIDataGridItem>("MenuOnline/GridRoom/0").listStringItem.Select(t => t.text)));
@@ -320,12 +308,12 @@ namespace Tests
 			Sql("INSERT INTO UserFriend (userName,friendName) VALUES ('alice','bob'),('bob','alice')");
 			Sql("INSERT INTO UserFriendRequest (userName,requestFriend) VALUES ('alice','carol')");
 			World.Start("TitleScene");
-			Wait(0.3);
+			World.Run("wait 0.3");
 			BaseGameData.userName = "alice";
 			BaseGameData.SceneNameOnlineWait = "BaseMenuOnline";
 			OtherPlayersRoom("bob%nBobby", "FR0", true);
 			World.Run("load BaseMenuOnline");
-			Wait(3.5);
+			World.Run("wait 3.5");
 			Assert.Equal("Bobby", World.Find<UIDataGridItem>("MenuOnline/MenuFriend/GridFriend/0").listStringItem[0].text);
 			Assert.Equal("1", World.Find<Text>("MenuOnline/MenuFriend/Badge/LblCount").text);
 			Assert.Equal("Bobby", World.Find<Text>("MenuOnline/MenuFriend/Invitation/LblInviter").text);
@@ -336,15 +324,15 @@ namespace Tests
 			World.Run("tap MenuOnline/MenuFriend/GridFriend/0/0");
 			Assert.Equal("Bobby", World.Find<Text>("MenuOnline/MenuFriend/Detail/LblName").text);
 			World.Run("tap MenuOnline/MenuFriend/ButFriendUnFriend");
-			Wait(0.3);
+			World.Run("wait 0.3");
 			Assert.Equal("0", Sql("SELECT COUNT(*) FROM UserFriend"));
 
 			World.Run("tap MenuOnline/MenuFriend/ButMail");
-			Wait(0.3);
+			World.Run("wait 0.3");
 			UIDataGridItem tmpRequest = World.Find<UIDataGridItem>("MenuFriendRequest(Clone)/GridRequest/0");
 			Assert.Equal("Caro", tmpRequest.listStringItem[0].text);
 			tmpRequest.listButton[1].GetComponent<Button>().onClick.Invoke();
-			Wait(0.5);
+			World.Run("wait 0.5");
 			Assert.Equal("2", Sql("SELECT COUNT(*) FROM UserFriend WHERE userName='carol' OR friendName='carol'"));
 			Assert.Equal("0", Sql("SELECT COUNT(*) FROM UserFriendRequest"));
 
@@ -358,7 +346,7 @@ namespace Tests
 		public void AdsShowNothingBillingAnswersUnpaidFacebookNeverSignsIn()
 		{
 			World.Start("TitleScene");
-			Wait(0.3);
+			World.Run("wait 0.3");
 			Assert.Contains("UM_AdManager", World.Run("call BaseSceneMenuLogin Update") + CaptureLog(() => BaseUnity3D.ResetGamePlay()));
 			BaseGameData.objData.billing.BuyConsumableItem("com.galrirel.findnumber.removeads");
 			Assert.False(BaseGameData.isRemoveAds);

@@ -85,7 +85,7 @@ namespace UnityEngine
 				return true;
 			}
 		}
-		void Wait() { while (!isDone) System.Threading.Thread.Sleep(1); }
+		internal void Wait() { while (!isDone) System.Threading.Thread.Sleep(1); }
 		public string error { get { Wait(); return failure; } }
 		public byte[] bytes { get { Wait(); return body ?? new byte[0]; } }
 		public string text { get { return Encoding.UTF8.GetString(bytes); } }

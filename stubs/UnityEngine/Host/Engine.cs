@@ -215,7 +215,8 @@ namespace UnityEngine.Host
 			if (endOfFrame) return false;
 			if (w is WaitForSeconds) return Time.time >= c.resumeTime;
 			if (w is Coroutine) return ((Coroutine)w).done;
-			if (w is WWW) return ((WWW)w).isDone;
+			// A frame here takes no real time, so a request holds the frame until its reply is in, as if it took one frame.
+			if (w is WWW) { ((WWW)w).Wait(); return true; }
 			if (w is AsyncOperation) return ((AsyncOperation)w).isDone;
 			return Time.frameCount >= c.resumeFrame;
 		}
