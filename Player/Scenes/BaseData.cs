@@ -30,14 +30,18 @@ namespace Player.Scenes
 			d.highScore = go.AddComponent<BaseOnlineMenuHighScore>();
 			d.highScore.objMenuHighScore = HighScoreMenu();
 			d.friend = go.AddComponent<BaseOnlineMenuFriend>();
+			d.friend.objMenuFriendRequest = FriendRequestMenu();
 			d.www = go.AddComponent<BaseOnlineWWW>();
 			d.www.wwwImage.parentWWW = d.www;
 			d.crossPromotion = go.AddComponent<BaseOnlineCrossPromotion>();
 			d.onlineMenuRoom = go.AddComponent<BaseOnlineMenuRoom>();
+			d.onlineMenuRoom.objMenuOnline = Engine.Prefab(OnlineMenu());
 			d.billing = go.AddComponent<BaseBilling>();
 			d.menuCommon = go.AddComponent<BaseOnlineMenuCommon>();
 			d.menuCommon.menuMessage.SetupMenu(MessageMenu());
 			d.inApp = go.AddComponent<BaseOnlineMenuInAppPurchase>();
+			d.inApp.gameObjectMenu = CardMenu();
+			d.inApp.varInAppPurchase = new BaseInAppPurchase { gamePlay = d.inApp };
 			d.inAppPurchaseAppota = d.inApp;
 			prefab = Engine.Prefab(go);
 			return prefab;
@@ -60,11 +64,14 @@ namespace Player.Scenes
 			return f.textComponent;
 		}
 
-		// Options (M4): the sound checkbox (a Toggle that is also a Button), a volume slider, ButClose.
+		// Options (M4): the sound checkbox (a Toggle, then the Button that reports its click), a volume slider, ButClose.
 		static GameObject OptionMenu()
 		{
-			BaseMenuGameObject m = Ui.Menu("MenuOption", "CheckBoxSound", "ButClose");
-			m.listCheckbox = new[] { m.listButton[0].AddComponent<Toggle>() };
+			BaseMenuGameObject m = Ui.Menu("MenuOption", "ButClose");
+			GameObject tmpCheckBox = Ui.Node(m.transform, "CheckBoxSound");
+			m.listCheckbox = new[] { tmpCheckBox.AddComponent<Toggle>() };
+			tmpCheckBox.AddComponent<Button>();
+			m.listButton = new[] { tmpCheckBox, m.listButton[0] };
 			m.listSlider = new[] { Ui.Node(m.transform, "SliderSound").AddComponent<Slider>() };
 			return Engine.Prefab(m.gameObject);
 		}
@@ -74,6 +81,49 @@ namespace Player.Scenes
 		{
 			BaseMenuGameObject m = Ui.Menu("MenuHighScore", "ButClose");
 			m.listDataGrid = new[] { Ui.Grid(m.transform, "GridScore", 3) };
+			return Engine.Prefab(m.gameObject);
+		}
+
+		// Online menu (M1), with its own canvas: the buttons, the connecting panel, the friends menu (M2), the room grid
+		// (rows: name, players, join) and the labels "Connect OK", user name and status.
+		public static GameObject OnlineMenu()
+		{
+			BaseMenuGameObject m = Ui.Menu("MenuOnline", "ButClose", "ButCreateRoom", "ButQuickPlay", "ButPlayFriend", "ButTryAgain");
+			m.gameObject.AddComponent<Canvas>();
+			m.listMenus = new[] { Ui.Node(m.transform, "Connecting"), FriendMenu(m.transform) };
+			m.listDataGrid = new[] { Ui.Grid(m.transform, "GridRoom", 2, 1) };
+			m.listText = new[] { Ui.Text(m.transform, "LblConnect"), Ui.Text(m.transform, "LblUserName"), Ui.Text(m.listMenus[0].transform, "LblStatus") };
+			return m.gameObject;
+		}
+
+		// Friends (M2): the friend grid (rows: name, two texts, a button), the detail and invitation popups, the request badge.
+		static GameObject FriendMenu(Transform parent)
+		{
+			BaseMenuGameObject m = Ui.Menu("MenuFriend", "ButClose", "ButFriendInvite", "ButFriendClose", "ButFriendUnFriend", "ButInviteClose", "ButInvitePlay", "ButMail");
+			m.transform.SetParent(parent, false);
+			m.listDataGrid = new[] { Ui.Grid(m.transform, "GridFriend", 3, 1) };
+			m.listMenus = new[] { Ui.Node(m.transform, "Detail"), Ui.Node(m.transform, "Invitation"), Ui.Node(m.transform, "Badge") };
+			m.listText = new[] { Ui.Text(m.listMenus[0].transform, "LblName"), Ui.Text(m.listMenus[1].transform, "LblInviter"), Ui.Text(m.listMenus[2].transform, "LblCount") };
+			m.listMenus[0].SetActive(false);
+			m.listMenus[1].SetActive(false);
+			return m.gameObject;
+		}
+
+		// Friend requests (M5), with its own canvas: ButClose and a grid (rows: name, decline, accept).
+		static GameObject FriendRequestMenu()
+		{
+			BaseMenuGameObject m = Ui.Menu("MenuFriendRequest", "ButClose");
+			m.gameObject.AddComponent<Canvas>();
+			m.listDataGrid = new[] { Ui.Grid(m.transform, "GridRequest", 1, 2) };
+			return Engine.Prefab(m.gameObject);
+		}
+
+		// Card top-up (M7), with its own canvas: the card code, serial and vendor fields, the status, ButClose, ButGui, ButSMS.
+		static GameObject CardMenu()
+		{
+			BaseMenuGameObject m = Ui.Menu("MenuCard", "ButClose", "ButGui", "ButSMS");
+			m.gameObject.AddComponent<Canvas>();
+			m.listLabel = new[] { Input(m.transform, "InputCode"), Input(m.transform, "InputSerial"), Input(m.transform, "InputVendor"), Ui.Text(m.transform, "LblStatus") };
 			return Engine.Prefab(m.gameObject);
 		}
 

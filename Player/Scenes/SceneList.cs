@@ -46,6 +46,8 @@ namespace Player.Scenes
 			Add("BattleTankMenuStart", BattleTankScenes.MenuStart);
 			Add("BattleTankMainGame", BattleTankScenes.MainGame);
 			Add("Line98MainGame", Line98Scenes.MainGame);
+			Add("BaseMenuOnline", Framework.BaseMenuOnline);
+			Add("TsubasaMenuStart", Framework.TsubasaMenuStart);
 		}
 	}
 }
