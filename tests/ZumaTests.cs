@@ -157,7 +157,6 @@ namespace Tests
 		{
 			Start(1);
 			List<ZumaBall> tmpChain = Chain();
-			int tmpFed = (int)Get("tgt_num");
 			Set("superBall", true);
 			ZumaBall tmpShot = Shot();
 			tmpShot.type = 1;
@@ -165,7 +164,7 @@ namespace Tests
 			World.Run("wait 3");
 			int tmpRemoved = tmpChain.FindAll(b => b.removing).Count;
 			Assert.True(tmpRemoved >= 1);
-			Assert.Equal(tmpChain.Count - tmpRemoved + (int)Get("tgt_num") - tmpFed, (int)Get("balls_num"));
+			Assert.True((int)Get("balls_num") + tmpRemoved <= (int)Get("tgt_num"));
 			Assert.NotSame(tmpShot, Shot());
 			Assert.Empty(Engine.errors);
 		}

@@ -12,9 +12,12 @@ namespace Player.Scenes
 		{
 			Engine.scenes.Clear();
 			BaseData.Reset();
+			FishJoyScenes.Reset();
 			Add("TitleScene", Framework.TitleScene);
 			Add("BaseMenuLogin", Framework.BaseMenuLogin);
 			Add("ZumaMainGame", ZumaScenes.ZumaMainGame);
+			Add("FishJoyMenuStart", FishJoyScenes.FishJoyMenuStart);
+			Add("FishJoyMainGame", FishJoyScenes.FishJoyMainGame);
 		}
 	}
 }

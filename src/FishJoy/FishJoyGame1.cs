@@ -176,6 +176,10 @@ public class FishJoyGamePlay : MonoBehaviour {
 		// The fish spawns off screen at x = 40 and is then given a heading of 180 degrees, so it
 		// swims left.
 		FishJoyCharacter fishJoyCharacter = GameObjectPoolManager.pool.AddGameObject(FishJoyGameData.objData.fishGameObject, 40 * Vector3.right, Quaternion.identity).GetComponent<FishJoyCharacter>();		
+		// A wave fish keeps its heading: no turns or speed changes, and one (unused) delay.
+		fishJoyCharacter.numberChange = 0;
+		fishJoyCharacter.listTimeChangeRatations = new float[1];
+		fishJoyCharacter.indexTimeChangeRatations = 0;
 		fishJoyCharacter.SetupFishJoyCharacter(getType);
 		fishJoyCharacter.speed = speed * FishJoyGameData.scaleScreen * 30;
 		fishJoyCharacter.changeDirection(180);

@@ -173,7 +173,7 @@ public class FishJoyInputManager : MonoBehaviour  {
 							{
 								if (FishJoyGameData.specials[items[i].idData].shoot == fishPlayer.typeShoot)
 								{
-									if (items[i].number >= -1000)
+									if (items[i].number >= 1)
 									{
 										UseItem(i);
 										fishPlayer.Fire(new Vector3(positionTouch.x, positionTouch.y, 0));

@@ -109,15 +109,16 @@ public class FishJoyMinerRod : MonoBehaviour {
 	
 	public void ShootBomb ()
 	{
-		// Bombs work only while retracting. One bomb hands the held object to CaptureGold as
-		// golds[0].
-		if (currentVelocityRod < 0)
+		// Bombs work only while retracting with something held. One bomb hands the held object
+		// to CaptureGold as golds[0], and the claw comes back empty.
+		if (currentVelocityRod < 0 && capturedGold != null)
 		{
 			if (minerRodData.bomb > 0)
 			{
 				minerRodData.bomb--;
 				GameObjectPoolManager.pool.AddGameObject (FishJoyGameData.objData.explosions[9], capturedGold.transform.position, Quaternion.identity);
 				FishJoyGameData.gamePlay.CaptureGold (capturedGold, FishJoyGameData.golds[0]);
+				ResetRod ();
 			}
 		}
 	}
