@@ -23,7 +23,7 @@ public class FishJoyFishManager : MonoBehaviour {
 	}
 	public void UpdateGame()
 	{
-		if(!enabled)return;
+		if(!enable)return;
 		makeCounter -= Time.deltaTime;
 		if(makeCounter <= 0)
 		{			
