@@ -14,6 +14,7 @@ namespace Player.Scenes
 			BaseData.Reset();
 			GunBoundScenes.Reset();
 			KungfuScenes.Reset();
+			FishJoyScenes.Reset();
 			Add("TitleScene", Framework.TitleScene);
 			Add("BaseMenuLogin", Framework.BaseMenuLogin);
 			Add("MegamanMainGame", MegamanScenes.MainGame);
@@ -48,6 +49,8 @@ namespace Player.Scenes
 			Add("Line98MainGame", Line98Scenes.MainGame);
 			Add("BaseMenuOnline", Framework.BaseMenuOnline);
 			Add("TsubasaMenuStart", Framework.TsubasaMenuStart);
+			Add("FishJoyMenuStart", FishJoyScenes.FishJoyMenuStart);
+			Add("FishJoyMainGame", FishJoyScenes.FishJoyMainGame);
 		}
 	}
 }
