@@ -64,6 +64,7 @@ namespace Player.Scenes
 			JewObjData d = go.AddComponent<JewObjData>();
 			d.imgJewel = new Texture2D[2];
 			d.imgCharacter = new Texture2D[103];
+			for (int i = 0; i < d.imgCharacter.Length; i++) d.imgCharacter[i] = new Texture2D(1, 1);
 			d.imgAvatarHero = new Texture2D[54];
 			d.xmlStatTextAsset = Resources.Load<TextAsset>("Jewel/Stats");
 			d.xmlHeroTextAsset = Resources.Load<TextAsset>("Jewel/Heros");
@@ -120,7 +121,11 @@ namespace Player.Scenes
 			JewMenuGui tmpGui = Menu<JewMenuGui>("MenuGui", "ButClose");
 			tmpGui.buttons = Children(tmpGui, "ButClose");
 			tmpGui.menus = new GameObject[7];
-			for (int i = 0; i < 7; i++) tmpGui.menus[i] = Ui.Node(tmpGui.transform, "Guide" + i);
+			for (int i = 0; i < 7; i++)
+			{
+				tmpGui.menus[i] = Ui.Node(tmpGui.transform, "Guide" + i);
+				tmpGui.menus[i].SetActive(false);
+			}
 			d.menuGui = Prefab(tmpGui.gameObject);
 			JewMenuPause tmpPause = Menu<JewMenuPause>("MenuPause", "ButResume", "ButMainMenu", "ButMana");
 			tmpPause.buttons = Children(tmpPause, "ButResume", "ButMainMenu", "ButMana");

@@ -200,6 +200,7 @@ namespace Jewel
 				varWarrior2.varEnemy = varWarrior1;
 				
 				varWarrior1.varJewelControlMove = varJewelControl1;
+				varWarrior1.varJewelControl = varJewelControl1;
 				varJewelControl1.varWarrior = varWarrior1;
 				
 				varWarrior2AI.varWarrior = varWarrior2;
@@ -219,6 +220,7 @@ namespace Jewel
 			maxMana = 800 * maxNumberMove * 0.05f;
 			
 			textMeshMove.text = numberMove + "";
+			GameGui();
 			
 		}
 		
@@ -433,6 +435,7 @@ namespace Jewel
 				varWarrior2.SetupHero(JewGameData.hero2ChoosedHero, 10 * JewGameData.hero2ChoosedHero, 4, tmpAttack2,tmpDefense2,0.0f);
 				
 			}
+			JewGameData.nameGame = gui.nameGame;
 			
 		}
 		

@@ -125,12 +125,14 @@ namespace Jewel{
 				jewGamePlay.varJewelControl1.isFighting = true;
 
 				jewGamePlay.gui.nameGame = 1;
+				JewGameData.nameGame = 1;
 				jewGamePlay.varWarrior1.varEnemy = jewGamePlay.varWarrior2;
 				jewGamePlay.varWarrior2.varEnemy = jewGamePlay.varWarrior1;
 				if(BaseGameData.isServer){
 					//server
 					jewGamePlay.varJewelControl1.varWarrior = jewGamePlay.varWarrior1;
 					jewGamePlay.varWarrior1.varJewelControlMove = jewGamePlay.varJewelControl1;
+					jewGamePlay.varWarrior1.varJewelControl = jewGamePlay.varJewelControl1;
 
 					jewGamePlay.varWarrior1.isGuiControl = true;
 					jewGamePlay.varWarrior2.isGuiControl = false;
@@ -138,6 +140,7 @@ namespace Jewel{
 					//client
 					jewGamePlay.varJewelControl1.varWarrior = jewGamePlay.varWarrior2;
 					jewGamePlay.varWarrior2.varJewelControlMove = jewGamePlay.varJewelControl1;
+					jewGamePlay.varWarrior2.varJewelControl = jewGamePlay.varJewelControl1;
 
 					jewGamePlay.varWarrior1.isGuiControl = false;
 					jewGamePlay.varWarrior2.isGuiControl = true;

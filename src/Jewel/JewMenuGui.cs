@@ -1,4 +1,5 @@
 using UnityEngine;
+using UnityEngine.UI;
 
 namespace Jewel
 {
@@ -7,6 +8,14 @@ namespace Jewel
 		public GameObject[] buttons;
 		public GameObject[] menus;
 		void Start(){
+			for (var i = 0; i < buttons.Length; i++) {
+				var tmpButtonName = buttons[i].name;
+				buttons[i].GetComponent<Button>().onClick.AddListener (
+					() => {
+						ClickButton(tmpButtonName);
+					}
+				);
+			}
 		}
 		
 		void ClickButton(string button)

@@ -29,6 +29,7 @@ namespace Jewel
 			}
 
 			menuShop.StartGame();
+			menuMultiplayer.StartGame();
 			menuAdventure.StartGame();
 		}
 		
