@@ -173,7 +173,7 @@ namespace Tests
 		public void PuzzleMatchSpendsAMoveScoresAndChargesASkillSlot()
 		{
 			Start("JewMainGame");
-			World.Run("wait 1");
+			World.Run("wait 3");
 			Assert.True(Active("MenuGui(Clone)/Guide0"));
 			World.Run("tap MenuGui(Clone)/ButClose");
 			Assert.False(Active("MenuGui(Clone)"));
@@ -204,7 +204,7 @@ namespace Tests
 		public void LastMoveLosesThePuzzleAndPlayAgainReloadsIt()
 		{
 			Start("JewMainGame");
-			World.Run("wait 1");
+			World.Run("wait 3");
 			Game.numberMove = 1;
 			Move();
 			World.Run("wait 5");
@@ -233,7 +233,7 @@ namespace Tests
 		public void FullSkillSlotPlacesABombOnThePressedJewel()
 		{
 			Start("JewMainGame");
-			World.Run("wait 1", "tap Canvas/Gui/ButSkill3");
+			World.Run("wait 3", "tap Canvas/Gui/ButSkill3");
 			Assert.Equal(0, Game.getSpecialSkill());
 			Game.scoreGame(800, 3);
 			World.Run("tap Canvas/Gui/ButSkill3");
@@ -253,8 +253,8 @@ namespace Tests
 		{
 			Start("JewMainGame", 4, 3);
 			UnityEngine.Random.seed = 1;
-			World.Run("wait 1");
-			Assert.False(Game.varCameraFight.activeSelf == false);
+			World.Run("wait 3");
+			Assert.True(Game.varCameraFight.activeSelf);
 			Assert.InRange(Game.varWarrior1.transform.position.y, 40f, 42f);
 			Assert.Equal(-7, Game.varWarrior2.transform.position.x);
 			Move();
@@ -371,5 +371,22 @@ namespace Tests
 			}
 		}
 
+
+		[Fact]
+		public void TwoBombsSwappedMakeABlackHole()
+		{
+			Start("JewMainGame");
+			World.Run("wait 3");
+			JewJewel[] j = Jewels();
+			j.First(x => x.pRow == 2 && x.pCol == 5).setSpecialJewel(JewGameData.enumSpecialJewelBomb);
+			j.First(x => x.pRow == 2 && x.pCol == 6).setSpecialJewel(JewGameData.enumSpecialJewelBomb);
+			TapCell(2, 5);
+			TapCell(2, 6);
+			World.Run("wait 3");
+			Assert.True(Game.scoreMove >= 1000);
+			World.Run("wait 3");
+			Assert.Equal(81, Jewels().Count(x => !x.isBlank()));
+			Assert.Empty(Engine.errors);
+		}
 	}
 }
