@@ -96,11 +96,14 @@ namespace Tests
 		public void RaceCountsDownThenScrollsWithBotsCoinsAndHud()
 		{
 			Start();
+			BaseGameData.rank = 2;
 			BirdGamePlay p = Race("ButStartTranning", 2);
 			Assert.Equal("BirdMainGame", Application.loadedLevelName);
 			Assert.Equal(1, BirdGameData.modeGame);
 			Assert.Equal("3", p.menuMainGame.guiTexts[4].text);
 			Assert.Equal(4, p.enemyCharacters.Count);
+			Assert.Equal(1f, p.mainCharacter.maxSpeed, 3);
+			Assert.Equal(1.2f, p.enemyCharacters[3].maxSpeed, 3);
 			Assert.NotNull(GameObject.Find("Canvas/Guide/Guide0"));
 			Assert.Null(GameObject.Find("Level0"));
 			World.Run("wait 13");
@@ -202,7 +205,11 @@ namespace Tests
 		public void PlayersSkillHitOnABotShowsTheAttackAndCountsTheMission()
 		{
 			Start();
-			BirdGamePlay p = Race("ButStartAdventure", 4.3f);
+			BirdGamePlay p = Race("ButStartAdventure", 3.9f);
+			// A press on the left half with no item held fires the empty special: nothing happens.
+			World.Run("tap 100 300", "wait 0.3");
+			Assert.Equal(string.Empty, p.menuMainGame.guiTexts[5].text);
+			Assert.Null(GameObject.Find("Shoots1(Clone)"));
 			World.Run("call BirdPlane(Clone) UseItemSpecial 1");
 			string tmpMessage = string.Empty;
 			for (int i = 0; i < 20 && tmpMessage == string.Empty; i++)
