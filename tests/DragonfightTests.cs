@@ -16,6 +16,8 @@ namespace Tests
 			DragonFightGameData.isInitGame = false;
 			DynomiteGameData.isInitGame = false;
 			DynomiteGameData.saveData = new DynomiteGameData.DynomiteSaveData();
+			Dynomite.DynomiteGameData.gamePlay = null;
+			DragonfightFindNumber.FindNumberDragonFightGameData.gamePlay = null;
 			BaseGameData.isPlayingOnline = false;
 			World.Start(scene);
 		}

@@ -34,6 +34,7 @@ namespace Player.Scenes
 			d.www.wwwImage.parentWWW = d.www;
 			d.crossPromotion = go.AddComponent<BaseOnlineCrossPromotion>();
 			d.onlineMenuRoom = go.AddComponent<BaseOnlineMenuRoom>();
+			d.onlineMenuRoom.objMenuOnline = Engine.Prefab(OnlineMenu(null));
 			d.billing = go.AddComponent<BaseBilling>();
 			d.menuCommon = go.AddComponent<BaseOnlineMenuCommon>();
 			d.menuCommon.menuMessage.SetupMenu(MessageMenu());
@@ -75,6 +76,24 @@ namespace Player.Scenes
 			BaseMenuGameObject m = Ui.Menu("MenuHighScore", "ButClose");
 			m.listDataGrid = new[] { Ui.Grid(m.transform, "GridScore", 3) };
 			return Engine.Prefab(m.gameObject);
+		}
+
+		// The online rooms menu (M1) with its friends part (M2), as BaseOnlineMenuRoom and BaseOnlineMenuFriend read them.
+		public static GameObject OnlineMenu(Transform parent)
+		{
+			BaseMenuGameObject m = Ui.Menu("MenuOnline", "ButClose", "ButQuickPlay", "ButCreateRoom");
+			if (parent != null) m.transform.SetParent(parent, false);
+			else m.gameObject.AddComponent<Canvas>();
+			BaseMenuGameObject f = Ui.Menu("MenuFriend", "ButClose");
+			f.transform.SetParent(m.transform, false);
+			f.listMenus = new[] { Ui.Node(f.transform, "FriendList"), Ui.Node(f.transform, "FriendSearch"), Ui.Node(f.transform, "FriendRequest") };
+			f.listText = new[] { Ui.Text(f.transform, "TextSearch"), Ui.Text(f.transform, "TextFriend"), Ui.Text(f.transform, "TextNumberRequest") };
+			f.listDataGrid = new[] { Ui.Grid(f.transform, "GridFriend", 3, 1) };
+			m.listMenus = new[] { Ui.Node(m.transform, "Status"), f.gameObject };
+			m.listText = new[] { Ui.Text(m.transform, "TextStatus"), Ui.Text(m.transform, "TextUserName"), Ui.Text(m.transform, "TextPlayers") };
+			m.listDataGrid = new[] { Ui.Grid(m.transform, "GridRoom", 3, 1) };
+			if (parent != null) m.gameObject.SetActive(false);
+			return m.gameObject;
 		}
 
 		// Message box (M6): its label and the buttons that close it, with its own canvas.

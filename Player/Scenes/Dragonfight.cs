@@ -100,7 +100,7 @@ namespace Player.Scenes
 			m.gameObjectData = FindNumberData();
 			GameObject tmpMenu = Ui.Node(tmpCanvas.transform, "MenuStart");
 			m.buttons = Ui.Buttons(tmpMenu.transform, "ButStartQuickPlay", "ButStartRankMatch", "ButStartOption", "ButStartFacebook", "ButStartTranning", "ButNickName", "ButRemoveAds");
-			m.menuGameObjects = new[] { OnlineMenu(tmpCanvas.transform) };
+			m.menuGameObjects = new[] { BaseData.OnlineMenu(tmpCanvas.transform) };
 			m.lblNetworkStatus = Ui.Text(tmpMenu.transform, "LblNetworkStatus");
 			m.labelAvatarName = Ui.Text(tmpMenu.transform, "LabelAvatarName");
 			m.textureAvatarImage = Ui.Node(tmpMenu.transform, "TextureAvatarImage").AddComponent<RawImage>();
@@ -157,23 +157,6 @@ namespace Player.Scenes
 			}
 			o.varObjectOnline.SetActive(false);
 			return o;
-		}
-
-		// The online rooms menu (M1) with its friends part (M2), as BaseOnlineMenuRoom and BaseOnlineMenuFriend read them.
-		static GameObject OnlineMenu(Transform parent)
-		{
-			BaseMenuGameObject m = Ui.Menu("MenuOnline", "ButClose", "ButQuickPlay", "ButCreateRoom");
-			m.transform.SetParent(parent, false);
-			BaseMenuGameObject f = Ui.Menu("MenuFriend", "ButClose");
-			f.transform.SetParent(m.transform, false);
-			f.listMenus = new[] { Ui.Node(f.transform, "FriendList"), Ui.Node(f.transform, "FriendSearch"), Ui.Node(f.transform, "FriendRequest") };
-			f.listText = new[] { Ui.Text(f.transform, "TextSearch"), Ui.Text(f.transform, "TextFriend"), Ui.Text(f.transform, "TextNumberRequest") };
-			f.listDataGrid = new[] { Ui.Grid(f.transform, "GridFriend", 3, 1) };
-			m.listMenus = new[] { Ui.Node(m.transform, "Status"), f.gameObject };
-			m.listText = new[] { Ui.Text(m.transform, "TextStatus"), Ui.Text(m.transform, "TextUserName"), Ui.Text(m.transform, "TextPlayers") };
-			m.listDataGrid = new[] { Ui.Grid(m.transform, "GridRoom", 3, 1) };
-			m.gameObject.SetActive(false);
-			return m.gameObject;
 		}
 
 		static GameObject FightData()

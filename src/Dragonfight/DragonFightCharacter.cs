@@ -75,11 +75,11 @@ namespace Dragonfight
                 if (this.characterNetwork.photonView.isMine)
                 {
                     DragonFightGameData.gamePlay.mainCharacter = this;
-                    if(BaseGameData.nameGame == "PriroRenDynomite")
+                    if(Dynomite.DynomiteGameData.gamePlay != null)
                     {
                         Dynomite.DynomiteGameData.gamePlay.dragon.character = this;
                     }
-                    else if(BaseGameData.nameGame == "PriroRenFindNumber")
+                    else if(DragonfightFindNumber.FindNumberDragonFightGameData.gamePlay != null)
                     {
                         DragonfightFindNumber.FindNumberDragonFightGameData.gamePlay.character = this;
                     }
@@ -90,11 +90,11 @@ namespace Dragonfight
                 if(teamID == 1)
                 {
                     DragonFightGameData.gamePlay.mainCharacter = this;
-                    if(BaseGameData.nameGame == "PriroRenDynomite")
+                    if(Dynomite.DynomiteGameData.gamePlay != null)
                     {
                         Dynomite.DynomiteGameData.gamePlay.dragon.character = this;
                     }
-                    else if(BaseGameData.nameGame == "PriroRenFindNumber")
+                    else if(DragonfightFindNumber.FindNumberDragonFightGameData.gamePlay != null)
                     {
                         DragonfightFindNumber.FindNumberDragonFightGameData.gamePlay.character = this;
                     }
@@ -138,7 +138,11 @@ namespace Dragonfight
             {
                 tmpBasePoint.setTypePoint(10, 4);
 
-                if (teamID == 2)
+                // The sounds are the egg board's; the number board's scene has none.
+                if (DynomiteGameData.objData == null)
+                {
+                }
+                else if (teamID == 2)
                 {
                     BaseAudioManager.PlayAudioClip(DynomiteGameData.objData.soundHurt, 1);
                 }

@@ -49,6 +49,7 @@ namespace Dragonfight
                 this.dragonFightGamePlay.StartGameOffline();
                 this.gamePlayFindNumber.StartGame(36, 1);
             }
+            this.modeGame = 2;
         }
 
         void Update()

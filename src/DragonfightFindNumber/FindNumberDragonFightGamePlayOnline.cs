@@ -71,7 +71,7 @@ namespace DragonfightFindNumber
 			// PhotonNetwork.Instantiate loads by name, so the prefab name must match a resource
 			// Photon can load.
 			GameObject tmpObj = PhotonNetwork.Instantiate (FindNumberDragonFightGameData.objData.objNumber.transform.name, getPosition, Quaternion.identity, 0);
-			FindNumberNumber script = tmpObj.GetComponent<FindNumberNumber> ();
+			FindNumberDragonFightNumber script = tmpObj.GetComponent<FindNumberDragonFightNumber> ();
 			script.SetupGameOnline (getNumber, getAngle);
 		}
 
