@@ -157,6 +157,14 @@ namespace Tests
 			World.Run("wait 5");
 			Assert.Null(GameObject.Find("ColorDragon(Clone)"));
 			Assert.Equal(5, board.MaxColors);
+			World.Run("wait 24.6");
+			// A still egg (the one waiting in the launcher) stops the next dragon.
+			World.Find<Transform>("ColorDragon(Clone)").position = Shot().thisTransform.position;
+			World.Run("wait 0.1");
+			Assert.Null(GameObject.Find("ColorDragon(Clone)"));
+			Assert.NotNull(GameObject.Find("DragonDie0(Clone)"));
+			World.Run("wait 5");
+			Assert.Equal(5, board.MaxColors);
 		}
 
 		[Fact]
