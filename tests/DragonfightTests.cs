@@ -135,6 +135,7 @@ namespace Tests
 		public void ASpecialEggGivesAMultiplierItemWhileItLives()
 		{
 			DynomiteGamePlay board = Play();
+			foreach (DynomiteEggMaster e in Eggs()) e.SetSpecialEgg(0);
 			float tmpLow = Eggs().Max(e => e._y);
 			Eggs().First(e => e._y == tmpLow && e._x == 175).SetSpecialEgg((int)TypeSpecialEgg.Item2X);
 			ShootMatch(board, 2);

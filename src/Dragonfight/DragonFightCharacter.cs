@@ -139,14 +139,11 @@ namespace Dragonfight
                 tmpBasePoint.setTypePoint(10, 4);
 
                 // The sounds are the egg board's; the number board's scene has none.
-                if (DynomiteGameData.objData == null)
-                {
-                }
-                else if (teamID == 2)
+                if (DynomiteGameData.objData != null && teamID == 2)
                 {
                     BaseAudioManager.PlayAudioClip(DynomiteGameData.objData.soundHurt, 1);
                 }
-                else
+                else if (DynomiteGameData.objData != null)
                 {
                     BaseAudioManager.PlayAudioClip(DynomiteGameData.objData.soundBamboo, 1);
                 }
