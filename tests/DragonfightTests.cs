@@ -16,6 +16,8 @@ namespace Tests
 			DragonFightGameData.isInitGame = false;
 			DynomiteGameData.isInitGame = false;
 			DynomiteGameData.saveData = new DynomiteGameData.DynomiteSaveData();
+			Dynomite.DynomiteGameData.gamePlay = null;
+			DragonfightFindNumber.FindNumberDragonFightGameData.gamePlay = null;
 			BaseGameData.isPlayingOnline = false;
 			World.Start(scene);
 		}
@@ -133,6 +135,7 @@ namespace Tests
 		public void ASpecialEggGivesAMultiplierItemWhileItLives()
 		{
 			DynomiteGamePlay board = Play();
+			foreach (DynomiteEggMaster e in Eggs()) e.SetSpecialEgg(0);
 			float tmpLow = Eggs().Max(e => e._y);
 			Eggs().First(e => e._y == tmpLow && e._x == 175).SetSpecialEgg((int)TypeSpecialEgg.Item2X);
 			ShootMatch(board, 2);
@@ -154,6 +157,14 @@ namespace Tests
 			Assert.NotNull(GameObject.Find("ColorDragon(Clone)"));
 			World.Run("wait 5");
 			Assert.Null(GameObject.Find("ColorDragon(Clone)"));
+			Assert.Equal(5, board.MaxColors);
+			World.Run("wait 24.6");
+			// A still egg (the one waiting in the launcher) stops the next dragon.
+			World.Find<Transform>("ColorDragon(Clone)").position = Shot().thisTransform.position;
+			World.Run("wait 0.1");
+			Assert.Null(GameObject.Find("ColorDragon(Clone)"));
+			Assert.NotNull(GameObject.Find("DragonDie0(Clone)"));
+			World.Run("wait 5");
 			Assert.Equal(5, board.MaxColors);
 		}
 

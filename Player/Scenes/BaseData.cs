@@ -85,14 +85,17 @@ namespace Player.Scenes
 		}
 
 		// Online menu (M1), with its own canvas: the buttons, the connecting panel, the friends menu (M2), the room grid
-		// (rows: name, players, join) and the labels "Connect OK", user name and status.
-		public static GameObject OnlineMenu()
+		// (rows: name, players, join) and the labels "Connect OK", user name and status. A game's scene object under its
+		// canvas (parent) starts hidden.
+		public static GameObject OnlineMenu(Transform parent = null)
 		{
 			BaseMenuGameObject m = Ui.Menu("MenuOnline", "ButClose", "ButCreateRoom", "ButQuickPlay", "ButPlayFriend", "ButTryAgain");
-			m.gameObject.AddComponent<Canvas>();
+			if (parent != null) m.transform.SetParent(parent, false);
+			else m.gameObject.AddComponent<Canvas>();
 			m.listMenus = new[] { Ui.Node(m.transform, "Connecting"), FriendMenu(m.transform) };
 			m.listDataGrid = new[] { Ui.Grid(m.transform, "GridRoom", 2, 1) };
 			m.listText = new[] { Ui.Text(m.transform, "LblConnect"), Ui.Text(m.transform, "LblUserName"), Ui.Text(m.listMenus[0].transform, "LblStatus") };
+			if (parent != null) m.gameObject.SetActive(false);
 			return m.gameObject;
 		}
 
