@@ -130,7 +130,7 @@ namespace Tests
 			Assert.Null(GameObject.Find("Canvas/MenuEditTank"));
 			g.mainRobot.thisTransform.position = new Vector3(3, 3, 0);
 			World.Run("wait 5", "tap Canvas/Bomb1", "wait 0.1", "key UpArrow", "tap Canvas/Bomb2");
-			Assert.True(Engine.Objects().Any(o => o.name == "Mine(Clone)"), string.Join(",", Engine.Objects().Select(o => o.name)) + string.Join("\n", Engine.errors));
+			Assert.Contains(Engine.Objects(), o => o.name == "Mine(Clone)");
 			Assert.True(g.mainRobot.model.states.isInvincible);
 			World.Run("wait 2");
 			Assert.Equal(new Vector3(3, 13, 0), g.mainRobot.thisTransform.position);
@@ -177,6 +177,7 @@ namespace Tests
 		{
 			GamePlay g = Battle();
 			FreezeEnemies();
+			foreach (AbstractTankRobot r in Enemies()) r.thisTransform.position = new Vector3(13, 13, 0);
 			AbstractTankRobot tmpTank = g.mainRobot;
 			tmpTank.thisTransform.position = new Vector3(2, 9, 0);
 			World.Run("key UpArrow", "key Space", "wait 1");
@@ -184,7 +185,7 @@ namespace Tests
 			Assert.Equal(2, Map.instance.getGrid(2, 11).gridGameObject.transform.childCount);
 			tmpTank.thisTransform.position = new Vector3(7, 4, 0);
 			World.Run("key DownArrow", "wait 0.6", "key Space", "wait 0.6", "key Space", "wait 0.6", "key Space", "wait 1");
-			Assert.True(g.falconGameObject == null, World.Run("show Bricks", "show ShootNormal(Clone)", "show Tank(Clone)"));
+			Assert.True(g.falconGameObject == null);
 			Assert.NotNull(GameObject.Find("Canvas/MenuGameOver/YouLose"));
 			Assert.Null(GameObject.Find("Canvas/MenuGameOver/ButNextLevel"));
 		}
@@ -264,7 +265,7 @@ namespace Tests
 			Assert.IsType<FastRideableState>(Enemy(9).aiControl.state);
 			tmpCannon.Hit(1, Vector3.zero, 2);
 			World.Run("wait 0.1");
-			Assert.True(2 == tmpCannon.aiControl.state.modeMovement, string.Join("\n", Engine.errors));
+			Assert.Equal(2, tmpCannon.aiControl.state.modeMovement);
 			tmpCannon.Hit(1, Vector3.zero, 2);
 			World.Run("wait 0.1");
 			GameObject tmpItem = GameObject.Find("Item(Clone)");
@@ -280,6 +281,25 @@ namespace Tests
 			g.mainRobot.Hit(1, Vector3.zero, 1);
 			Assert.Equal(string.Empty, g.mainRobot.player.typeRideableTank);
 			Assert.True(g.mainRobot.model.hp > 0);
+		}
+
+		[Fact]
+		public void CannonShotBlowsUpOnATankAndTheMissilePassesBricks()
+		{
+			GamePlay g = Battle();
+			FreezeEnemies();
+			g.AddItem(5, 1, 3);
+			World.Run("wait 0.1");
+			Assert.Equal("CannonRideableProp", g.mainRobot.player.typeRideableTank);
+			g.mainRobot.thisTransform.position = new Vector3(5, 3, 0);
+			Enemies()[0].thisTransform.position = new Vector3(5, 6, 0);
+			World.Run("key UpArrow", "wait 2", "tap Canvas/Bomb2", "wait 0.5");
+			Assert.Contains(Engine.Objects(), o => o.name == "Explosion(Clone)");
+
+			g.mainRobot.player.typeRideableTank = string.Empty;
+			g.mainRobot.thisTransform.position = new Vector3(2, 8, 0);
+			World.Run("wait 5", "tap Canvas/Bomb2", "wait 1");
+			Assert.Equal(4, Map.instance.getGrid(2, 11).gridGameObject.transform.childCount);
 		}
 
 		[Fact]
@@ -344,6 +364,34 @@ namespace Tests
 			Assert.NotNull(GameObject.Find("Canvas/MenuGameOver/YouWin"));
 			World.Run("tap Canvas/MenuGameOver/ButHome", "wait 1");
 			Assert.Equal("BattleTankMenuStart", Application.loadedLevelName);
+		}
+	
+		[Fact]
+		public void OnlineAdventureWaitsForTheRoomThenSendsTheWave()
+		{
+			Start("BattleTankMenuStart");
+			World.Run("wait 0.5", "call MenuStart ClickButton ButStartCombat");
+			// A room joined from the lobby (a friend's invitation) keeps the adventure mode.
+			GameData.modeGame = "Adventure";
+			World.Run("wait 6");
+			GamePlay g = GameData.gamePlay;
+			Assert.IsType<AdventureOnlineMode>(g.modeController);
+			Assert.Equal(0, g.gamePlayOnline.state);
+			Assert.NotNull(g.mainRobot);
+			Assert.Equal(2, Enemies().Length);
+			foreach (AbstractTankRobot r in Enemies()) r.HitOnline(1, Vector3.zero, 2);
+			World.Run("wait 0.1");
+			Assert.NotNull(GameObject.Find("Canvas/MenuGameOver/YouWin"));
+			Assert.Null(GameObject.Find("Canvas/MenuGameOver/ButNextLevel"));
+		}
+
+		[Fact]
+		public void OnlineButtonStartsTheBattle()
+		{
+			Start("BattleTankMenuStart");
+			World.Run("wait 0.2", "call MenuStart ClickButton ButStartOnline", "wait 1.2");
+			Assert.Equal("BattleTankMainGame", Application.loadedLevelName);
+			Assert.NotNull(GameData.gamePlay.mainRobot);
 		}
 	}
 }

@@ -37,7 +37,7 @@ namespace BattleTank
 			CreateExplosion(3);
 		}
 
-		public virtual void InteractionRobot (AbstractRobot getRobot)
+		public override void InteractionRobot (AbstractRobot getRobot)
 		{
 			if (getRobot.teamID != teamID)
 			{
@@ -47,7 +47,7 @@ namespace BattleTank
 			}
 		}
 
-		public virtual void InteractionShoot (AbstractShoot getShoot)
+		public override void InteractionShoot (AbstractShoot getShoot)
 		{
 			// Rocket strikes pass through untouched, so a cannon shot can never cancel one.
 			if (getShoot.teamID != teamID && getShoot.typeShoot != "RocketStrikeShoot")

@@ -32,7 +32,7 @@ namespace BattleTank
 			}
 		}
 
-		public virtual void InteractionBox (Box getBox)
+		public override void InteractionBox (Box getBox)
 		{
 			// Only type 2 boxes stop the missile. Other boxes are passed through and are not
 			// damaged.
