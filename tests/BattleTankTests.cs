@@ -220,6 +220,7 @@ namespace Tests
 		public void BossPatrolsAndChangesPhaseAsItLosesHp()
 		{
 			GamePlay g = Battle(8);
+			g.mainRobot.player.numberTankPlayer = 99;
 			World.Run("wait 2");
 			AbstractTankRobot tmpBoss = Enemy(7);
 			Assert.IsType<TankBossState>(tmpBoss.aiControl.state);
@@ -228,6 +229,8 @@ namespace Tests
 			Assert.True(tmpBoss.thisTransform.position.x < 7);
 			World.Run("wait 3");
 			Assert.True(tmpBoss.thisTransform.position.x > 2);
+			// Rocket strikes come down on the player's tank.
+			Assert.Contains(Engine.Objects(), o => o.name == "Target(Clone)");
 			System.Reflection.FieldInfo tmpPhase = typeof(TankBossState).GetField("phaseAI", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
 			tmpBoss.Hit(2, Vector3.zero, 2);
 			World.Run("wait 0.1");
@@ -235,6 +238,11 @@ namespace Tests
 			tmpBoss.Hit(1, Vector3.zero, 2);
 			World.Run("wait 0.1");
 			Assert.Equal(3, tmpPhase.GetValue(tmpBoss.aiControl.state));
+			// The last phase stands still for two seconds before its ring of shots.
+			World.Run("wait 0.5");
+			Vector3 tmpStand = tmpBoss.thisTransform.position;
+			World.Run("wait 1");
+			Assert.Equal(tmpStand, tmpBoss.thisTransform.position);
 			tmpBoss.Hit(1, Vector3.zero, 2);
 			World.Run("wait 0.1");
 			Assert.NotNull(GameObject.Find("Canvas/MenuGameOver/YouWin"));
