@@ -8,12 +8,12 @@ namespace BattleTank
 	/// (LevelTank Tank1..Tank4 are tank codes, 0 for none), and on every eighth level a boss in
 	/// the middle, come in from the top, at most maxNumTank at once. A dead player comes back while tanks are
 	/// left (numberTankPlayer); the level is lost when none is left or the falcon is destroyed,
-	/// and won when every enemy tank is dead.
+	/// and won when every tank it sent in is dead.
 	/// </summary>
 	public class OfflineMode : AbstractGameMode
 	{
 		protected List<int> listTankWave = new List<int> ();
-		protected int numberTankAlive;
+		protected List<Entity> listTankAlive = new List<Entity> ();
 		private float lastTimeCreateTank;
 		private int indexSpawn;
 		private int[] listSpawnX = { 1, 7, 13 };
@@ -62,10 +62,9 @@ namespace BattleTank
 			if (listTankWave.Count > 0 && gamePlay.numberEnemyTank < GameData.gameDesign.maxNumTank && Time.time - lastTimeCreateTank > 2)
 			{
 				lastTimeCreateTank = Time.time;
-				gamePlay.createMonster (listTankWave[0] >= 25 && listTankWave[0] <= 28 ? 7 : listSpawnX[indexSpawn % listSpawnX.Length], 1, listTankWave[0], 2);
+				listTankAlive.Add (gamePlay.createMonster (listTankWave[0] >= 25 && listTankWave[0] <= 28 ? 7 : listSpawnX[indexSpawn % listSpawnX.Length], 1, listTankWave[0], 2).entity);
 				listTankWave.RemoveAt (0);
 				indexSpawn++;
-				numberTankAlive++;
 			}
 			CheckGameOver ();
 		}
@@ -76,7 +75,7 @@ namespace BattleTank
 			{
 				lose ();
 			}
-			else if (listTankWave.Count == 0 && numberTankAlive == 0)
+			else if (listTankWave.Count == 0 && listTankAlive.Count == 0)
 			{
 				GameData.saveData.completedLevel = Mathf.Max (GameData.saveData.completedLevel, GameData.levelMap);
 				GameData.SaveGame ();
@@ -100,9 +99,8 @@ namespace BattleTank
 					lose ();
 				}
 			}
-			else if (tmpTank.isAITank && tmpTank.teamID == 2)
+			else if (listTankAlive.Remove (tmpTank))
 			{
-				numberTankAlive--;
 				Grid tmpGrid = Map.instance.OnGrid (tmpTank.thisTransform.position);
 				if (tmpTank.model.typeTank >= 8 && tmpTank.model.typeTank <= 10)
 				{
