@@ -17,6 +17,9 @@ namespace Tests
 			BirdGameData.objData = null;
 			BirdGameData.saveGame = new BirdSaveGame();
 			BirdGameData.modeGame = 2;
+			BaseGameData.rank = 0;
+			BaseGameData.score = 0;
+			BaseGameData.isPlayingOnline = false;
 			GameObjectPoolManager.pool = new GameObjectPoolManager();
 			World.Start("BirdMenuStart");
 			UnityEngine.Random.seed = 7;
@@ -29,9 +32,9 @@ namespace Tests
 			return BirdGameData.gamePlay;
 		}
 
-		static void Taps(int count, float x = 700)
+		static void Taps(int count)
 		{
-			for (int i = 0; i < count; i++) World.Run("tap " + x + " 300");
+			for (int i = 0; i < count; i++) World.Run("tap 700 300");
 		}
 
 		static string Text(string path) { return World.Find<UnityEngine.UI.Text>(path).text; }
@@ -129,9 +132,10 @@ namespace Tests
 			{
 				World.Run("wait 1");
 				tmpTorpedo |= GameObject.Find("BirdTorpedo(Clone)") != null;
-				int[] tmpRanks = p.enemyCharacters.Select(b => b.rank).ToArray();
+				int[] tmpRanks = p.enemyCharacters.Where(b => !b.planeGamePlay.isCompletedAllRound).Select(b => b.rank).ToArray();
 				Assert.Equal(tmpRanks.Length, tmpRanks.Distinct().Count());
 			}
+			Assert.Equal(new[] { 1, 2, 3, 4 }, p.enemyCharacters.Select(b => b.rank).OrderBy(r => r));
 			Assert.NotNull(GameObject.Find("Canvas/MenuRaceEnd"));
 			Assert.True(p.enemyCharacters.All(b => b.planeGamePlay.isCompletedAllRound));
 			Assert.StartsWith("SCORE : " + BaseGameData.score, p.menuMainGame.guiTexts[5].text);
