@@ -178,6 +178,7 @@ namespace Tests
 			World.Run("tap MenuGui(Clone)/ButClose");
 			Assert.False(Active("MenuGui(Clone)"));
 			int[] s = FindSwap();
+			TapCell(s[0], s[1]);
 			TapCell(s[0], s[1] <= 2 ? s[1] + 2 : s[1] - 2);
 			World.Run("tap 950 10", "wait 2");
 			Assert.Equal(20, Game.numberMove);

@@ -101,9 +101,9 @@ namespace UnityEngine
 		public override string ToString() { return index.ToString(); }
 	}
 
-	// The legacy networking: this process never starts a legacy connection, so it is no server, and an RPC reaches only
-	// this object's scripts, when it is sent to all or to this player.
-	public enum RPCMode { Server, Others, OthersBuffered, All, AllBuffered }
+	// The legacy networking: this process never starts a legacy connection, so it is no server and has no peer that an
+	// RPC could reach.
+	public enum RPCMode { Server, Others }
 
 	public static class Network
 	{
@@ -113,11 +113,7 @@ namespace UnityEngine
 
 	public class NetworkView : Behaviour
 	{
-		public void RPC(string name, RPCMode mode, params object[] args)
-		{
-			if (mode != RPCMode.All && mode != RPCMode.AllBuffered) return;
-			foreach (MonoBehaviour mb in GetComponents<MonoBehaviour>()) Host.Engine.Invoke(mb, name, args);
-		}
-		public void RPC(string name, NetworkPlayer target, params object[] args) { if (target.Equals(Network.player)) RPC(name, RPCMode.All, args); }
+		public void RPC(string name, RPCMode mode, params object[] args) { }
+		public void RPC(string name, NetworkPlayer target, params object[] args) { }
 	}
 }
