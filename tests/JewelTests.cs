@@ -372,7 +372,6 @@ namespace Tests
 			}
 		}
 
-
 		[Fact]
 		public void TwoBombsSwappedMakeABlackHole()
 		{
