@@ -18,6 +18,8 @@ namespace Tests
 			GameData.levelMap = level;
 			GameData.modeGame = "Adventure";
 			BaseGameData.isPlayingOnline = false;
+			// The enemies' moves and shots are drawn at random: each run draws the same.
+			UnityEngine.Random.seed = 7;
 			World.Start(scene);
 		}
 
@@ -38,7 +40,7 @@ namespace Tests
 
 		static AbstractTankRobot[] Enemies()
 		{
-			return GameData.gamePlay.robots.OfType<AbstractTankRobot>().Where(r => r.isAITank && r.teamID == 2).ToArray();
+			return GameData.gamePlay.robots.OfType<AbstractTankRobot>().Where(r => r.isAITank && r.teamID == 2 && !(r is AbstractMonster)).ToArray();
 		}
 
 		[Fact]
@@ -152,6 +154,7 @@ namespace Tests
 			Assert.Equal("BattleTankMainGame", Application.loadedLevelName);
 			World.Run("tap Canvas/ButPause", "tap Canvas/MenuPause/ButExit", "wait 0.1");
 			Assert.Equal("BattleTankMenuStart", Application.loadedLevelName);
+			Assert.Empty(Engine.errors);
 		}
 
 		[Fact]
@@ -165,11 +168,18 @@ namespace Tests
 			Vector3 tmpStart = tmpEnemies[0].thisTransform.position;
 			World.Run("wait 2");
 			Assert.NotEqual(tmpStart, tmpEnemies[0].thisTransform.position);
-			foreach (AbstractTankRobot r in tmpEnemies) r.Hit(1, Vector3.zero, 2);
+			// An enemy's mine going off is not an enemy tank lost.
+			(tmpEnemies[0].baseWeapon.weaponPlayCommand as AbstractAttackCommand).PutTurret("MineRobot");
+			AbstractTankRobot tmpMine = g.robots.OfType<MineRobot>().Last();
+			tmpEnemies[0].Hit(1, Vector3.zero, 2);
+			tmpMine.Die();
 			World.Run("wait 0.1");
-			Assert.Equal(0, g.numberEnemyTank);
+			Assert.Null(GameObject.Find("Canvas/MenuGameOver"));
+			tmpEnemies[1].Hit(1, Vector3.zero, 2);
+			World.Run("wait 0.1");
 			Assert.NotNull(GameObject.Find("Canvas/MenuGameOver/YouWin"));
 			Assert.NotNull(GameObject.Find("Canvas/MenuGameOver/ButNextLevel"));
+			Assert.Empty(Engine.errors);
 		}
 
 		[Fact]
@@ -188,6 +198,7 @@ namespace Tests
 			Assert.True(g.falconGameObject == null);
 			Assert.NotNull(GameObject.Find("Canvas/MenuGameOver/YouLose"));
 			Assert.Null(GameObject.Find("Canvas/MenuGameOver/ButNextLevel"));
+			Assert.Empty(Engine.errors);
 		}
 
 		[Fact]
@@ -209,6 +220,7 @@ namespace Tests
 			tmpTank.Hit(1, Vector3.zero, 1);
 			Assert.False(tmpTank.unityEntity.gameObject.activeSelf);
 			Assert.NotNull(GameObject.Find("Canvas/MenuGameOver/YouLose"));
+			Assert.Empty(Engine.errors);
 		}
 	
 		static AbstractTankRobot Enemy(int getTypeTank)
@@ -246,6 +258,7 @@ namespace Tests
 			tmpBoss.Hit(1, Vector3.zero, 2);
 			World.Run("wait 0.1");
 			Assert.NotNull(GameObject.Find("Canvas/MenuGameOver/YouWin"));
+			Assert.Empty(Engine.errors);
 		}
 
 		[Fact]
@@ -289,6 +302,7 @@ namespace Tests
 			g.mainRobot.Hit(1, Vector3.zero, 1);
 			Assert.Equal(string.Empty, g.mainRobot.player.typeRideableTank);
 			Assert.True(g.mainRobot.model.hp > 0);
+			Assert.Empty(Engine.errors);
 		}
 
 		[Fact]
@@ -306,8 +320,10 @@ namespace Tests
 
 			g.mainRobot.player.typeRideableTank = string.Empty;
 			g.mainRobot.thisTransform.position = new Vector3(2, 8, 0);
+			int tmpBlocks = Map.instance.getGrid(2, 11).gridGameObject.transform.childCount;
 			World.Run("wait 5", "tap Canvas/Bomb2", "wait 1");
-			Assert.Equal(4, Map.instance.getGrid(2, 11).gridGameObject.transform.childCount);
+			Assert.Equal(tmpBlocks, Map.instance.getGrid(2, 11).gridGameObject.transform.childCount);
+			Assert.Empty(Engine.errors);
 		}
 
 		[Fact]
@@ -326,6 +342,7 @@ namespace Tests
 			World.Run("wait 0.1");
 			Assert.All(Enemies(), r => Assert.True(r.model.states.isStun));
 			Assert.False(g.mainRobot.model.states.isStun);
+			Assert.Empty(Engine.errors);
 		}
 
 		[Fact]
@@ -351,6 +368,7 @@ namespace Tests
 			World.Run("wait 0.1", "tap Canvas/Bomb1", "wait 3");
 			Assert.Null(GameObject.Find("Mine(Clone)"));
 			Assert.Equal(tmpCount - 1, Enemies().Length);
+			Assert.Empty(Engine.errors);
 		}
 
 		[Fact]
@@ -372,6 +390,7 @@ namespace Tests
 			Assert.NotNull(GameObject.Find("Canvas/MenuGameOver/YouWin"));
 			World.Run("tap Canvas/MenuGameOver/ButHome", "wait 1");
 			Assert.Equal("BattleTankMenuStart", Application.loadedLevelName);
+			Assert.Empty(Engine.errors);
 		}
 	
 		[Fact]
@@ -391,6 +410,7 @@ namespace Tests
 			World.Run("wait 0.1");
 			Assert.NotNull(GameObject.Find("Canvas/MenuGameOver/YouWin"));
 			Assert.Null(GameObject.Find("Canvas/MenuGameOver/ButNextLevel"));
+			Assert.Empty(Engine.errors);
 		}
 
 		[Fact]
@@ -400,6 +420,7 @@ namespace Tests
 			World.Run("wait 0.2", "call MenuStart ClickButton ButStartOnline", "wait 1.2");
 			Assert.Equal("BattleTankMainGame", Application.loadedLevelName);
 			Assert.NotNull(GameData.gamePlay.mainRobot);
+			Assert.Empty(Engine.errors);
 		}
 	}
 }

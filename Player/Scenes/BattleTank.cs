@@ -45,12 +45,14 @@ namespace Player.Scenes
 			tmpShop.SetActive(false);
 		}
 
-		// The room menu (M: connecting panel and friends as listMenus, the room grid, three texts).
+		// The room menu (M: connecting panel and friends as listMenus, the room grid, three texts); the friends menu shows
+		// its request count in listText[2] and listMenus[2].
 		static GameObject OnlineMenu(Transform parent)
 		{
 			BaseMenuGameObject tmpFriends = Ui.Menu("MenuFriend", "ButClose");
 			tmpFriends.listDataGrid = new[] { Ui.Grid(tmpFriends.transform, "GridFriend", 3) };
-			tmpFriends.listMenus = new[] { Ui.Node(tmpFriends.transform, "Invite") };
+			tmpFriends.listMenus = new[] { Ui.Node(tmpFriends.transform, "Invite"), Ui.Node(tmpFriends.transform, "Friends"), Ui.Node(tmpFriends.transform, "Requests") };
+			tmpFriends.listText = new[] { Ui.Text(tmpFriends.transform, "TextName"), Ui.Text(tmpFriends.transform, "TextFriend"), Ui.Text(tmpFriends.transform, "TextRequests") };
 			BaseMenuGameObject m = Ui.Menu("MenuOnline", "ButClose");
 			m.transform.SetParent(parent, false);
 			tmpFriends.transform.SetParent(m.transform, false);
