@@ -61,6 +61,8 @@ namespace Tests
 			Assert.Equal(10, BaseGameData.money);
 			World.Run("tap Canvas/MenuShop/ButClose");
 			Assert.Null(GameObject.Find("Canvas/MenuShop"));
+			World.Run("tap Canvas/MenuMain/ButStartShop", "tap Canvas/MenuMain/ButClose");
+			Assert.Null(GameObject.Find("Canvas/MenuShop"));
 
 			World.Run("tap Canvas/MenuMain/ButNext", "tap Canvas/MenuMain/ButNext");
 			Assert.Equal(3, GameData.levelMap);

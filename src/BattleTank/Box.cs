@@ -11,13 +11,11 @@ namespace BattleTank
 	{
 		public int type;
 		private Transform thisTransform;
-		private SpriteRenderer thisRenderer;
 		private GroupBox groupBox;
 
 		public Box (Transform getTransform, SpriteRenderer getRenderer, int getType, GroupBox getGroupBox)
 		{
 			thisTransform = getTransform;
-			thisRenderer = getRenderer;
 			type = getType;
 			groupBox = getGroupBox;
 			unityEntity = getTransform.GetComponent<UnityEntity> ();
