@@ -143,6 +143,13 @@ namespace Tests
 			Start(3);
 			List<ZumaBall> tmpChain = ShootAtTop(new[] { 3, 1, 1, 1, 3 }, "boom");
 			Assert.True(tmpChain.FindAll(b => b.removing).Count > 3);
+			// The gaps it leaves close up again into one chain of live balls.
+			for (int k = 0; k < 10; k++)
+			{
+				World.Run("wait 0.5");
+				Assert.Equal((int)Get("balls_num"), Chain().Count);
+			}
+			Assert.DoesNotContain(Chain(), b => b.removing);
 			// The aim guide is worked out on each aim.
 			Start(3);
 			ShootAtTop(new[] { 3, 1, 1, 1, 3 }, "dir");

@@ -319,6 +319,7 @@ namespace Zuma
 				type_num_array[arr[i].type] -= 1;
 			
 				Destroy(arr[i].thisGameObject); // 이 부분은 movie가 끝나면 삭제가 일어나는 부분
+				break_array_pop(arr[i]);
 				
 				/// superBall 여부에 따라서 tgt_ball 카운트 다운
 				if(tgt_num >= tgt_totalNum && (balls_num < 10)) {
@@ -331,7 +332,7 @@ namespace Zuma
 			}
 			
 			/** 마지막으로 지워진 공이랑 인접한 공도 고급 목록에 넣는 부분(51과 관련 있다고 예상) */
-			if(right != null) { // 이 부분에서 null을 check함
+			if(right != null && !right.removing) { // 이 부분에서 null을 check함
 				// A right segment whose linked left neighbour has the same colour gets a goback
 				// speed.
 				if(right.link_left != null && right.type == right.link_left.type) {

@@ -902,6 +902,7 @@ namespace Zuma
 				if (break_array[i] == obj) {
 					obj.goback_speed = 0;
 					obj.goback_speed2 = 0;
+					break_array.RemoveAt(i);
 					break;
 				}
 			}
