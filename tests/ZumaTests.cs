@@ -44,12 +44,13 @@ namespace Tests
 			World.Run(string.Format(CultureInfo.InvariantCulture, "tap {0} {1}", p.x, p.y));
 		}
 
-		// Colours the chain around the ball straight above the frog (others alternate 4 and 5, which never match),
-		// loads a shot of colour 1 and fires it at that ball; returns the chain as it was.
-		static List<ZumaBall> ShootAtTop(int[] around, string tag = "")
+		// Colours the chain around a ball (others alternate 4 and 5, which never match), loads a shot of colour 1 and
+		// fires it at that ball: the one straight above the frog, or the given index from the head. Returns the chain
+		// as it was.
+		static List<ZumaBall> ShootAtTop(int[] around, string tag = "", int index = -1)
 		{
 			List<ZumaBall> tmpChain = Chain();
-			int tmpTop = tmpChain.FindIndex(b => b._y > 225 && Mathf.Abs(b._x - 300) < 16);
+			int tmpTop = index >= 0 ? index : tmpChain.FindIndex(b => b._y > 225 && Mathf.Abs(b._x - 300) < 16);
 			for (int i = 0; i < tmpChain.Count; i++)
 			{
 				int tmpAround = i - tmpTop + around.Length / 2;
@@ -59,7 +60,7 @@ namespace Tests
 			tmpChain[tmpTop].tag = tag;
 			Set("superBall", false);
 			Shot().type = 1;
-			Tap(300, tmpChain[tmpTop]._y);
+			Tap(tmpChain[tmpTop]._x, tmpChain[tmpTop]._y);
 			World.Run("wait 0.5");
 			return tmpChain;
 		}
@@ -150,6 +151,10 @@ namespace Tests
 				Assert.Equal((int)Get("balls_num"), Chain().Count);
 			}
 			Assert.DoesNotContain(Chain(), b => b.removing);
+			// The head is not spared when it is in reach.
+			Start(3);
+			tmpChain = ShootAtTop(new[] { 1, 1, 1 }, "boom", 3);
+			Assert.True(tmpChain[0].removing);
 			// The aim guide is worked out on each aim.
 			Start(3);
 			ShootAtTop(new[] { 3, 1, 1, 1, 3 }, "dir");

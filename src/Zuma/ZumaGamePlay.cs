@@ -360,6 +360,10 @@ namespace Zuma
 					reTurn_boom.remove_array.Add(Ball);
 					remove_arr_array[remove_id] = reTurn_boom;
 					Ball.remove_id = remove_id;
+					Ball.checkTag = false;
+					remove_movie_end(Ball.remove_id);
+					myGrid.pop(Ball._x, Ball._y, Ball, "tgt_ball");
+					Ball.removing = true;
 				}
 
 				// Walks the whole chain, inside segments by right and across gaps by link_right.
