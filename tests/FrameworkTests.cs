@@ -347,7 +347,7 @@ namespace Tests
 		{
 			World.Start("TitleScene");
 			World.Run("wait 0.3");
-			Assert.Contains("UM_AdManager", World.Run("call BaseSceneMenuLogin Update") + CaptureLog(() => BaseUnity3D.ResetGamePlay()));
+			Assert.Contains("UM_AdManager", CaptureLog(() => BaseUnity3D.ResetGamePlay()));
 			BaseGameData.objData.billing.BuyConsumableItem("com.galrirel.findnumber.removeads");
 			Assert.False(BaseGameData.isRemoveAds);
 			UM_InAppPurchaseManager.paidForTest = true;
@@ -426,13 +426,17 @@ namespace Tests
 		{
 			World.Start("TitleScene");
 			World.Run("wait 0.2");
-			GameObject tmpPrefab = Engine.Prefab(new GameObject("Effect"));
+			GameObject tmpPrefab = new GameObject("Effect");
+			tmpPrefab.AddComponent<GameObjectPoolParticle>().delayTime = 0.3f;
+			tmpPrefab = Engine.Prefab(tmpPrefab);
 			GameObject tmpFirst = GameObjectPoolManager.pool.AddGameObject(tmpPrefab, Vector3.zero, Quaternion.identity);
-			GameObjectPoolManager.pool.RemoveGameObject(tmpFirst);
+			World.Run("wait 0.5");
+			Assert.False(tmpFirst.activeSelf);
 			Assert.Same(tmpFirst, GameObjectPoolManager.pool.AddGameObject(tmpPrefab, Vector3.one, Quaternion.identity));
-			Assert.True(tmpFirst.activeSelf);
 			Assert.Equal(Vector3.one, tmpFirst.transform.position);
 			Assert.NotSame(tmpFirst, GameObjectPoolManager.pool.AddGameObject(tmpPrefab, Vector3.zero, Quaternion.identity));
+			World.Run("wait 0.5");
+			Assert.False(tmpFirst.activeSelf);
 
 			BaseGameData.modeSound = false;
 			GameObject tmpSound = BaseAudioManager.PlayAudioClip(new AudioClip { length = 0.5f }, 0.8f);
