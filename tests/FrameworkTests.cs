@@ -29,6 +29,8 @@ namespace Tests
 			server = DataServer.Server.Start(0, database);
 			Environment.SetEnvironmentVariable("UNITY_HOSTS", "203.0.113.11=127.0.0.1:" + server.port + ",api.appota.com=127.0.0.1:" + server.port);
 			BaseGameData.userName = BaseGameData.userNameAccount = BaseGameData.userNameNickName = string.Empty;
+			BaseGameData.userTexture = null;
+			BaseGameData.isRemoveAds = false;
 		}
 
 		public void Dispose()
@@ -91,13 +93,24 @@ namespace Tests
 			World.Start("TitleScene");
 			BaseGameData.userName = "alice";
 			BaseGameData.userNameNickName = "Al";
+			BaseGameData.isRemoveAds = true;
+			Texture2D tmpAvatar = new Texture2D(4, 3);
+			tmpAvatar.SetPixel(1, 1, Color.red);
+			tmpAvatar.Apply();
+			BaseGameData.userTexture = tmpAvatar;
+			BaseGameData.userStringTexture = BaseUnity3D.AvatarToString(tmpAvatar);
 			BaseGameData.SaveGame();
 			BaseGameData.userName = string.Empty;
 			BaseGameData.userNameNickName = string.Empty;
+			BaseGameData.isRemoveAds = false;
+			BaseGameData.userTexture = null;
 			PlayerPrefs.Save();
 			BaseGameData.LoadGame();
 			Assert.Equal("alice", BaseGameData.userName);
 			Assert.Equal("Al", BaseGameData.userNameNickName);
+			Assert.True(BaseGameData.isRemoveAds);
+			Assert.Equal(4, BaseGameData.userTexture.width);
+			Assert.Equal(Color.red, BaseGameData.userTexture.GetPixel(1, 1));
 		}
 
 		[Fact]
@@ -422,7 +435,7 @@ namespace Tests
 		}
 
 		[Fact]
-		public void SharedHelpersPoolSoundAvatarAndScreenFit()
+		public void SharedHelpersPoolSoundAndScreenFit()
 		{
 			World.Start("TitleScene");
 			World.Run("wait 0.2");
@@ -444,13 +457,6 @@ namespace Tests
 			World.Run("wait 0.6");
 			Assert.Null(GameObject.Find("Audio"));
 			BaseGameData.modeSound = true;
-
-			Texture2D tmpAvatar = new Texture2D(4, 3);
-			tmpAvatar.SetPixel(1, 1, Color.red);
-			tmpAvatar.Apply();
-			Texture2D tmpBack = BaseUnity3D.StringToAvatar(BaseUnity3D.AvatarToString(tmpAvatar));
-			Assert.Equal(4, tmpBack.width);
-			Assert.Equal(Color.red, tmpBack.GetPixel(1, 1));
 
 			Camera.main.orthographicSize = 5;
 			Screen.width = 900;
