@@ -29,6 +29,8 @@ namespace Tests
 			server = DataServer.Server.Start(0, database);
 			Environment.SetEnvironmentVariable("UNITY_HOSTS", "203.0.113.11=127.0.0.1:" + server.port + ",api.appota.com=127.0.0.1:" + server.port);
 			BaseGameData.userName = BaseGameData.userNameAccount = BaseGameData.userNameNickName = string.Empty;
+			BaseGameData.userTexture = null;
+			BaseGameData.isRemoveAds = false;
 		}
 
 		public void Dispose()
@@ -91,13 +93,24 @@ namespace Tests
 			World.Start("TitleScene");
 			BaseGameData.userName = "alice";
 			BaseGameData.userNameNickName = "Al";
+			BaseGameData.isRemoveAds = true;
+			Texture2D tmpAvatar = new Texture2D(4, 3);
+			tmpAvatar.SetPixel(1, 1, Color.red);
+			tmpAvatar.Apply();
+			BaseGameData.userTexture = tmpAvatar;
+			BaseGameData.userStringTexture = BaseUnity3D.AvatarToString(tmpAvatar);
 			BaseGameData.SaveGame();
 			BaseGameData.userName = string.Empty;
 			BaseGameData.userNameNickName = string.Empty;
+			BaseGameData.isRemoveAds = false;
+			BaseGameData.userTexture = null;
 			PlayerPrefs.Save();
 			BaseGameData.LoadGame();
 			Assert.Equal("alice", BaseGameData.userName);
 			Assert.Equal("Al", BaseGameData.userNameNickName);
+			Assert.True(BaseGameData.isRemoveAds);
+			Assert.Equal(4, BaseGameData.userTexture.width);
+			Assert.Equal(Color.red, BaseGameData.userTexture.GetPixel(1, 1));
 		}
 
 		[Fact]
@@ -347,7 +360,7 @@ namespace Tests
 		{
 			World.Start("TitleScene");
 			World.Run("wait 0.3");
-			Assert.Contains("UM_AdManager", World.Run("call BaseSceneMenuLogin Update") + CaptureLog(() => BaseUnity3D.ResetGamePlay()));
+			Assert.Contains("UM_AdManager", CaptureLog(() => BaseUnity3D.ResetGamePlay()));
 			BaseGameData.objData.billing.BuyConsumableItem("com.galrirel.findnumber.removeads");
 			Assert.False(BaseGameData.isRemoveAds);
 			UM_InAppPurchaseManager.paidForTest = true;
@@ -422,17 +435,21 @@ namespace Tests
 		}
 
 		[Fact]
-		public void SharedHelpersPoolSoundAvatarAndScreenFit()
+		public void SharedHelpersPoolSoundAndScreenFit()
 		{
 			World.Start("TitleScene");
 			World.Run("wait 0.2");
-			GameObject tmpPrefab = Engine.Prefab(new GameObject("Effect"));
+			GameObject tmpPrefab = new GameObject("Effect");
+			tmpPrefab.AddComponent<GameObjectPoolParticle>().delayTime = 0.3f;
+			tmpPrefab = Engine.Prefab(tmpPrefab);
 			GameObject tmpFirst = GameObjectPoolManager.pool.AddGameObject(tmpPrefab, Vector3.zero, Quaternion.identity);
-			GameObjectPoolManager.pool.RemoveGameObject(tmpFirst);
+			World.Run("wait 0.5");
+			Assert.False(tmpFirst.activeSelf);
 			Assert.Same(tmpFirst, GameObjectPoolManager.pool.AddGameObject(tmpPrefab, Vector3.one, Quaternion.identity));
-			Assert.True(tmpFirst.activeSelf);
 			Assert.Equal(Vector3.one, tmpFirst.transform.position);
 			Assert.NotSame(tmpFirst, GameObjectPoolManager.pool.AddGameObject(tmpPrefab, Vector3.zero, Quaternion.identity));
+			World.Run("wait 0.5");
+			Assert.False(tmpFirst.activeSelf);
 
 			BaseGameData.modeSound = false;
 			GameObject tmpSound = BaseAudioManager.PlayAudioClip(new AudioClip { length = 0.5f }, 0.8f);
@@ -440,13 +457,6 @@ namespace Tests
 			World.Run("wait 0.6");
 			Assert.Null(GameObject.Find("Audio"));
 			BaseGameData.modeSound = true;
-
-			Texture2D tmpAvatar = new Texture2D(4, 3);
-			tmpAvatar.SetPixel(1, 1, Color.red);
-			tmpAvatar.Apply();
-			Texture2D tmpBack = BaseUnity3D.StringToAvatar(BaseUnity3D.AvatarToString(tmpAvatar));
-			Assert.Equal(4, tmpBack.width);
-			Assert.Equal(Color.red, tmpBack.GetPixel(1, 1));
 
 			Camera.main.orthographicSize = 5;
 			Screen.width = 900;
