@@ -12,8 +12,14 @@ namespace Tests
 	public static class World
 	{
 		// Resets the statics a game's start reads, then loads the scene; the output of the commands is returned by Run.
+		// Unless a test points the hosts elsewhere, the scripts' hosts reach one data server in this process.
 		public static void Start(string scene)
 		{
+			if (Environment.GetEnvironmentVariable("UNITY_HOSTS") == null)
+			{
+				int tmpPort = DataServer.Server.Start(0, Path.Combine(Path.GetTempPath(), "dataserver-tests-" + Guid.NewGuid() + ".db")).port;
+				Environment.SetEnvironmentVariable("UNITY_HOSTS", "203.0.113.10=127.0.0.1:" + tmpPort + ",203.0.113.11=127.0.0.1:" + tmpPort + ",api.appota.com=127.0.0.1:" + tmpPort);
+			}
 			Environment.SetEnvironmentVariable("UNITY_PREFS", Path.Combine(Path.GetTempPath(), "unity-prefs-test-" + Guid.NewGuid() + ".json"));
 			BaseGameData.objData = null;
 			BaseGameData.isInitGame = false;
