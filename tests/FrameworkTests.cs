@@ -36,6 +36,7 @@ namespace Tests
 		public void Dispose()
 		{
 			server.Stop();
+			File.Delete(database);
 		}
 
 		// What another device or the site's admin left in the database.
