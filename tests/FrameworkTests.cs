@@ -49,6 +49,7 @@ namespace Tests
 			}
 		}
 
+		// A room that another player made and stays in (the Photon stand-in has one client: the room keeps a second player).
 		static void OtherPlayersRoom(string name, string type, bool friendsOnly)
 		{
 			ExitGames.Client.Photon.Hashtable p = new ExitGames.Client.Photon.Hashtable();
@@ -58,6 +59,7 @@ namespace Tests
 			((List<PhotonPlayer>)typeof(RoomInfo).GetField("players", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(PhotonNetwork.room)).Add(new PhotonPlayer(false, 99, "bob"));
 			PhotonNetwork.LeaveRoom();
 		}
+
 		[Fact]
 		public void TitleSceneStartsTheFrameworkAndShowsTheLoginScene()
 		{
