@@ -275,12 +275,14 @@ namespace Tests
 			World.Start("TitleScene");
 			World.Run("wait 0.3");
 			BaseGameData.userName = "alice";
+			// FightRunner's online scene has no code here: the room's creator comes back to the lobby.
 			BaseGameData.SceneNameOnlineWait = "BaseMenuOnline";
 			OtherPlayersRoom("other game", "XX0", false);
 			OtherPlayersRoom("bob%nBobby7", "FR0", false);
 			World.Run("load BaseMenuOnline");
 			World.Run("wait 4.5");
 			Assert.Equal("Connect OK", World.Find<Text>("MenuOnline/LblConnect").text);
+			Assert.Equal("alice", PhotonNetwork.playerName);
 			Assert.Equal("1 rooms", World.Find<Text>("MenuOnline/LblNetworkStatus").text);
 			Assert.Equal("Bobby7 1/4", string.Join(" ", World.Find<UIDataGridItem>("MenuOnline/GridRoom/0").listStringItem.Select(t => t.text)));
 			Assert.Empty(Engine.errors);
