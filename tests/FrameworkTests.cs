@@ -36,6 +36,7 @@ namespace Tests
 		public void Dispose()
 		{
 			server.Stop();
+			File.Delete(database);
 		}
 
 		// What another device or the site's admin left in the database.
@@ -48,6 +49,7 @@ namespace Tests
 			}
 		}
 
+		// A room that another player made and stays in (the Photon stand-in has one client: the room keeps a second player).
 		static void OtherPlayersRoom(string name, string type, bool friendsOnly)
 		{
 			ExitGames.Client.Photon.Hashtable p = new ExitGames.Client.Photon.Hashtable();
@@ -57,6 +59,7 @@ namespace Tests
 			((List<PhotonPlayer>)typeof(RoomInfo).GetField("players", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(PhotonNetwork.room)).Add(new PhotonPlayer(false, 99, "bob"));
 			PhotonNetwork.LeaveRoom();
 		}
+
 		[Fact]
 		public void TitleSceneStartsTheFrameworkAndShowsTheLoginScene()
 		{
@@ -272,12 +275,14 @@ namespace Tests
 			World.Start("TitleScene");
 			World.Run("wait 0.3");
 			BaseGameData.userName = "alice";
+			// FightRunner's online scene has no code here: the room's creator comes back to the lobby.
 			BaseGameData.SceneNameOnlineWait = "BaseMenuOnline";
 			OtherPlayersRoom("other game", "XX0", false);
 			OtherPlayersRoom("bob%nBobby7", "FR0", false);
 			World.Run("load BaseMenuOnline");
 			World.Run("wait 4.5");
 			Assert.Equal("Connect OK", World.Find<Text>("MenuOnline/LblConnect").text);
+			Assert.Equal("alice", PhotonNetwork.playerName);
 			Assert.Equal("1 rooms", World.Find<Text>("MenuOnline/LblNetworkStatus").text);
 			Assert.Equal("Bobby7 1/4", string.Join(" ", World.Find<UIDataGridItem>("MenuOnline/GridRoom/0").listStringItem.Select(t => t.text)));
 			Assert.Empty(Engine.errors);
