@@ -46,6 +46,13 @@ namespace Player.Scenes
 			Add("BattleTankMenuStart", BattleTankScenes.MenuStart);
 			Add("BattleTankMainGame", BattleTankScenes.MainGame);
 			Add("Line98MainGame", Line98Scenes.MainGame);
+			KingdomScenes.Reset();
+			Add("KingdomMenuGame", KingdomScenes.MenuGame);
+			Add("KingdomMenuCastleGame", KingdomScenes.MenuCastleGame);
+			Add("KingdomRushLevel", KingdomScenes.RushLevel);
+			Add("KingdomPathfinding", KingdomScenes.Pathfinding);
+			Add("KingdomPathfinding2D", KingdomScenes.Pathfinding2D);
+			Add("FEMainGame", KingdomScenes.FEMainGame);
 		}
 	}
 }

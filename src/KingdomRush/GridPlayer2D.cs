@@ -1,4 +1,5 @@
 using UnityEngine;
+using BaseGame;
 
 namespace KingdomRush {
 public class GridPlayer2D : Pathfinding2D {

@@ -454,7 +454,7 @@ namespace KingdomRush
 		#endregion
 
 		//Volume Control
-		private void OnVolumeChange(float value){
+		public void OnVolumeChange(float value){
 			AudioListener.volume = value;
 		}
 

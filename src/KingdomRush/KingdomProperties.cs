@@ -41,6 +41,7 @@ namespace KingdomRush
 		public List<KingdomProperties> nearWarriors = new List<KingdomProperties>();
 
 		private Vector3 currentScale = new Vector3(0,0,0);
+		private IEnumerator slowRoutine;
 
 		public void SetupWarrior(int getTeamID, int getTypeWarrior, PathManager getPathManager, bool getIsRevertPath) {
 			teamID = getTeamID;
@@ -320,8 +321,14 @@ namespace KingdomRush
 			if (myMove.speed >= maxSpeed * slowFactor)
 			{
 				myMove.speed = maxSpeed * slowFactor;
-				StopCoroutine("Slow");
-				StartCoroutine(myMove.Slow(slowTime));
+				// The running slow is stopped by its handle; by name it would keep running and
+				// end the new slow early.
+				if (slowRoutine != null)
+				{
+					StopCoroutine(slowRoutine);
+				}
+				slowRoutine = myMove.Slow(slowTime);
+				StartCoroutine(slowRoutine);
 			}
 		}
 		public IEnumerator DamageOverTime(float[] vars)

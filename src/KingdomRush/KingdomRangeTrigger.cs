@@ -17,9 +17,8 @@ namespace KingdomRush
 		private void OnTriggerEnter(Collider col)
 		{
 			GameObject enemy = col.gameObject;
-			// Inactive or dead enemies are ignored. The name lookup needs the enemy already
-			// registered.
-			if (!enemy.active || PoolManager.KingdomProps[enemy.name].health <= 0)
+			// Inactive or dead enemies, and objects that are no enemy, are ignored.
+			if (!enemy.active || !PoolManager.KingdomProps.ContainsKey(enemy.name) || PoolManager.KingdomProps[enemy.name].health <= 0)
 			{
 				return;
 			}

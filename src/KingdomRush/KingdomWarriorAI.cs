@@ -16,9 +16,8 @@ public class KingdomWarriorTrigger : MonoBehaviour {
 	
 	void OnTriggerEnter(Collider col) {
 		GameObject go = col.gameObject;
-		// Skips inactive objects and ones already at zero health; an object whose name is not a
-		// key in KingdomProps throws here.
-		if(!go.active || PoolManager.KingdomProps[go.name].health <= 0){
+		// Skips inactive objects, objects that are no warrior and ones already at zero health.
+		if(!go.active || !PoolManager.KingdomProps.ContainsKey(go.name) || PoolManager.KingdomProps[go.name].health <= 0){
 			return;
 		}
 		
@@ -37,7 +36,7 @@ public class KingdomWarriorTrigger : MonoBehaviour {
 		GameObject go = col.gameObject;
 		// Exit ignores health and active state, so every enemy added on entry is removed again.
 		KingdomProperties prop = col.gameObject.GetComponent<KingdomProperties>();
-		if(prop.teamID != warriorScript.teamID){
+		if(prop != null && prop.teamID != warriorScript.teamID){
 			warriorScript.inRange.Remove(col.gameObject);
 			prop.RemoveWarrior(warriorScript);
 		}

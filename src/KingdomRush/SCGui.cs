@@ -59,10 +59,10 @@ namespace KingdomRush
         private void SelectCard(string button)
         {
             Debug.Log("selec");
-            // The button name must be an integer string or int.Parse throws; that number becomes
-            // the warrior type, always placed in row 0.
+            // The button name must be an integer string or int.Parse throws; that card's type
+            // becomes the warrior type, always placed in row 0.
             int indexCard = int.Parse(button);
-            gamePlay.AddWarriorPlayer(0, indexCard);
+            gamePlay.AddWarriorPlayer(0, this.cards[indexCard].idData);
         }
         
     }

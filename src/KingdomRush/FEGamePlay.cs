@@ -1,0 +1,6 @@
+using UnityEngine;
+
+namespace KingdomRush{
+    public class FEGamePlay : MonoBehaviour {
+    }
+}
