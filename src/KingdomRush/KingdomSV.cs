@@ -63,12 +63,6 @@ namespace KingdomRush
 		public float[] sell;
 	}
 
-	public class PathManager : MonoBehaviour
-	{
-		public Transform[] waypoints;
-		public Transform[] revertWayPoints;
-	}
-
 	public class AudioManager
 	{
 		public static void Play(AudioClip clip, Vector3 position)

@@ -123,44 +123,4 @@ namespace KingdomRush
 			Invoke("Shoot", this.fireRate);
 		}
 	}
-
-	/// <summary>
-	/// Turns the turret toward the tower's first target.
-	/// </summary>
-	public class TowerRotation : MonoBehaviour
-	{
-		private KingdomTowerBase tower;
-
-		void Start()
-		{
-			this.tower = transform.parent.GetComponentInChildren<KingdomTowerBase>();
-		}
-
-		void Update()
-		{
-			if (this.tower.inRange.Count > 0 && this.tower.inRange[0] != null)
-			{
-				Vector3 tmpDirection = this.tower.inRange[0].transform.position - transform.position;
-				transform.rotation = Quaternion.Euler(0, 0, Mathf.Atan2(tmpDirection.y, tmpDirection.x) * Mathf.Rad2Deg);
-			}
-		}
-	}
-
-	/// <summary>
-	/// The build cells are its children; GridList holds the names of the taken ones.
-	/// </summary>
-	public class GridManager : MonoBehaviour
-	{
-		public List<string> GridList = new List<string>();
-		public Material gridFullMat;
-		public Material gridFreeMat;
-
-		public void ToggleVisibility(bool getVisible)
-		{
-			foreach (Transform tmpGrid in transform)
-			{
-				tmpGrid.renderer.enabled = getVisible;
-			}
-		}
-	}
 }

@@ -1,0 +1,10 @@
+using UnityEngine;
+
+namespace KingdomRush
+{
+	public class PathManager : MonoBehaviour
+	{
+		public Transform[] waypoints;
+		public Transform[] revertWayPoints;
+	}
+}
