@@ -51,6 +51,13 @@ namespace Player.Scenes
 			Add("TsubasaMenuStart", Framework.TsubasaMenuStart);
 			Add("FishJoyMenuStart", FishJoyScenes.FishJoyMenuStart);
 			Add("FishJoyMainGame", FishJoyScenes.FishJoyMainGame);
+			KingdomScenes.Reset();
+			Add("KingdomMenuGame", KingdomScenes.MenuGame);
+			Add("KingdomMenuCastleGame", KingdomScenes.MenuCastleGame);
+			Add("KingdomRushLevel", KingdomScenes.RushLevel);
+			Add("KingdomPathfinding", KingdomScenes.Pathfinding);
+			Add("KingdomPathfinding2D", KingdomScenes.Pathfinding2D);
+			Add("FEMainGame", KingdomScenes.FEMainGame);
 		}
 	}
 }
