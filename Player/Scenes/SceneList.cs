@@ -51,6 +51,9 @@ namespace Player.Scenes
 			Add("TsubasaMenuStart", Framework.TsubasaMenuStart);
 			Add("FishJoyMenuStart", FishJoyScenes.FishJoyMenuStart);
 			Add("FishJoyMainGame", FishJoyScenes.FishJoyMainGame);
+			SpinTankScenes.Reset();
+			Add("SpinTankMenuStart", SpinTankScenes.MenuStart);
+			Add("SpinTankMainGame", SpinTankScenes.MainGame);
 		}
 	}
 }

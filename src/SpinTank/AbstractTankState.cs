@@ -11,7 +11,7 @@ namespace SpinTank
 		protected AIControl aiControl;
 		public UnityEntity unityEntity;
 		public Transform thisTransform;
-		protected float abn;
+		protected float lastTAIAttack;
 		protected float abp;
 		protected float abr;
 		protected float randomAngle;
@@ -19,7 +19,7 @@ namespace SpinTank
 		public float intervalTimeChangeDirection;
 		public Vector2 randomVelocity = Vector2.zero;
 		public Transform Player;
-		protected float abo = 2f;
+		protected float intervalTAIAttack = 2f;
 		protected float abq = 6f;
 		protected float abs = 8f;
 		float tempDistance;
@@ -42,7 +42,7 @@ namespace SpinTank
 			this.aiControl = getAIControl;
 			this.stateAI = 1;
 			this.startPosition = this.thisTransform.position;
-			this.abn = Time.time;
+			this.lastTAIAttack = Time.time;
 			this.abp = Time.time;
 			this.abr = Time.time;
 		}

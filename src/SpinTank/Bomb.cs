@@ -14,7 +14,7 @@ namespace SpinTank{
 			StartGame(getTeamID);
 		}
 		public void StartGame(int getTeamID){
-			if( !BaseGame.BaseGameData.isPlayingOnline){
+			if( !BaseGameData.isPlayingOnline){
 				Object.Destroy( unityEntity.unityEntityNetwork);
 			}
 			teamID = getTeamID;

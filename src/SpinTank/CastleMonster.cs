@@ -15,7 +15,7 @@ namespace SpinTank{
 		/// Kinematic, so hits do not push the castle.
 		/// </summary>
 		public void StartGame(int getTeamID){
-			if( !BaseGame.BaseGameData.isPlayingOnline){
+			if( !BaseGameData.isPlayingOnline){
 				Object.Destroy( unityEntity.unityEntityNetwork);
 			}
 			model = new RobotModel();

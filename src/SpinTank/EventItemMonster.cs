@@ -11,9 +11,11 @@ namespace SpinTank{
 		public EventItemMonster( UnityEntity getUnityEntity, int getTeamID) : base( getUnityEntity, getTeamID){
 			unityEntity = getUnityEntity;
 			StartGame(getTeamID);
+			aiControl = new AIControl( this);
+			aiControl.defaultState = new EventItemMonsterState( unityEntity, unityEntity.thisTransform, aiControl, this);
 		}
 		public void StartGame(int getTeamID){
-			if( !BaseGame.BaseGameData.isPlayingOnline){
+			if( !BaseGameData.isPlayingOnline){
 				Object.Destroy( unityEntity.unityEntityNetwork);
 			}
 			model = new RobotModel();

@@ -12,7 +12,7 @@ namespace SpinTank{
 		}
 		public override void UpdateAI () {
 			// Only the server spawns items, so clients do not create copies.
-			if( BaseGame.BaseGameData.isServer){
+			if( BaseGameData.isServer){
 				UpdateCreateItem();
 			}
 		}

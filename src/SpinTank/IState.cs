@@ -1,3 +1,4 @@
+using BattleTank;
 namespace SpinTank
 {
     /// <summary>

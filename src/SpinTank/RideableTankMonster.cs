@@ -16,7 +16,7 @@ namespace SpinTank{
 		/// </summary>
 		public override void StartGame (UnityEntity getUnityEntity, int getTeamID, bool getIsAItank, int getTypeTank)
 		{
-			if( !BaseGame.BaseGameData.isPlayingOnline){
+			if( !BaseGameData.isPlayingOnline){
 				Object.Destroy( unityEntity.unityEntityNetwork);
 			}
 		}

@@ -8,6 +8,8 @@ namespace SpinTank{
 		public ThunderMonster( UnityEntity getUnityEntity, int getTeamID) : base( getUnityEntity, getTeamID){
 			view = new AbstractView( unityEntity.thisTransform, unityEntity.thisBoxCollider, unityEntity.thisRigidbody, unityEntity.imgObj);
 			state = StateCharacter.PLAY_GAME;
+			aiControl = new AIControl( this);
+			aiControl.defaultState = new ThunderMonsterState( unityEntity, unityEntity.thisTransform, aiControl, this);
 			(aiControl.defaultState as ThunderMonsterState).thunderIndicator = new Transform[ 5];
 			// Needs at least 5 child objects in lisGameObjects; index 0 is the safe zone and 1 to
 			// 4 are the team zones.
@@ -23,7 +25,7 @@ namespace SpinTank{
 		}
 		public override void StartGame (UnityEntity getUnityEntity, int getTeamID, bool getIsAItank, int getTypeTank)
 		{
-			if( !BaseGame.BaseGameData.isPlayingOnline){
+			if( !BaseGameData.isPlayingOnline){
 				Object.Destroy( unityEntity.unityEntityNetwork);
 			}
 		}

@@ -16,7 +16,7 @@ namespace SpinTank{
 		public ThunderMonsterState( UnityEntity getUnityEntity, Transform getTransform, AIControl getAIControl, AbstractRobot getTankRobot) : base( getUnityEntity, getTransform, getAIControl, getTankRobot){
 			
 		}
-		public void UpdateAI () {
+		public override void UpdateAI () {
 			if( Time.time - lastTimeThunder > intervalTimeThunder){
 				lastTimeThunder = Time.time;
 				// The safe indicator and the four zone indicators are always shown opposite to

@@ -20,7 +20,7 @@ namespace SpinTank{
 		/// </summary>
 		public override void StartGame(UnityEntity getUnityEntity, int getTeamID, bool getIsAItank, int getTypeTank)
 		{
-			if( !BaseGame.BaseGameData.isPlayingOnline){
+			if( !BaseGameData.isPlayingOnline){
 				Object.Destroy( unityEntity.unityEntityNetwork);
 			}
 			teamID = getTeamID;

@@ -1,3 +1,4 @@
+using BattleTank;
 using UnityEngine;
 
 namespace SpinTank

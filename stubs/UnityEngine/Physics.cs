@@ -272,9 +272,25 @@ namespace UnityEngine
 			else
 			{
 				Vector3 va = a.attachedRigidbody != null ? a.attachedRigidbody.velocity : Vector3.zero, vb = b.attachedRigidbody != null ? b.attachedRigidbody.velocity : Vector3.zero;
-				Send(a, "OnCollision" + phase, new Collision { collider = b, relativeVelocity = vb - va });
-				Send(b, "OnCollision" + phase, new Collision { collider = a, relativeVelocity = va - vb });
+				Send(a, "OnCollision" + phase, new Collision { collider = b, relativeVelocity = vb - va, contacts = new[] { Contact(a, b) } });
+				Send(b, "OnCollision" + phase, new Collision { collider = a, relativeVelocity = va - vb, contacts = new[] { Contact(b, a) } });
 			}
+		}
+
+		// The contact on the face where the bounds overlap least; its normal points from the other collider to this one.
+		static ContactPoint Contact(Collider self, Collider other)
+		{
+			Bounds m = self.bounds, o = other.bounds;
+			int tmpAxis = 0;
+			float tmpBest = float.MaxValue, tmpSign = 1;
+			for (int i = 0; i < 3; i++)
+			{
+				float up = o.max[i] - m.min[i], down = m.max[i] - o.min[i];
+				if (Math.Min(up, down) < tmpBest) { tmpBest = Math.Min(up, down); tmpAxis = i; tmpSign = up < down ? 1 : -1; }
+			}
+			Vector3 n = Vector3.zero;
+			n[tmpAxis] = tmpSign;
+			return new ContactPoint { point = m.ClosestPoint(o.center), normal = n, thisCollider = self, otherCollider = other };
 		}
 
 		static void Send(Collider c, string message, object arg)
