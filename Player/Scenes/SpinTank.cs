@@ -52,7 +52,9 @@ namespace Player.Scenes
 		{
 			BaseMenuGameObject tmpFriends = Ui.Menu("MenuFriend", "ButClose");
 			tmpFriends.listDataGrid = new[] { Ui.Grid(tmpFriends.transform, "GridFriend", 3) };
-			tmpFriends.listMenus = new[] { Ui.Node(tmpFriends.transform, "Invite") };
+			// The friend request count (listText[2], listMenus[2]) is read again once the start menu comes back later on.
+			tmpFriends.listMenus = new[] { Ui.Node(tmpFriends.transform, "Invite"), Ui.Node(tmpFriends.transform, "List"), Ui.Node(tmpFriends.transform, "Requests") };
+			tmpFriends.listText = new[] { Ui.Text(tmpFriends.transform, "Text0"), Ui.Text(tmpFriends.transform, "Text1"), Ui.Text(tmpFriends.transform, "TextRequests") };
 			BaseMenuGameObject m = Ui.Menu("MenuOnline", "ButClose");
 			m.transform.SetParent(parent, false);
 			tmpFriends.transform.SetParent(m.transform, false);
@@ -195,6 +197,8 @@ namespace Player.Scenes
 			d.objTanks[2] = Robot("SpinTankTurret", 2);
 			d.objTanks[3] = Robot("SpinTankCastle", 1);
 			d.objTanks[4] = Robot("SpinTankThunder", 5);
+			// The thunder's indicators: [0] the safe zone on the thunder, [1..4] the four zones around it.
+			for (int i = 1; i < 5; i++) d.objTanks[4].GetComponent<UnityEntity>().lisGameObjects[i].transform.localPosition = new Vector3(i < 3 ? 5 : -5, i % 2 == 0 ? 5 : -5, 0);
 			d.objTanks[5] = Robot("SpinTankEventItem", 1);
 			d.objTanks[8] = Robot("SpinTankBomb", 1);
 			d.objShoot = new GameObject[10];

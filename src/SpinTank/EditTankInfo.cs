@@ -186,8 +186,8 @@ namespace SpinTank
 								CloseMenu ();
 								break;
 
-						// The special type is only stored and written to GameData; it is not
-						// passed to the character's SetupCharacter.
+						// The special type is stored, written to GameData and set on the
+						// character after its SetupCharacter.
 						case "ButTypeSpecialTrace":
 								typeSpecial = "trace";
 								lblTypeTank.text = typeSpecial;
@@ -344,6 +344,8 @@ namespace SpinTank
 								GameData.mainCharacterInfo.numberBullet,
 								GameData.mainCharacterInfo.typeTank
 						);
+						GameData.gamePlay.mainCharacter.model.typeSpecial = typeSpecial;
+						GameData.gamePlay.mainCharacter.model.typeTurret = typeTurret;
 				}
 
 				/// <summary>

@@ -37,11 +37,12 @@ namespace SpinTank{
 					Debug.Log("number character : " + gamePlay.robots.Count);
 					// In storm mode every robot farther than 5 units from indicator 0 takes 10
 					// damage, the owner included.
-					for( int i = 0; i < gamePlay.robots.Count; i ++){
+					AbstractRobot[] tmpRobots = gamePlay.robots.ToArray();
+					for( int i = 0; i < tmpRobots.Length; i ++){
 						// Squared distances avoid a square root: 5 squared is 25.
-						if( (gamePlay.robots[ i].view.thisTransform.position - thunderIndicator[ 0].position).sqrMagnitude > Mathf.Pow( 5, 2)){
-							gamePlay.robots[ i].Hit( 10, Vector3.zero, robot);
-							Object.Instantiate( GameData.objData.imgExplosion[ 3], gamePlay.robots[ i].view.thisTransform.position, Quaternion.identity);
+						if( (tmpRobots[ i].view.thisTransform.position - thunderIndicator[ 0].position).sqrMagnitude > Mathf.Pow( 5, 2)){
+							tmpRobots[ i].Hit( 10, Vector3.zero, robot);
+							Object.Instantiate( GameData.objData.imgExplosion[ 3], tmpRobots[ i].view.thisTransform.position, Quaternion.identity);
 						}
 					}
 				}
@@ -49,15 +50,16 @@ namespace SpinTank{
 			else{
 				if( Time.time - lastTimeThunderAttack > intervalTimeThunderAttack){
 					lastTimeThunderAttack = Time.time;
-					for( int i = 0; i < gamePlay.robots.Count; i ++){
+					AbstractRobot[] tmpRobots = gamePlay.robots.ToArray();
+					for( int i = 0; i < tmpRobots.Length; i ++){
 							for( int j = 1; j < 5; j ++){
 								// Only zones whose index parity is teamID minus 1 hit. Team 1 gets
 								// zones 2 and 4, team 2 gets zones 1 and 3; other team IDs match
 								// none.
 								if( j % 2 == robot.teamID - 1){
-									if( (gamePlay.robots[ i].view.thisTransform.position - thunderIndicator[ j].position).sqrMagnitude < Mathf.Pow( 5, 2)){
-										gamePlay.robots[ i].Hit( 10, Vector3.zero, robot);
-										Object.Instantiate( GameData.objData.imgExplosion[ 3], gamePlay.robots[ i].view.thisTransform.position, Quaternion.identity);
+									if( (tmpRobots[ i].view.thisTransform.position - thunderIndicator[ j].position).sqrMagnitude < Mathf.Pow( 5, 2)){
+										tmpRobots[ i].Hit( 10, Vector3.zero, robot);
+										Object.Instantiate( GameData.objData.imgExplosion[ 3], tmpRobots[ i].view.thisTransform.position, Quaternion.identity);
 									}
 								}
 							}
