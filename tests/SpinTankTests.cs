@@ -85,6 +85,30 @@ namespace Tests
 		}
 
 		[Fact]
+		public void ItemsShieldAndMissileStrike()
+		{
+			GamePlay g = Game();
+			AbstractTankRobot tmpTank = g.mainCharacter;
+			// A shield item taken: the next hit only takes the shield.
+			g.modeController.CreateItem(tmpTank.view.thisTransform.position + new Vector3(2, 0, 0), "EventItemMonster");
+			UnityEntityItem tmpItem = Object.FindObjectOfType<UnityEntityItem>();
+			(tmpItem.entity as AbstractItem).type = 1;
+			tmpTank.view.thisTransform.position = tmpItem.transform.position;
+			World.Run("wait 0.1");
+			Assert.True(tmpTank.characterGamePlay.isSheild);
+			float tmpHP = tmpTank.model.hp;
+			tmpTank.Hit(10, Vector3.zero, null);
+			Assert.False(tmpTank.characterGamePlay.isSheild);
+			Assert.Equal(tmpHP, tmpTank.model.hp);
+			// The missile item arms a strike at the next click on the ground.
+			tmpTank.baseWeapon.isActiveMissile = true;
+			World.Run("tap 100 100", "wait 0.1");
+			Assert.False(tmpTank.baseWeapon.isActiveMissile);
+			Assert.NotNull(GameObject.Find("RocketStrikeShoot(Clone)"));
+			Assert.Empty(Engine.errors);
+		}
+
+		[Fact]
 		public void EditorAppliesTheStatsAndExits()
 		{
 			GamePlay g = Game();
@@ -146,6 +170,9 @@ namespace Tests
 			GamePlay g = GameData.gamePlay;
 			Assert.NotNull(g.mainCharacter);
 			Assert.Contains(g.robots, r => r is EventItemMonster);
+			// Online the editor's stats go to every copy of the tank by RPC.
+			World.Run("tap Canvas/ButPause", "tap Canvas/MenuEditTank/ButTankMortal", "tap Canvas/MenuEditTank/ButClose");
+			Assert.Equal(100f, g.mainCharacter.model.maxHP);
 			World.Run("wait 30");
 			UnityEntityItem[] tmpItems = Object.FindObjectsOfType<UnityEntityItem>();
 			Assert.NotEmpty(tmpItems);

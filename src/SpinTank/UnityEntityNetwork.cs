@@ -82,6 +82,15 @@ namespace SpinTank
         }
 
         /// <summary>
+        /// The stat editor's setup, sent by AbstractTankRobot.SetupCharacter; forwarded to the tank.
+        /// </summary>
+        [RPC]
+        public void SetupCharacterNetwork(float getRunSpeed, float getRotationSpeed, float getLengthShoot, float getDamage, float getMaxHP, float getHP, float getMaxMana, float getRegenMana, float getCostMana, float getMana, string getTypeTank)
+        {
+            (robot as AbstractTankRobot).SetupCharacterNetwork(getRunSpeed, getRotationSpeed, getLengthShoot, getDamage, getMaxHP, getHP, getMaxMana, getRegenMana, getCostMana, getMana, getTypeTank);
+        }
+
+        /// <summary>
         /// Forwarded to the entity, where only the owner actually destroys.
         /// </summary>
         [RPC]
