@@ -68,11 +68,16 @@ namespace Tests
 			GamePlay g = Game();
 			AbstractTankRobot tmpTank = g.mainCharacter;
 			float tmpY = tmpTank.view.thisTransform.position.y;
-			World.Run("key UpArrow", "key UpArrow");
+			World.Run("key UpArrow", "key UpArrow", "wait 0.1");
 			Assert.True(tmpTank.view.thisTransform.position.y > tmpY);
+			// The camera follows the tank.
+			Assert.Equal(tmpTank.view.thisTransform.position.y, Camera.main.transform.position.y, 3);
 			World.Run("key Space", "wait 0.1");
 			Assert.Equal(30, tmpTank.model.numberBullet);
 			Assert.Contains("BL : 30/35", World.Run("show Canvas/Bullet1"));
+			// Bullets come back by regenNumberBullet each second.
+			World.Run("wait 1");
+			Assert.Equal(33, tmpTank.model.numberBullet);
 			// The turret and the special come back after their 5 s cooldown.
 			World.Run("tap Canvas/Bomb1");
 			Assert.Equal(2, tmpTank.model.adventureTurretNum);
@@ -109,12 +114,33 @@ namespace Tests
 		}
 
 		[Fact]
+		public void AITanksFollowWanderAndChase()
+		{
+			GamePlay g = Game();
+			AbstractRobot tmpFollow = g.robots.First(r => r.aiControl != null && r.aiControl.defaultState is FollowTankMonsterState);
+			float tmpDistance = Vector3.Distance(tmpFollow.view.thisTransform.position, g.mainCharacter.view.thisTransform.position);
+			World.Run("wait 1");
+			Assert.True(Vector3.Distance(tmpFollow.view.thisTransform.position, g.mainCharacter.view.thisTransform.position) < tmpDistance);
+			// A wandering tank turns to the chase once hit.
+			AbstractRobot tmpRandom = g.robots.First(r => r is RandomTankMonster);
+			tmpRandom.Hit(10, Vector3.zero, g.mainCharacter);
+			World.Run("wait 0.1");
+			Assert.Equal(StateControl.RUN_AFTER, (tmpRandom.aiControl.defaultState as RandomTankMonsterState).stateAI);
+			Assert.Empty(Engine.errors);
+		}
+
+		[Fact]
 		public void EditorAppliesTheStatsAndExits()
 		{
 			GamePlay g = Game();
 			World.Run("tap Canvas/ButPause", "tap Canvas/MenuEditTank/ButTankMortal", "tap Canvas/MenuEditTank/ButTypeSpecialLaze", "tap Canvas/MenuEditTank/ButClose");
 			Assert.Equal(100f, g.mainCharacter.model.maxHP);
 			Assert.Equal(30f, g.mainCharacter.model.costNumberBullet, 3);
+			// A bomb for the turret: it drifts, then blows up after 3 s.
+			World.Run("tap Canvas/ButPause", "tap Canvas/MenuEditTank/ButTypeTurretBomb", "tap Canvas/MenuEditTank/ButClose", "wait 5", "tap Canvas/Bomb1", "wait 0.1");
+			Assert.Contains(g.robots, r => r is Bomb);
+			World.Run("wait 3.1");
+			Assert.DoesNotContain(g.robots, r => r is Bomb);
 			// The editor's special reaches the tank: Bomb2 (after its cooldown) fires the laser.
 			Assert.Equal("laze", g.mainCharacter.model.typeSpecial);
 			World.Run("wait 5", "tap Canvas/Bomb2", "wait 0.1");
@@ -159,6 +185,9 @@ namespace Tests
 			g.mainCharacter.Hit(1000, Vector3.zero, null);
 			World.Run("wait 0.1");
 			Assert.NotNull(GameObject.Find("Canvas/MenuGameOver/YouLose"));
+			Assert.Null(GameObject.Find("Canvas/MenuGameOver/ButNextLevel"));
+			World.Run("tap Canvas/MenuGameOver/ButHome", "wait 0.2");
+			Assert.NotNull(GameObject.Find("MenuStart"));
 		}
 
 		[Fact]
@@ -179,6 +208,7 @@ namespace Tests
 			// Driving over an item takes it.
 			AbstractItem tmpItem = tmpItems[0].entity as AbstractItem;
 			tmpItem.type = 4;
+			tmpItems[0].transform.position = new Vector3(10, 10, 0);
 			g.mainCharacter.view.thisTransform.position = tmpItems[0].transform.position;
 			World.Run("wait 0.1");
 			Assert.Equal(3, g.mainCharacter.model.adventureTurretNum);
