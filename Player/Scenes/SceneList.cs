@@ -58,6 +58,9 @@ namespace Player.Scenes
 			Add("KingdomPathfinding", KingdomScenes.Pathfinding);
 			Add("KingdomPathfinding2D", KingdomScenes.Pathfinding2D);
 			Add("FEMainGame", KingdomScenes.FEMainGame);
+			SpinTankScenes.Reset();
+			Add("SpinTankMenuStart", SpinTankScenes.MenuStart);
+			Add("SpinTankMainGame", SpinTankScenes.MainGame);
 		}
 	}
 }
