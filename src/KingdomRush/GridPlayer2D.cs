@@ -1,5 +1,4 @@
 using UnityEngine;
-using BaseGame;
 
 namespace KingdomRush {
 public class GridPlayer2D : Pathfinding2D {

@@ -1,11 +1,11 @@
 using UnityEngine;
 
-namespace BaseGame
+namespace KingdomRush
 {
 	/// <summary>
 	/// The same search with the grid on the screen plane (x, y).
 	/// </summary>
-	public class Pathfinding2D : KingdomRush.Pathfinding
+	public class Pathfinding2D : Pathfinding
 	{
 		protected override Vector3 NodePosition(int getX, int getY)
 		{
