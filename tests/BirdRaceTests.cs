@@ -268,5 +268,36 @@ namespace Tests
 			Assert.Equal("BirdMenuStart", Application.loadedLevelName);
 			Assert.Contains("Disconnect to Server...", World.Run("show"));
 		}
+
+		[Fact]
+		public void FriendsButtonOpensTheLobbyWhoseRoomStartsTheRace()
+		{
+			Start();
+			World.Run(Home + "ButStartFriend", "wait 1");
+			Assert.Equal("Connect OK", Text("MenuOnline(Clone)/LblConnect"));
+			World.Run("tap MenuOnline(Clone)/ButCreateRoom", "wait 1");
+			Assert.Equal("BirdMainGame", Application.loadedLevelName);
+			Assert.True(BaseGameData.isPlayingOnline);
+			Assert.NotNull(PhotonNetwork.room);
+			Assert.Empty(Engine.errors);
+		}
+
+		[Fact]
+		public void SavedProgressIsLoadedAtTheNextStart()
+		{
+			Start();
+			BaseGameData.userName = "birdsave";
+			BirdGameData.saveGame.bestDistance = 43;
+			BirdGameData.saveGame.completedLevel = 2;
+			BirdGameData.SaveGame();
+			World.Run("wait 0.5");
+			BirdGameData.saveGame = new BirdSaveGame();
+			BaseGameData.objData = null;
+			BaseGameData.isInitGame = false;
+			Player.Runner.Start("BirdMenuStart");
+			World.Run("wait 0.5");
+			Assert.Equal(43, BirdGameData.saveGame.bestDistance);
+			Assert.Equal(2, BirdGameData.saveGame.completedLevel);
+		}
 	}
 }

@@ -60,8 +60,14 @@ namespace Tests
 			Assert.Equal("L1 : 100", Controls.txtGoldTarget.text);
 			Assert.Empty(Engine.errors);
 			Start("FishJoyMenuStart");
-			World.Run("tap Canvas/MenuMain/ButStartMultiplayer");
+			World.Run("tap Canvas/MenuMain/ButStartMultiplayer", "wait 1");
 			Assert.True(BaseGameData.isPlayingOnline);
+			Assert.Equal("Connect OK", World.Find<UnityEngine.UI.Text>("MenuOnline/LblConnect").text);
+			World.Run("tap MenuOnline/ButCreateRoom", "wait 1");
+			Assert.Equal("FJ0", PhotonNetwork.room.customProperties["l"]);
+			Assert.Equal(2, PhotonNetwork.room.maxPlayers);
+			Assert.Equal("FishJoyMainGame", Application.loadedLevelName);
+			Assert.Empty(Engine.errors);
 		}
 
 		[Fact]

@@ -50,8 +50,13 @@ namespace Tests
 			Assert.NotNull(GameObject.Find("Canvas/MenuLogin"));
 
 			BaseGameData.userName = "alice";
-			World.Run("tap Canvas/MenuMain/ButStartMultiplayer");
+			World.Run("tap Canvas/MenuMain/ButStartMultiplayer", "wait 1");
 			Assert.True(BaseGameData.isPlayingOnline);
+			Assert.Equal("Connect OK", World.Find<Text>("MenuOnline/LblConnect").text);
+			World.Run("tap MenuOnline/ButCreateRoom", "wait 1");
+			Assert.StartsWith("alice", PhotonNetwork.room.name);
+			Assert.Equal("GBMainGame", Application.loadedLevelName);
+			Assert.Empty(Engine.errors);
 		}
 
 		[Fact]

@@ -131,8 +131,13 @@ namespace Tests
 			World.Run("tap Canvas/MenuMultiplayer/ButMultiplayerPlay");
 			Assert.Equal("Can not use character, please purchase", World.Find<Text>("Canvas/MenuMessage(Clone)/TextMessage").text);
 			Assert.False(BaseGameData.isPlayingOnline);
-			World.Run("tap Canvas/MenuMultiplayer/GridHero/3", "tap Canvas/MenuMultiplayer/ButMultiplayerPlay");
+			World.Run("tap Canvas/MenuMultiplayer/GridHero/3", "tap Canvas/MenuMultiplayer/ButMultiplayerPlay", "wait 1");
 			Assert.True(BaseGameData.isPlayingOnline);
+			Assert.Equal("Connect OK", World.Find<Text>("MenuOnline/LblConnect").text);
+			World.Run("tap MenuOnline/ButQuickPlay", "wait 1");
+			Assert.Equal("JewMainGame", Application.loadedLevelName);
+			Assert.Equal("Hero 3", World.Find<Text>("Canvas/MenuVSOnline/Fighter1/LabelCharacterName").text);
+			Assert.Empty(Engine.errors);
 		}
 
 		[Fact]
