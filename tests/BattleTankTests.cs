@@ -84,6 +84,25 @@ namespace Tests
 		}
 
 		[Fact]
+		public void SavedProgressIsLoadedAtTheNextStart()
+		{
+			Start("BattleTankMenuStart");
+			World.Run("wait 0.2");
+			BaseGameData.userName = "tanksave";
+			GameData.saveData.completedLevel = 2;
+			GameData.SaveGame();
+			World.Run("wait 0.5");
+			GameData.isInitGame = false;
+			BaseGameData.objData = null;
+			BaseGameData.isInitGame = false;
+			Player.Runner.Start("BattleTankMenuStart");
+			World.Run("wait 0.5", "tap Canvas/MenuMain/ButNext", "tap Canvas/MenuMain/ButNext", "tap Canvas/MenuMain/ButNext");
+			Assert.Equal(2, GameData.saveData.completedLevel);
+			Assert.Equal(3, GameData.levelMap);
+			Assert.Empty(Engine.errors);
+		}
+
+		[Fact]
 		public void OfflineStartLoadsTheBattleWithTheMapAndFalcon()
 		{
 			Start("BattleTankMenuStart");

@@ -187,6 +187,13 @@ namespace Tests
 			PlayerPrefs.SetString("userName", "bob");
 			World.Run("wait 0.2");
 			Assert.Equal("bob", Menu().labelAvatarName.text);
+			BaseGameData.userName = "carol";
+			GameData.SaveGame();
+			BaseGameData.objData = null;
+			BaseGameData.isInitGame = false;
+			Player.Runner.Start("KungfuMenuStart");
+			World.Run("wait 0.2");
+			Assert.Equal("carol", Menu().labelAvatarName.text);
 		}
 
 		[Fact]

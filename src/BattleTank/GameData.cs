@@ -44,6 +44,7 @@ namespace BattleTank
 				
 				// Must come after objData is set, because the XML text assets are read from it.
 				LoadXml ();		
+				LoadGame ();
 				
 				DebugGame ();
 			}
