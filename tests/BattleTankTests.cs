@@ -93,9 +93,7 @@ namespace Tests
 			GameData.SaveGame();
 			World.Run("wait 0.5");
 			GameData.isInitGame = false;
-			BaseGameData.objData = null;
-			BaseGameData.isInitGame = false;
-			Player.Runner.Start("BattleTankMenuStart");
+			World.Restart("BattleTankMenuStart");
 			World.Run("wait 0.5", "tap Canvas/MenuMain/ButNext", "tap Canvas/MenuMain/ButNext", "tap Canvas/MenuMain/ButNext");
 			Assert.Equal(2, GameData.saveData.completedLevel);
 			Assert.Equal(3, GameData.levelMap);

@@ -292,9 +292,7 @@ namespace Tests
 			BirdGameData.SaveGame();
 			World.Run("wait 0.5");
 			BirdGameData.saveGame = new BirdSaveGame();
-			BaseGameData.objData = null;
-			BaseGameData.isInitGame = false;
-			Player.Runner.Start("BirdMenuStart");
+			World.Restart("BirdMenuStart");
 			World.Run("wait 0.5");
 			Assert.Equal(43, BirdGameData.saveGame.bestDistance);
 			Assert.Equal(2, BirdGameData.saveGame.completedLevel);

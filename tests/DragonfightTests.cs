@@ -245,5 +245,27 @@ namespace Tests
 			Assert.NotNull(GameObject.Find("Canvas/MenuStart/ButStartPlay"));
 			Assert.Empty(Engine.errors);
 		}
+
+		[Fact]
+		public void SavedScoreComesBackAtTheNextStartAndInTheHighScores()
+		{
+			Start("DynomiteMainGame");
+			World.NewDataServer();
+			World.Run("wait 0.3");
+			BaseGameData.userName = "dyno1";
+			BaseGameData.objData.login.SetupNickName("Dyno1");
+			World.Run("tap Canvas/MenuStart/ButStartPlay", "wait 1");
+			DynomiteGameData.gamePlay.score = 230;
+			World.Run("tap Canvas/MenuMain/ButPauseMenu", "wait 0.5", "tap Canvas/MenuPause/ButPauseResume");
+			BaseGameData.score = 0;
+			DynomiteGameData.isInitGame = false;
+			World.Restart("DynomiteMainGame");
+			World.Run("wait 0.3");
+			Assert.Equal(230, BaseGameData.score);
+			World.Run("tap Canvas/MenuStart/ButStartScore", "wait 0.5");
+			UIDataGridItem tmpRow = World.Find<UIDataGrid>("MenuHighScore(Clone)/GridScore").listButtons[0].GetComponent<UIDataGridItem>();
+			Assert.Equal("Dyno1  230", string.Join(" ", tmpRow.listStringItem.Select(t => t.text)));
+			Assert.Empty(Engine.errors);
+		}
 	}
 }

@@ -112,6 +112,11 @@ namespace Tests
 			Assert.Equal(50, BaseGameData.score);
 			World.Run("wait 0.1");
 			Assert.Equal("Point : 50", World.Find<UnityEngine.UI.Text>("Canvas/MenuStart/LabelPoint").text);
+			BaseGameData.score = 0;
+			FindNumberGameData.isInitGame = false;
+			World.Restart("FindNumberMenuStart");
+			World.Run("wait 0.3");
+			Assert.Equal("Point : 50", World.Find<UnityEngine.UI.Text>("Canvas/MenuStart/LabelPoint").text);
 		}
 
 		[Fact]

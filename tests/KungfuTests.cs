@@ -189,9 +189,7 @@ namespace Tests
 			Assert.Equal("bob", Menu().labelAvatarName.text);
 			BaseGameData.userName = "carol";
 			GameData.SaveGame();
-			BaseGameData.objData = null;
-			BaseGameData.isInitGame = false;
-			Player.Runner.Start("KungfuMenuStart");
+			World.Restart("KungfuMenuStart");
 			World.Run("wait 0.2");
 			Assert.Equal("carol", Menu().labelAvatarName.text);
 		}

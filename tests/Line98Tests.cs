@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using BaseGame;
 using Line98;
 using UnityEngine;
@@ -171,6 +172,26 @@ namespace Tests
 			Assert.Contains("Facebook: login refused, not signed in", tmpOut);
 			Assert.Contains("Twitter: not signed in, nothing posted", tmpOut);
 			Assert.NotNull(GameObject.Find("Canvas/MenuHighScore(Clone)"));
+		}
+
+		[Fact]
+		public void OnlineScoreTableListsTheSavedScoresBestFirst()
+		{
+			GamePlay g = Start();
+			World.NewDataServer();
+			BaseGameData.userName = "bob98";
+			BaseGameData.objData.login.SetupNickName("Bob98");
+			g.menu.AddScore(5);
+			World.Run("tap Canvas/MenuHud/ButtonOption", "wait 0.5", "tap Canvas/MenuOption/ButtonOptionResume");
+			BaseGameData.userName = "alice98";
+			BaseGameData.score = 0;
+			g.menu.score = 0;
+			BaseGameData.objData.login.SetupNickName("Alice98");
+			World.Run("tap Canvas/MenuHud/ButtonOption", "wait 0.5", "tap Canvas/MenuOption/ButtonOptionScore", "wait 0.5");
+			UIDataGrid tmpGrid = World.Find<UIDataGrid>("Canvas/MenuHighScore(Clone)/GridScore");
+			Assert.Equal(new[] { "Bob98  10", "Alice98  0" }, tmpGrid.listButtons.Select(b => string.Join(" ", b.GetComponent<UIDataGridItem>().listStringItem.Select(t => t.text))));
+			Assert.Equal(Color.red, tmpGrid.listButtons[1].GetComponent<UIDataGridItem>().listStringItem[0].color);
+			Environment.SetEnvironmentVariable("UNITY_HOSTS", null);
 		}
 	}
 }

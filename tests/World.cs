@@ -15,15 +15,26 @@ namespace Tests
 		// Unless a test points the hosts elsewhere, the scripts' hosts reach one data server in this process.
 		public static void Start(string scene)
 		{
-			if (Environment.GetEnvironmentVariable("UNITY_HOSTS") == null)
-			{
-				int tmpPort = DataServer.Server.Start(0, Path.Combine(Path.GetTempPath(), "dataserver-tests-" + Guid.NewGuid() + ".db")).port;
-				Environment.SetEnvironmentVariable("UNITY_HOSTS", "203.0.113.10=127.0.0.1:" + tmpPort + ",203.0.113.11=127.0.0.1:" + tmpPort + ",api.appota.com=127.0.0.1:" + tmpPort);
-			}
+			if (Environment.GetEnvironmentVariable("UNITY_HOSTS") == null) NewDataServer();
 			Environment.SetEnvironmentVariable("UNITY_PREFS", Path.Combine(Path.GetTempPath(), "unity-prefs-test-" + Guid.NewGuid() + ".json"));
 			BaseGameData.objData = null;
 			BaseGameData.isInitGame = false;
 			Assert.True(Player.Runner.Start(scene));
+		}
+
+		// A new start of the game on the same device: the framework statics reset, the PlayerPrefs kept.
+		public static void Restart(string scene)
+		{
+			BaseGameData.objData = null;
+			BaseGameData.isInitGame = false;
+			Assert.True(Player.Runner.Start(scene));
+		}
+
+		// Points the scripts' hosts at a data server of its own, with an empty database.
+		public static void NewDataServer()
+		{
+			int tmpPort = DataServer.Server.Start(0, Path.Combine(Path.GetTempPath(), "dataserver-tests-" + Guid.NewGuid() + ".db")).port;
+			Environment.SetEnvironmentVariable("UNITY_HOSTS", "203.0.113.10=127.0.0.1:" + tmpPort + ",203.0.113.11=127.0.0.1:" + tmpPort + ",api.appota.com=127.0.0.1:" + tmpPort);
 		}
 
 		public static string Run(params string[] commands)
