@@ -17,9 +17,12 @@ namespace Tests
 		{
 			if (Environment.GetEnvironmentVariable("UNITY_HOSTS") == null) NewDataServer();
 			Environment.SetEnvironmentVariable("UNITY_PREFS", Path.Combine(Path.GetTempPath(), "unity-prefs-test-" + Guid.NewGuid() + ".json"));
-			BaseGameData.objData = null;
-			BaseGameData.isInitGame = false;
-			Assert.True(Player.Runner.Start(scene));
+			BaseGameData.userName = BaseGameData.userNameAccount = BaseGameData.userNameNickName = string.Empty;
+			BaseGameData.userNameFacebook = BaseGameData.userNameNickNameFacebook = BaseGameData.userStringTexture = string.Empty;
+			BaseGameData.userTexture = null;
+			BaseGameData.completedMission = BaseGameData.money = BaseGameData.score = BaseGameData.rank = 0;
+			BaseGameData.isRemoveAds = BaseGameData.isPlayingOnline = BaseGameData.isServer = false;
+			Restart(scene);
 		}
 
 		// A new start of the game on the same device: the framework statics reset, the PlayerPrefs kept.
