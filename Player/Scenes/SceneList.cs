@@ -46,6 +46,9 @@ namespace Player.Scenes
 			Add("BattleTankMenuStart", BattleTankScenes.MenuStart);
 			Add("BattleTankMainGame", BattleTankScenes.MainGame);
 			Add("Line98MainGame", Line98Scenes.MainGame);
+			FarmwarScenes.Reset();
+			Add("FWMenuStart", FarmwarScenes.MenuStart);
+			Add("FWMainGame", FarmwarScenes.MainGame);
 		}
 	}
 }

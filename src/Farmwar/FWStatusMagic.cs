@@ -1,5 +1,6 @@
 using UnityEngine;
 using BaseGame;
+using KingdomRush;
 
 namespace Farmwar
 {

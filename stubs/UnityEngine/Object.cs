@@ -324,7 +324,7 @@ namespace UnityEngine
 
 	public struct LayerMask
 	{
-		static readonly string[] names = { "Default", "TransparentFX", "Ignore Raycast", "", "Water", "UI", "", "", "Player1", "Player2", "2DGUI", "Grid", "Shoot" };
+		static readonly string[] names = { "Default", "TransparentFX", "Ignore Raycast", "", "Water", "UI", "", "", "", "", "2DGUI", "Grid", "", "", "", "Player1", "Player2", "Shoot" };
 		public int value;
 		public static implicit operator int(LayerMask m) { return m.value; }
 		public static implicit operator LayerMask(int v) { return new LayerMask { value = v }; }

@@ -209,7 +209,8 @@ namespace UnityEngine
 			return Colliders().Where(c => InMask(c, layerMask) && (c.bounds.ClosestPoint(p) - p).sqrMagnitude <= radius * radius).ToArray();
 		}
 
-		// Moves the rigidbodies, then sends OnTriggerEnter/Exit and OnCollisionEnter/Exit for overlaps that began or ended.
+		// Moves the rigidbodies, then sends OnTriggerEnter/Exit and OnCollisionEnter/Exit for overlaps that began or ended, and
+		// OnTriggerStay/OnCollisionStay for every overlap that lasts.
 		internal static void Simulate(float dt)
 		{
 			foreach (Rigidbody rb in Engine.Objects().Where(g => g.activeInHierarchy).SelectMany(g => g.GetComponents<Rigidbody>()).ToList())
@@ -237,6 +238,7 @@ namespace UnityEngine
 				}
 			}
 			foreach (Tuple<Collider, Collider> p in tmpNow) if (!contacts.Contains(p)) Notify(p, "Enter");
+			foreach (Tuple<Collider, Collider> p in tmpNow) if (p.Item1 && p.Item2) Notify(p, "Stay");
 			foreach (Tuple<Collider, Collider> p in contacts) if (!tmpNow.Contains(p) && p.Item1 && p.Item2) Notify(p, "Exit");
 			contacts = tmpNow;
 		}
