@@ -421,7 +421,7 @@ namespace Farmwar
 			}
 			
 			// Online, nothing changes lane here.
-			if (FWGameData.isPlayingOnline) {
+			if (BaseGameData.isPlayingOnline) {
 			} else {
 				chageLayerCollider(newLane);
 			}

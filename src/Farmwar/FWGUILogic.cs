@@ -147,8 +147,12 @@ namespace Farmwar
     		if (Physics.Raycast(ray,out shootHit,300,FWGameData.shootMask)) 
 			{
 				FWShoot getShootScript = shootHit.transform.gameObject.GetComponent<FWShoot>();
-				FWGameData.gamePlay.AddSolar();
-				getShootScript.DestroySolar();
+				// Every shot and explosion is on the Shoot layer: only a sun is collected.
+				if (getShootScript.classShoot == 1)
+				{
+					FWGameData.gamePlay.AddSolar();
+					getShootScript.DestroySolar();
+				}
             }
     	}    	
     	
@@ -209,13 +213,12 @@ namespace Farmwar
             	{
             		if (FWGameData.characters[getIDCharacter].id == 33)
             		{
-            			// UseSolar is evaluated last, so energy is spent only after the side and
-            			// occupancy checks pass; a failed type check afterwards still keeps the
-            			// energy spent.
-            			if (isLeftSide && !CheckIfGridIsFree(getGrid) && gamePlay.UseSolar(guiImpl.cards[FWGameData.gamePlay.selection].idData))
+            			// UseSolar is evaluated last, so energy is spent only after the side,
+            			// occupancy and type checks pass.
+            			if (isLeftSide && !CheckIfGridIsFree(getGrid))
         				{
         					FWPlant getPlantCheck = GetPlantOfGrid(getGrid).GetComponent<FWPlant>();
-							if (getPlantCheck.typeCharacter >= 9 && getPlantCheck.typeCharacter <= 11)
+							if (getPlantCheck.typeCharacter >= 9 && getPlantCheck.typeCharacter <= 11 && gamePlay.UseSolar(guiImpl.cards[FWGameData.gamePlay.selection].idData))
 							{
         						isCreateCharacter = true;
         					}

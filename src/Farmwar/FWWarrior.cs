@@ -72,7 +72,8 @@ namespace Farmwar
 			tmpShoot.soundShoot = tmpData.sound;
 			tmpShoot.isPassThrough = tmpData.isPassThrough;
 			tmpShoot.isDeathByBomb = tmpData.isDeathByBomb;
-			tmpShoot.layerCollider = characterEntity.layerCollider;
+			// A bomb reaches every lane within its size; other shots keep to the unit's lane.
+			tmpShoot.layerCollider = tmpData.classShoot == 5 ? 0 : characterEntity.layerCollider;
 			tmpShoot.objectSupport = characterEntity.thisTransform;
 			tmpShoot.SetupGameObject(getTypeShoot);
 			tmpShoot.shootEntity.lengthShoot = tmpData.length;
