@@ -76,6 +76,12 @@ namespace Tests
 			World.Run("wait 3");
 			Assert.Equal("FWMenuStart", Application.loadedLevelName);
 			Assert.Empty(Engine.errors);
+			// The next start loads the progress: the mission's card is owned now.
+			BaseGameData.isInitGame = false;
+			FWGameData.saveData = new FWSaveData();
+			World.Run("load FWMainGame", "wait 0.2");
+			Assert.Equal(1, FWGameData.saveData.completedMission);
+			Assert.Equal(2, FWGameData.gamePlay.fwMenuChooseCard.gridChooseCard.listButtons.Count);
 		}
 
 		[Fact]

@@ -36,12 +36,21 @@ namespace BaseGame
                 string str = PlayerPrefs.GetString(BaseGameData.nameGame + "Data");
                 if (str != string.Empty)
                 {
-                    getSaveData = BaseXmlContainer.LoadFromText<T>(str);
+                    CopyData<T>(BaseXmlContainer.LoadFromText<T>(str), getSaveData);
                 }
                 BaseGameData.score = PlayerPrefs.GetInt("score");
                 BaseGameData.rank = PlayerPrefs.GetInt("rank");
                 BaseGameData.money = PlayerPrefs.GetInt("money");
                 base.StartCoroutine(this.LoadDataOnline<T>(getSaveData));
+            }
+        }
+
+        // The caller keeps its own object, so the loaded values are copied into it.
+        private static void CopyData<T>(T getFrom, T getTo)
+        {
+            foreach (System.Reflection.FieldInfo tmpField in typeof(T).GetFields())
+            {
+                tmpField.SetValue(getTo, tmpField.GetValue(getFrom));
             }
         }
 
@@ -66,7 +75,7 @@ namespace BaseGame
                 string tmpData = resultData[0][2];
                 tmpData = tmpData.Replace("%xd", "\"");
                 tmpData = tmpData.Replace("%xn", "\n");
-                getSaveData = BaseXmlContainer.LoadFromText<T>(tmpData);
+                CopyData<T>(BaseXmlContainer.LoadFromText<T>(tmpData), getSaveData);
                 BaseGameData.score = int.Parse(resultData[0][3]);
                 BaseGameData.rank = int.Parse(resultData[0][4]);
                 BaseGameData.money = int.Parse(resultData[0][5]);
