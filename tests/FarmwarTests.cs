@@ -138,6 +138,9 @@ namespace Tests
 
 			World.Run("tap Canvas/Menu0/ButCamera", "wait 1");
 			Assert.Equal(FWGameData.posCamera, g.varCamera.position.x);
+			// A press while panning turns the pan back.
+			World.Run("tap Canvas/Menu0/ButCamera", "wait 0.2", "tap Canvas/Menu0/ButCamera", "wait 1");
+			Assert.Equal(FWGameData.posCamera, g.varCamera.position.x);
 			World.Run("tap Canvas/Menu0/ButPause");
 			Assert.True(g.menus[7].activeSelf);
 			World.Run("tap Canvas/Menu7/ButPauseResume");

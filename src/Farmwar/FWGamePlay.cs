@@ -279,26 +279,25 @@ namespace Farmwar
                 // toggles between -posCamera and +posCamera.
                 if (varCamera.position.x < 0)
                 {
-                    StartCoroutine(this.LoopMoveCamera(1));
+                    StartCoroutine("LoopMoveCamera", 1);
                 }
                 else
                 {
-                    StartCoroutine(this.LoopMoveCamera(-1));
+                    StartCoroutine("LoopMoveCamera", -1);
                 }
             }
             else
             {
-                // StopCoroutine by name does not stop a coroutine started through the IEnumerator
-                // overload. The old loop is actually ended when the new loop's isMovingCamera
-                // logic or its clamp takes over, and both loops can run for a frame.
+                // The loops are started by name, so StopCoroutine by name ends the old loop before
+                // the new one turns the pan around.
                 base.StopCoroutine("LoopMoveCamera");
                 if (varCamera.position.x < 0)
                 {
-                    StartCoroutine(this.LoopMoveCamera(1));
+                    StartCoroutine("LoopMoveCamera", 1);
                 }
                 else
                 {
-                    StartCoroutine(this.LoopMoveCamera(-1));
+                    StartCoroutine("LoopMoveCamera", -1);
                 }
             }
         }
