@@ -88,7 +88,9 @@ namespace Tests
 		public void WithoutPlantsALaneGuardStopsTheFirstCowAndTheSecondCowWins()
 		{
 			FWGamePlay g = Start();
-			World.Run("tap Canvas/Menu1/ButOK", "wait 30");
+			World.Run("tap Canvas/Menu1/ButOK", "wait 2.5");
+			Assert.Equal("The cows are coming", GameObject.Find("Canvas/TxtAnnounce").GetComponent<UnityEngine.UI.Text>().text);
+			World.Run("wait 27.5");
 			Assert.False(g.isTouchAnimal);
 			Assert.Equal(3, UnityEngine.Object.FindObjectsOfType<FWPlant>().Count(p => p.typeCharacter == 87));
 			World.Run("wait 26");
@@ -248,6 +250,7 @@ namespace Tests
 			World.Run("tap Canvas/Menu0/GridCard/0", "tap Grid/1_1");
 			Assert.Equal(tmpSecond, g.guiImpl.cards[0].idData);
 			Assert.Equal(1000, g.solarEnergy);
+			Assert.Empty(Engine.errors);
 		}
 
 		[Fact]
@@ -268,6 +271,7 @@ namespace Tests
 			Assert.Equal(2, tmpPea.layerCollider);
 			World.Run("tap Canvas/Menu0/ButOnlineQuit", "wait 0.1");
 			Assert.False(PhotonNetwork.inRoom);
+			Assert.Empty(Engine.errors);
 		}
 	}
 }

@@ -12,8 +12,6 @@ namespace Farmwar
 	{
 		public enum FWOnlineCommand
 		{
-			ClientReady = 1,
-			PlayGame = 2,
 			GameOver = 3,
 		}
 

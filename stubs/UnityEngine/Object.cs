@@ -324,6 +324,7 @@ namespace UnityEngine
 
 	public struct LayerMask
 	{
+		// The project's layers: Farmwar's FWLayer names Player1, Player2 and Shoot by their numbers, 15, 16 and 17.
 		static readonly string[] names = { "Default", "TransparentFX", "Ignore Raycast", "", "Water", "UI", "", "", "", "", "2DGUI", "Grid", "", "", "", "Player1", "Player2", "Shoot" };
 		public int value;
 		public static implicit operator int(LayerMask m) { return m.value; }
