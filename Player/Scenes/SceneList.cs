@@ -61,6 +61,9 @@ namespace Player.Scenes
 			SpinTankScenes.Reset();
 			Add("SpinTankMenuStart", SpinTankScenes.MenuStart);
 			Add("SpinTankMainGame", SpinTankScenes.MainGame);
+			FarmwarScenes.Reset();
+			Add("FWMenuStart", FarmwarScenes.MenuStart);
+			Add("FWMainGame", FarmwarScenes.MainGame);
 		}
 	}
 }

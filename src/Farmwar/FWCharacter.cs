@@ -1,5 +1,6 @@
 using UnityEngine;
 using BaseGame;
+using KingdomRush;
 
 namespace Farmwar
 {
@@ -420,7 +421,7 @@ namespace Farmwar
 			}
 			
 			// Online, nothing changes lane here.
-			if (FWGameData.isPlayingOnline) {
+			if (BaseGameData.isPlayingOnline) {
 			} else {
 				chageLayerCollider(newLane);
 			}
