@@ -22,6 +22,7 @@ namespace Tests
 			BaseGameData.userTexture = null;
 			BaseGameData.completedMission = BaseGameData.money = BaseGameData.score = BaseGameData.rank = 0;
 			BaseGameData.isRemoveAds = BaseGameData.isPlayingOnline = BaseGameData.isServer = false;
+			UnityEngine.Random.seed = 1;
 			Restart(scene);
 		}
 
