@@ -26,7 +26,7 @@ namespace Player.Scenes
 			m.objFriendRequest = Engine.Prefab(Ui.Menu("MenuFriendRequest", "ButClose").gameObject);
 			m.objLogin = BaseData.Prefab().GetComponent<BaseOnlineMenuLogin>().objMenuLogin;
 			m.objHighScore = HighScoreMenu();
-			m.menuGameObjects = new[] { OnlineMenu(tmpCanvas.transform) };
+			m.menuGameObjects = new[] { BaseData.OnlineMenu(tmpCanvas.transform) };
 			GameObject tmpMain = Ui.Node(tmpCanvas.transform, "MenuMain");
 			GameObject tmpShop = Ui.Node(tmpCanvas.transform, "MenuShop");
 			m.menus = new[] { tmpMain, tmpShop };
@@ -47,21 +47,6 @@ namespace Player.Scenes
 
 		// The room menu (M: connecting panel and friends as listMenus, the room grid, three texts); the friends menu shows
 		// its request count in listText[2] and listMenus[2].
-		static GameObject OnlineMenu(Transform parent)
-		{
-			BaseMenuGameObject tmpFriends = Ui.Menu("MenuFriend", "ButClose");
-			tmpFriends.listDataGrid = new[] { Ui.Grid(tmpFriends.transform, "GridFriend", 3) };
-			tmpFriends.listMenus = new[] { Ui.Node(tmpFriends.transform, "Invite"), Ui.Node(tmpFriends.transform, "Friends"), Ui.Node(tmpFriends.transform, "Requests") };
-			tmpFriends.listText = new[] { Ui.Text(tmpFriends.transform, "TextName"), Ui.Text(tmpFriends.transform, "TextFriend"), Ui.Text(tmpFriends.transform, "TextRequests") };
-			BaseMenuGameObject m = Ui.Menu("MenuOnline", "ButClose");
-			m.transform.SetParent(parent, false);
-			tmpFriends.transform.SetParent(m.transform, false);
-			m.listMenus = new[] { Ui.Node(m.transform, "Connecting"), tmpFriends.gameObject };
-			m.listDataGrid = new[] { Ui.Grid(m.transform, "GridRoom", 3, 1) };
-			m.listText = new[] { Ui.Text(m.transform, "TextStatus"), Ui.Text(m.transform, "TextUser"), Ui.Text(m.transform, "TextConnect") };
-			return m.gameObject;
-		}
-
 		static GameObject HighScoreMenu()
 		{
 			BaseMenuGameObject m = Ui.Menu("MenuHighScore", "ButClose");

@@ -28,7 +28,7 @@ namespace Player.Scenes
 			BaseMenuGameObject tmpHighScore = Ui.Menu("MenuHighScore", "ButClose");
 			tmpHighScore.listDataGrid = new[] { Ui.Grid(tmpHighScore.transform, "GridScore", 3) };
 			m.objHighScore = Engine.Prefab(tmpHighScore.gameObject);
-			m.menuGameObjects = new[] { OnlineMenu(tmpCanvas.transform) };
+			m.menuGameObjects = new[] { BaseData.OnlineMenu(tmpCanvas.transform) };
 			GameObject tmpMain = Ui.Node(tmpCanvas.transform, "MenuMain");
 			GameObject tmpShop = Ui.Node(tmpCanvas.transform, "MenuShop");
 			m.menus = new[] { tmpMain, tmpShop };
@@ -48,22 +48,6 @@ namespace Player.Scenes
 		}
 
 		// The room menu (M: connecting panel and friends as listMenus, the room grid, three texts).
-		static GameObject OnlineMenu(Transform parent)
-		{
-			BaseMenuGameObject tmpFriends = Ui.Menu("MenuFriend", "ButClose");
-			tmpFriends.listDataGrid = new[] { Ui.Grid(tmpFriends.transform, "GridFriend", 3) };
-			// The friend request count (listText[2], listMenus[2]) is read again once the start menu comes back later on.
-			tmpFriends.listMenus = new[] { Ui.Node(tmpFriends.transform, "Invite"), Ui.Node(tmpFriends.transform, "List"), Ui.Node(tmpFriends.transform, "Requests") };
-			tmpFriends.listText = new[] { Ui.Text(tmpFriends.transform, "Text0"), Ui.Text(tmpFriends.transform, "Text1"), Ui.Text(tmpFriends.transform, "TextRequests") };
-			BaseMenuGameObject m = Ui.Menu("MenuOnline", "ButClose");
-			m.transform.SetParent(parent, false);
-			tmpFriends.transform.SetParent(m.transform, false);
-			m.listMenus = new[] { Ui.Node(m.transform, "Connecting"), tmpFriends.gameObject };
-			m.listDataGrid = new[] { Ui.Grid(m.transform, "GridRoom", 3, 1) };
-			m.listText = new[] { Ui.Text(m.transform, "TextStatus"), Ui.Text(m.transform, "TextUser"), Ui.Text(m.transform, "TextConnect") };
-			return m.gameObject;
-		}
-
 		public static void MainGame()
 		{
 			GameObject tmpCamera = new GameObject("Main Camera");
