@@ -18,7 +18,7 @@ namespace Player
 			if (Environment.GetEnvironmentVariable("UNITY_HOSTS") == null)
 			{
 				int tmpPort = DataServer.Server.Start(0).port;
-				Environment.SetEnvironmentVariable("UNITY_HOSTS", "203.0.113.11=127.0.0.1:" + tmpPort + ",api.appota.com=127.0.0.1:" + tmpPort);
+				Environment.SetEnvironmentVariable("UNITY_HOSTS", "203.0.113.10=127.0.0.1:" + tmpPort + ",203.0.113.11=127.0.0.1:" + tmpPort + ",api.appota.com=127.0.0.1:" + tmpPort);
 			}
 			if (!Runner.Start(args[0])) return 1;
 			TextReader tmpInput = args.Length > 1 ? new StreamReader(args[1]) : Console.In;
