@@ -51,6 +51,8 @@ namespace Player.Scenes
 			Add("TsubasaMenuStart", Framework.TsubasaMenuStart);
 			Add("FishJoyMenuStart", FishJoyScenes.FishJoyMenuStart);
 			Add("FishJoyMainGame", FishJoyScenes.FishJoyMainGame);
+			BoomOnlineScenes.Reset();
+			Add("BoomOnlineMainGame", BoomOnlineScenes.MainGame);
 		}
 	}
 }

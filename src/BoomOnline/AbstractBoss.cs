@@ -18,8 +18,7 @@ namespace BoomOnline {
 			
 			model = new RobotModel();
 			view = new MonsterView(GameData.gamePlay ,this);
-			// Uses the controller created by the base constructor, unlike AbstractMonster which
-			// builds its own.
+			controller = new RobotController(this, view, model);
 			controller.hitMove = new HitMove(this);
 			speed = 0.5f;
 			hp = 8;

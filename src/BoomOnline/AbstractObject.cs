@@ -1,4 +1,4 @@
-using BaseGame.BaseUnity3D;
+using static BaseGame.BaseUnity3D;
 using UnityEngine;
 
 namespace BoomOnline

@@ -1,8 +1,8 @@
 using System.Collections.Generic;
 using BaseGame;
 using UnityEngine;
-using BaseGame.BaseData;
-using BaseGame.BaseUnity3D;
+using BattleTank;
+using static BaseGame.BaseUnity3D;
 
 namespace BoomOnline
 {
@@ -282,8 +282,9 @@ namespace BoomOnline
 			//本体引擎引擎
 			_mainEngineArr	.execute();
 
-			//本体内部
-			_inEngineArr	.execute();
+			//本体内部 (gone once a hit in this frame's engine killed the robot)
+			if(_inEngineArr != null)
+				_inEngineArr	.execute();
 		}
 
 		public AbstractItem baseCarProp

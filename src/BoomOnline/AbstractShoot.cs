@@ -1,9 +1,10 @@
 using UnityEngine;
+using static UnityEngine.Object;
 
 
 namespace BoomOnline
 {
-	using BaseGame.BaseUnity3D;
+	using static BaseGame.BaseUnity3D;
 	
 	/// <summary>
 	/// Straight-flying shot, moved each frame by shootFuncDeputize and destroyed once hitReset

@@ -1,7 +1,6 @@
 using UnityEngine;
 using BaseGame;
-using BaseGame.BaseData;
-using BaseGame.BaseUnity3D;
+using static BaseGame.BaseUnity3D;
 
 namespace BoomOnline
 {

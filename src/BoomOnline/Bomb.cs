@@ -1,10 +1,11 @@
 using UnityEngine;
+using static UnityEngine.Object;
 using System.Collections.Generic;
 
 
 namespace BoomOnline
 {
-    using BaseGame.BaseUnity3D;
+    using static BaseGame.BaseUnity3D;
 
     /// <summary>
     /// Timed bomb. Each frame runs gameEngine: bombEngine while counting, ended after the blast,

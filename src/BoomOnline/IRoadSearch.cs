@@ -1,3 +1,5 @@
+using BattleTank;
+
 namespace BoomOnline
 {
     public interface IRoadSearch

@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
+using BattleTank;
 
 namespace BoomOnline
 {
@@ -110,7 +111,7 @@ namespace BoomOnline
 			// robotMoveStart reads it back, so this order must stay.
 			_funcDelay = robot.moveFunc;
 			robot.moveFunc = nullFunc;
-			_stageFunc = robotMoveStop;
+			_stageFunc = () => robotMoveStop();
 			
 			robot.view.robotMoveStop( isMoveStop );
 		}

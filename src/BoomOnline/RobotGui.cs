@@ -1,4 +1,5 @@
 using UnityEngine;
+using BattleTank;
 using UnityEngine.EventSystems;
 
 using System;

@@ -1,0 +1,6 @@
+namespace BoomOnline
+{
+	public interface IBombAdder
+	{
+	}
+}

@@ -1,0 +1,7 @@
+namespace BoomOnline
+{
+	public class StateSettings
+	{
+		public float precentage = 1;
+	}
+}

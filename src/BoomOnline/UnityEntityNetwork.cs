@@ -1,0 +1,7 @@
+namespace BoomOnline
+{
+	public class UnityEntityNetwork : Photon.MonoBehaviour
+	{
+		public AbstractRobot robot;
+	}
+}

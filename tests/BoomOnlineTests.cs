@@ -1,0 +1,182 @@
+using System.Linq;
+using BaseGame;
+using BoomOnline;
+using UnityEngine;
+using UnityEngine.Host;
+using Xunit;
+
+namespace Tests
+{
+	public class BoomOnlineTests : System.IDisposable
+	{
+		// The joystick and button events are static: the robot lets go of them, as leaving the level does.
+		public void Dispose()
+		{
+			if (GameData.gamePlay != null && GameData.gamePlay.mainRobot != null) GameData.gamePlay.mainRobot.gui.RemoveControl();
+		}
+
+		// Map 8 (the first level): the robot at (1,11), a tree at (3,11) and (6,9), monsters at (11,1) and (11,11).
+		static GamePlay Start(int map = 8)
+		{
+			GameData.gamePlay = null;
+			GameData.mapNum = map;
+			GameData.gameDesign = new GameDesign();
+			GamePlayGui.score = 0;
+			BaseGameData.isPlayingOnline = false;
+			World.Start("BoomOnlineMainGame");
+			World.Run("wait 0.5");
+			return GameData.gamePlay;
+		}
+
+		static void Keys(string key, int count)
+		{
+			World.Run(Enumerable.Repeat("key " + key, count).ToArray());
+		}
+
+		static AbstractMonster[] Monsters(GamePlay g)
+		{
+			return g.robots.OfType<AbstractMonster>().ToArray();
+		}
+
+		// Stops the monsters where they stand (on the given cell), so a test's walk is not cut short by one.
+		static AbstractMonster Hold(AbstractMonster m, int x, int y)
+		{
+			m.speed = 0;
+			m.thisTransform.position = new Vector3(x, y, 0);
+			(m.aiControl.defaultState as AbstractAndroidState).StartMoveAI("RandomMove");
+			return m;
+		}
+
+		// Bomb at (1,11), then down to (1,9), out of its reach.
+		static void BombAndHide()
+		{
+			World.Run("key Space");
+			Keys("DownArrow", 30);
+		}
+
+		[Fact]
+		public void LevelIsBuiltFromTheXml()
+		{
+			GamePlay g = Start();
+			Assert.Empty(Engine.errors);
+			Assert.False(Map.instance.getBox(0, 0).canDestroy);
+			Assert.True(Map.instance.getBox(3, 11).canDestroy);
+			Assert.Null(Map.instance.getBox(6, 6));
+			Assert.Equal(new Vector3(1, 11, 0), g.mainRobot.thisTransform.position);
+			Assert.Equal(2, Monsters(g).Length);
+			Assert.Equal("Score:0", World.Find<UnityEngine.UI.Text>("Canvas/TextScore").text);
+		}
+
+		[Fact]
+		public void ArrowKeysWalkTheRobotUntilATreeStopsIt()
+		{
+			GamePlay g = Start();
+			Hold(Monsters(g)[0], 11, 1);
+			Keys("RightArrow", 40);
+			Assert.Equal(2, g.mainRobot.view.xN);
+			Assert.Equal(11f, g.mainRobot.thisTransform.position.y, 2);
+			Assert.True(g.mainRobot.thisTransform.position.x < 2.5f);
+			Assert.Empty(Engine.errors);
+		}
+
+		[Fact]
+		public void FireLaysOneBombWhoseBlastBurnsTheTree()
+		{
+			GamePlay g = Start();
+			Keys("RightArrow", 14);
+			World.Run("key Space", "key Space");
+			Assert.Single(g.mainRobot.model.bombArr);
+			Assert.Single(Map.instance.getBomb(2, 11));
+			Keys("LeftArrow", 14);
+			Keys("DownArrow", 30);
+			World.Run("wait 2");
+			Assert.Null(Map.instance.getBox(3, 11));
+			Assert.NotNull(Map.instance.getBox(6, 9));
+			Assert.Equal(0, g.mainRobot.model.bombNum);
+			Assert.False(g.mainRobot.model.states.isDead);
+			Assert.Empty(Engine.errors);
+		}
+
+		[Fact]
+		public void TheBlastKillsTheRobotOnItAndTheLevelStartsAgain()
+		{
+			GamePlay g = Start();
+			World.Run("key Space", "wait 2.5");
+			Assert.True(g.mainRobot.model.states.isDead);
+			World.Run("wait 0.2");
+			Assert.NotSame(g, GameData.gamePlay);
+			Assert.Equal(8, GameData.mapNum);
+			Assert.False(GameData.gamePlay.mainRobot.model.states.isDead);
+		}
+
+		[Fact]
+		public void ABurntTreeDropsAnItemThatTheRobotTakes()
+		{
+			// Map 1 gives items 1, 2 and 3 (more bombs, range, speed); every tree drops one here.
+			GamePlay g = Start(1);
+			GameData.gameDesign.propProb = 1;
+			Hold(Monsters(g)[0], 11, 1);
+			Keys("RightArrow", 14);
+			World.Run("key Space");
+			Keys("LeftArrow", 14);
+			Keys("DownArrow", 30);
+			World.Run("wait 2");
+			Assert.NotNull(Map.instance.getProp(3, 11));
+			Keys("UpArrow", 30);
+			Keys("RightArrow", 30);
+			AbstractRobot r = g.mainRobot;
+			Assert.Null(Map.instance.getProp(3, 11));
+			Assert.True(r.allowBomb + r.bombPow == 3 || r.speed > 2.5f);
+		}
+
+		[Fact]
+		public void MonstersWalkAndTheirTouchKills()
+		{
+			GamePlay g = Start();
+			AbstractMonster m = Monsters(g)[0];
+			Vector3 tmpStart = m.thisTransform.position;
+			World.Run("wait 1");
+			Assert.NotEqual(tmpStart, m.thisTransform.position);
+			m.thisTransform.position = g.mainRobot.thisTransform.position;
+			World.Run("wait 0.1");
+			Assert.True(g.mainRobot.model.states.isDead);
+			Assert.Empty(Engine.errors);
+		}
+
+		[Fact]
+		public void ABurntMonsterLeavesItsEggAndTheRobotRidesIt()
+		{
+			GamePlay g = Start();
+			AbstractMonster m = Hold(g.robots.OfType<FastRideableMonster>().First(), 2, 11);
+			Hold(g.robots.OfType<SpikeRideableMonster>().First(), 11, 11);
+			BombAndHide();
+			World.Run("wait 2.2");
+			Assert.DoesNotContain(m, g.robots);
+			Assert.NotNull(Map.instance.getProp(2, 11));
+			Keys("UpArrow", 30);
+			Keys("RightArrow", 14);
+			Assert.Equal("fast_rideable", g.mainRobot.model.vehicle);
+			Assert.Equal(3f, g.mainRobot.speed);
+			// A monster's touch costs the mount instead of the life.
+			Monsters(g)[0].thisTransform.position = g.mainRobot.thisTransform.position;
+			World.Run("wait 0.1");
+			Assert.False(g.mainRobot.model.states.isDead);
+			Assert.Equal(string.Empty, g.mainRobot.model.vehicle);
+		}
+
+		[Fact]
+		public void TheLastMonsterBurntOpensTheDoorToTheNextLevel()
+		{
+			GamePlay g = Start(1);
+			Hold(Monsters(g)[0], 2, 11);
+			BombAndHide();
+			World.Run("wait 2.2");
+			Assert.IsType<DoorProp>(Map.instance.getProp(1, 11));
+			Keys("UpArrow", 30);
+			World.Run("wait 0.2");
+			Assert.Equal(2, GameData.mapNum);
+			Assert.NotSame(g, GameData.gamePlay);
+			Assert.Empty(Engine.errors);
+		}
+	}
+}
