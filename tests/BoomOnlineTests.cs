@@ -38,7 +38,13 @@ namespace Tests
 			return g.robots.OfType<AbstractMonster>().ToArray();
 		}
 
-		// Stops the monsters where they stand (on the given cell), so a test's walk is not cut short by one.
+		// Stops every monster, so a test's walk is not cut short by one.
+		static void Freeze(GamePlay g)
+		{
+			foreach (AbstractMonster m in Monsters(g)) m.speed = 0;
+		}
+
+		// Stops a monster on the given cell.
 		static AbstractMonster Hold(AbstractMonster m, int x, int y)
 		{
 			m.speed = 0;
@@ -71,7 +77,7 @@ namespace Tests
 		public void ArrowKeysWalkTheRobotUntilATreeStopsIt()
 		{
 			GamePlay g = Start();
-			Hold(Monsters(g)[0], 11, 1);
+			Freeze(g);
 			Keys("RightArrow", 40);
 			Assert.Equal(2, g.mainRobot.view.xN);
 			Assert.Equal(11f, g.mainRobot.thisTransform.position.y, 2);
@@ -83,6 +89,7 @@ namespace Tests
 		public void FireLaysOneBombWhoseBlastBurnsTheTree()
 		{
 			GamePlay g = Start();
+			Freeze(g);
 			Keys("RightArrow", 14);
 			World.Run("key Space", "key Space");
 			Assert.Single(g.mainRobot.model.bombArr);
@@ -101,6 +108,7 @@ namespace Tests
 		public void TheBlastKillsTheRobotOnItAndTheLevelStartsAgain()
 		{
 			GamePlay g = Start();
+			Freeze(g);
 			World.Run("key Space", "wait 2.5");
 			Assert.True(g.mainRobot.model.states.isDead);
 			World.Run("wait 0.2");
@@ -115,7 +123,7 @@ namespace Tests
 			// Map 1 gives items 1, 2 and 3 (more bombs, range, speed); every tree drops one here.
 			GamePlay g = Start(1);
 			GameData.gameDesign.propProb = 1;
-			Hold(Monsters(g)[0], 11, 1);
+			Freeze(g);
 			Keys("RightArrow", 14);
 			World.Run("key Space");
 			Keys("LeftArrow", 14);
@@ -177,6 +185,97 @@ namespace Tests
 			Assert.Equal(2, GameData.mapNum);
 			Assert.NotSame(g, GameData.gamePlay);
 			Assert.Empty(Engine.errors);
+		}
+
+		[Fact]
+		public void AKickSendsTheBombTheWayTheRobotFaces()
+		{
+			// Item 5 (the kick) where a burnt tree would leave it, below the robot.
+			GamePlay g = Start();
+			Freeze(g);
+			g.createItem(1, 10, 5);
+			Keys("DownArrow", 12);
+			Assert.NotNull(g.mainRobot.model.bombHandProp);
+			World.Run("key Space");
+			Keys("DownArrow", 12);
+			Keys("UpArrow", 4);
+			World.Run("wait 0.5");
+			Assert.True(g.mainRobot.model.bombArr[0].unityEntity.thisTransform.position.y > 10.5f);
+			Assert.Empty(Engine.errors);
+		}
+
+		[Fact]
+		public void AShieldTakesTheMonstersTouch()
+		{
+			GamePlay g = Start();
+			Freeze(g);
+			AbstractMonster m = Monsters(g)[0];
+			g.createItem(1, 10, 8);
+			Keys("DownArrow", 12);
+			Assert.NotNull(g.mainRobot.model.shieldObj);
+			m.thisTransform.position = g.mainRobot.thisTransform.position;
+			World.Run("wait 0.1");
+			Assert.False(g.mainRobot.model.states.isDead);
+			Assert.Null(g.mainRobot.model.shieldObj);
+			Assert.True(g.mainRobot.model.states.isImmortal);
+		}
+
+		[Fact]
+		public void TheBombMountLaysBombsOnTheSpecialButton()
+		{
+			GamePlay g = Start();
+			Freeze(g);
+			g.createItem(1, 10, 24);
+			Keys("DownArrow", 12);
+			Assert.Equal("bomb_rideable", g.mainRobot.model.vehicle);
+			World.Run("tap Canvas/Bomb1");
+			Assert.Single(Map.instance.getBomb(1, 10));
+		}
+
+		[Fact]
+		public void ATeleportPadSendsTheRobotToItsPartner()
+		{
+			// Map 13 joins (4,5) and (4,7); a pad waits a second between two sends.
+			GamePlay g = Start(13);
+			World.Run("wait 1");
+			g.mainRobot.thisTransform.position = new Vector3(4, 5, 0);
+			World.Run("wait 0.2");
+			Assert.Equal(new Vector3(4, 7, 0), g.mainRobot.thisTransform.position);
+		}
+
+		[Fact]
+		public void TheCannonBossDropsBombsAndItsTouchKills()
+		{
+			GamePlay g = Start(11);
+			AbstractBoss b = g.robots.OfType<CannonBoss>().First();
+			for (int i = 0; i < 40 && b.model.bombNum == 0; i++) World.Run("wait 0.25");
+			Assert.True(b.model.bombNum > 0);
+			b.thisTransform.position = g.mainRobot.thisTransform.position;
+			World.Run("wait 0.1");
+			Assert.True(g.mainRobot.model.states.isDead);
+			Assert.Empty(Engine.errors);
+		}
+
+		[Fact]
+		public void ARivalRobotWalksToATreeAndBombsIt()
+		{
+			// Map 9: a rival at (11,11); it sees the tree at (6,9) from the column beside it.
+			GamePlay g = Start(9);
+			Freeze(g);
+			for (int i = 0; i < 40 && Map.instance.getBox(6, 9) != null && Map.instance.getBox(3, 11) != null; i++) World.Run("wait 0.25");
+			Assert.True(Map.instance.getBox(6, 9) == null || Map.instance.getBox(3, 11) == null);
+			Assert.Empty(Engine.errors);
+		}
+
+		[Fact]
+		public void CloseKeepsTheItemsAndAsksForTheStartScene()
+		{
+			GamePlay g = Start();
+			g.mainRobot.allowBomb = 1;
+			World.Run("tap Canvas/ButClose", "wait 0.1");
+			Assert.Equal(2, GameData.saveData.mainPlayer.playerData.bombData);
+			// The folder has no start scene: the request is the one the engine turns down.
+			Assert.Contains(Engine.errors, e => e.ToString().Contains("BoomOnlineMenuStart"));
 		}
 	}
 }

@@ -64,14 +64,17 @@ namespace BoomOnline
 			if(actionComplete)
 			{
 				Point tmpPoint = controller.boxArr[0];
-				int tmpX = robot.view.xN;
-				int tmpY = robot.view.yN;
-				// the cell next to the box on the robot's side
-				int tmpStandX = tmpPoint.x - (int)Mathf.Sign(tmpPoint.x - tmpX) * (tmpPoint.x != tmpX ? 1 : 0);
-				int tmpStandY = tmpPoint.y - (int)Mathf.Sign(tmpPoint.y - tmpY) * (tmpPoint.y != tmpY ? 1 : 0);
-				_box = Map.instance.getBox(tmpPoint.x, tmpPoint.y);
+				Grid tmpBoxGrid = Map.instance.getGrid(tmpPoint.x, tmpPoint.y);
+				_box = tmpBoxGrid.box;
 				_box.targeted = true;
-				actionComplete = !controller.action.setAction(tmpStandX, tmpStandY, onComplete);
+				// stand on a free cell beside the box
+				foreach(Grid tmpStand in new Grid[]{ Map.instance.GetGridLeft(tmpBoxGrid), Map.instance.GetGridRight(tmpBoxGrid), Map.instance.GetGridUp(tmpBoxGrid), Map.instance.GetGridDown(tmpBoxGrid) })
+				{
+					if(actionComplete && tmpStand.isEmptyWithoutIgnore)
+					{
+						actionComplete = !controller.action.setAction(tmpStand.x, tmpStand.y, onComplete);
+					}
+				}
 			}
 		}
 

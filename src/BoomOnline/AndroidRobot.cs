@@ -30,6 +30,12 @@ namespace BoomOnline
 			}
 		}
 
+		// a boss's touch
+		public override void Die()
+		{
+			new RobotDeadCommand(this, true).execute();
+		}
+
 		public override void UpdateGame()
 		{
 			//AI 的动作

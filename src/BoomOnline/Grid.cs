@@ -62,9 +62,14 @@ namespace BoomOnline
 			bombArr.safeAdd(getBomb);
 		}
 
+		// a new list, so a kick going through this cell's bombs is left as it was
 		public void delBomb(Bomb getBomb)
 		{
-			bombArr.safeRemove(getBomb);
+			if(bombArr.Contains(getBomb))
+			{
+				bombArr = new List<Bomb>(bombArr);
+				bombArr.Remove(getBomb);
+			}
 		}
 
 		public bool isEmpty

@@ -56,9 +56,8 @@ namespace BoomOnline
 					switch( _robot.model.robotDirect ){
 						case "UP":
 							tmpFuncDeputize = item.upAfoul;
-							// Speed is negative for UP and LEFT and positive for DOWN and RIGHT,
-							// unlike BombShoesProp, which uses +7 for every direction.
-							tmpSpeed = -_kickSpeed;
+							// upAfoul and leftAfoul carry the direction, so the speed is +7 for every direction.
+							tmpSpeed = _kickSpeed;
 							break;
 						case "DOWN":
 							tmpFuncDeputize = item.downAfoul;
@@ -66,7 +65,7 @@ namespace BoomOnline
 							break;
 						case "LEFT":
 							tmpFuncDeputize =  item.leftAfoul;
-							tmpSpeed = -_kickSpeed;
+							tmpSpeed = _kickSpeed;
 							break;
 						case "RIGHT":
 							tmpFuncDeputize = item.rightAfoul;
