@@ -18,6 +18,8 @@ namespace Tests
 		// Map 8 (the first level): the robot at (1,11), a tree at (3,11) and (6,9), monsters at (11,1) and (11,11).
 		static GamePlay Start(int map = 8)
 		{
+			// BattleTank's robot shares the static events; one left from its last test lets go too.
+			if (BattleTank.GameData.gamePlay != null && BattleTank.GameData.gamePlay.mainRobot != null) BattleTank.GameData.gamePlay.mainRobot.gui.RemoveControl();
 			GameData.gamePlay = null;
 			GameData.mapNum = map;
 			GameData.gameDesign = new GameDesign();
@@ -49,7 +51,10 @@ namespace Tests
 		{
 			m.speed = 0;
 			m.thisTransform.position = new Vector3(x, y, 0);
-			(m.aiControl.defaultState as AbstractAndroidState).StartMoveAI("RandomMove");
+			m.aiControl.action.stop();
+			AbstractAndroidState tmpState = m.aiControl.defaultState as AbstractAndroidState;
+			tmpState.StartMoveAI("RandomMoveCheckRobot");
+			tmpState.actionComplete = true;
 			return m;
 		}
 
@@ -276,6 +281,26 @@ namespace Tests
 			Assert.Equal(2, GameData.saveData.mainPlayer.playerData.bombData);
 			// The folder has no start scene: the request is the one the engine turns down.
 			Assert.Contains(Engine.errors, e => e.ToString().Contains("BoomOnlineMenuStart"));
+		}
+
+		[Fact]
+		public void LosingThePushMountEndsItsKick()
+		{
+			GamePlay g = Start();
+			Freeze(g);
+			AbstractMonster m = Monsters(g)[0];
+			g.createItem(1, 10, 26);
+			Keys("DownArrow", 12);
+			Assert.Equal("push_rideable", g.mainRobot.model.vehicle);
+			m.thisTransform.position = g.mainRobot.thisTransform.position;
+			World.Run("wait 0.1");
+			m.thisTransform.position = new Vector3(11, 1, 0);
+			World.Run("wait 2.5", "key Space");
+			Keys("DownArrow", 12);
+			Keys("UpArrow", 4);
+			World.Run("wait 0.5");
+			Assert.Equal(new Vector3(1, 10, 0), g.mainRobot.model.bombArr[0].unityEntity.thisTransform.position);
+			Assert.Empty(Engine.errors);
 		}
 	}
 }

@@ -68,10 +68,11 @@ namespace BoomOnline
 		//设置回调对象
 		public DelegateHitHandle hitHandleArr
 		{
-			// At most one hit handler is kept, and setting a new one replaces the previous one.
+			// At most one hit handler is kept, and setting a new one replaces the previous one; null (a lost mount) leaves none.
 			set
 			{
-				if(_hitHandleArr.Count == 0)_hitHandleArr.Add(value);
+				if(value == null)_hitHandleArr.Clear();
+				else if(_hitHandleArr.Count == 0)_hitHandleArr.Add(value);
 				else _hitHandleArr[0] = value;
 			}
 		}

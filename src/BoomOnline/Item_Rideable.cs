@@ -165,7 +165,7 @@ namespace BoomOnline
 			
 			getRobot.controller.resetStage();
 			
-			getRobot.model.vehicle = "attack_rideable";
+			getRobot.model.vehicle = "push_rideable";
 			
 			string dir = getRobot.model.robotDirect;
 			getRobot.model.robotDirect = string.Empty;
