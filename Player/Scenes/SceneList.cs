@@ -64,6 +64,8 @@ namespace Player.Scenes
 			FarmwarScenes.Reset();
 			Add("FWMenuStart", FarmwarScenes.MenuStart);
 			Add("FWMainGame", FarmwarScenes.MainGame);
+			BoomOnlineScenes.Reset();
+			Add("BoomOnlineMainGame", BoomOnlineScenes.MainGame);
 		}
 	}
 }

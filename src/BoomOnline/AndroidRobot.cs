@@ -1,7 +1,6 @@
 using UnityEngine;
 using BaseGame;
-using BaseGame.BaseData;
-using BaseGame.BaseUnity3D;
+using static BaseGame.BaseUnity3D;
 
 namespace BoomOnline
 {
@@ -29,6 +28,12 @@ namespace BoomOnline
 			{
 				GameData.gamePlay.mainRobot = this;
 			}
+		}
+
+		// a boss's touch
+		public override void Die()
+		{
+			new RobotDeadCommand(this, true).execute();
 		}
 
 		public override void UpdateGame()
