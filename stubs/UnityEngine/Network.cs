@@ -91,7 +91,6 @@ namespace UnityEngine
 		public string text { get { return Encoding.UTF8.GetString(bytes); } }
 		public float progress { get { return isDone ? 1f : 0f; } }
 		public Texture2D texture { get { Texture2D t = new Texture2D(2, 2); t.LoadImage(bytes); return t; } }
-		public void LoadImageIntoTexture(Texture2D t) { t.LoadImage(bytes); }
 		public void Dispose() { }
 	}
 

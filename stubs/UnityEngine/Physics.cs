@@ -10,7 +10,6 @@ namespace UnityEngine
 	public enum ForceMode { Force, Acceleration, Impulse, VelocityChange }
 	public enum ForceMode2D { Force, Impulse }
 	[Flags] public enum CollisionFlags { None = 0, Sides = 1, Above = 2, Below = 4 }
-	[Flags] public enum RigidbodyConstraints { None = 0, FreezePositionX = 2, FreezePositionY = 4, FreezePositionZ = 8, FreezeRotation = 112, FreezeAll = 126 }
 
 	public class Collider : Component
 	{
@@ -51,14 +50,6 @@ namespace UnityEngine
 		internal override Vector3 LocalSize { get { return Vector3.one * radius * 2f; } }
 		internal override Vector3 LocalCenter { get { return center; } }
 	}
-	public class CapsuleCollider : Collider
-	{
-		public Vector3 center;
-		public float radius = 0.5f, height = 2f;
-		internal override Vector3 LocalSize { get { return new Vector3(radius * 2f, height, radius * 2f); } }
-		internal override Vector3 LocalCenter { get { return center; } }
-	}
-	public class MeshCollider : Collider { }
 	public class PhysicMaterial : Object { }
 
 	public class CharacterController : Collider
@@ -114,11 +105,9 @@ namespace UnityEngine
 		public Vector3 velocity, angularVelocity;
 		public bool isKinematic, useGravity = true, freezeRotation;
 		public float mass = 1f, drag, angularDrag = 0.05f;
-		public RigidbodyConstraints constraints;
 		public Vector3 position { get { return transform.position; } set { transform.position = value; } }
 		public Quaternion rotation { get { return transform.rotation; } set { transform.rotation = value; } }
 		public void MovePosition(Vector3 p) { transform.position = p; }
-		public void MoveRotation(Quaternion q) { transform.rotation = q; }
 		public void AddForce(Vector3 f) { AddForce(f, ForceMode.Force); }
 		public void AddForce(float x, float y, float z) { AddForce(new Vector3(x, y, z), ForceMode.Force); }
 		public void AddForce(Vector3 f, ForceMode mode)
@@ -128,7 +117,6 @@ namespace UnityEngine
 			velocity += mode == ForceMode.Force ? f * dt / mass : mode == ForceMode.Acceleration ? f * dt : mode == ForceMode.Impulse ? f / mass : f;
 		}
 		public void Sleep() { velocity = Vector3.zero; }
-		public void WakeUp() { }
 	}
 
 	public struct RaycastHit
@@ -197,12 +185,6 @@ namespace UnityEngine
 		{
 			RaycastHit h;
 			return Raycast(new Ray(origin, direction), out h, maxDistance, layerMask);
-		}
-		public static RaycastHit[] RaycastAll(Ray ray, float maxDistance = Mathf.Infinity, int layerMask = DefaultRaycastLayers)
-		{
-			List<RaycastHit> tmpHits = new List<RaycastHit>();
-			foreach (Collider c in Colliders()) { RaycastHit h; if (InMask(c, layerMask) && c.Raycast(ray, out h, maxDistance)) tmpHits.Add(h); }
-			return tmpHits.OrderBy(h => h.distance).ToArray();
 		}
 		public static Collider[] OverlapSphere(Vector3 p, float radius, int layerMask = AllLayers)
 		{
@@ -326,12 +308,6 @@ namespace UnityEngine
 		public Vector2 size = Vector2.one;
 		internal override Vector2 LocalSize { get { return size; } }
 	}
-	public class CircleCollider2D : Collider2D
-	{
-		public float radius = 0.5f;
-		internal override Vector2 LocalSize { get { return Vector2.one * radius * 2f; } }
-	}
-	public class PolygonCollider2D : Collider2D { }
 
 	public class Rigidbody2D : Component
 	{
@@ -373,12 +349,10 @@ namespace UnityEngine
 		static bool InMask(Collider2D c, int mask) { return ((1 << c.gameObject.layer) & mask) != 0; }
 
 		public static Collider2D OverlapPoint(Vector2 p, int layerMask = DefaultRaycastLayers) { return Colliders().FirstOrDefault(c => InMask(c, layerMask) && c.OverlapPoint(p)); }
-		public static Collider2D[] OverlapPointAll(Vector2 p, int layerMask = DefaultRaycastLayers) { return Colliders().Where(c => InMask(c, layerMask) && c.OverlapPoint(p)).ToArray(); }
 		public static Collider2D[] OverlapCircleAll(Vector2 p, float radius, int layerMask = DefaultRaycastLayers)
 		{
 			return Colliders().Where(c => InMask(c, layerMask) && ((Vector2)c.bounds.ClosestPoint(new Vector3(p.x, p.y, c.bounds.center.z)) - p).sqrMagnitude <= radius * radius).ToArray();
 		}
-		public static Collider2D OverlapCircle(Vector2 p, float radius, int layerMask = DefaultRaycastLayers) { return OverlapCircleAll(p, radius, layerMask).FirstOrDefault(); }
 		public static RaycastHit2D Raycast(Vector2 origin, Vector2 direction, float distance = Mathf.Infinity, int layerMask = DefaultRaycastLayers)
 		{
 			RaycastHit2D tmpHit = new RaycastHit2D();

@@ -10,15 +10,11 @@ using UnityEngine.Host;
 
 namespace UnityEngine
 {
-	public enum CameraClearFlags { Skybox = 1, SolidColor = 2, Depth = 3, Nothing = 4 }
 
 	public class Camera : Behaviour
 	{
 		public bool orthographic = true;
 		public float orthographicSize = 5f, fieldOfView = 60f, nearClipPlane = 0.3f, farClipPlane = 1000f, depth;
-		public Color backgroundColor;
-		public CameraClearFlags clearFlags = CameraClearFlags.Skybox;
-		public int cullingMask = -1;
 		public Rect rect = new Rect(0, 0, 1, 1);
 		public static Camera main { get { GameObject go = GameObject.FindWithTag("MainCamera"); return go != null ? go.GetComponent<Camera>() : allCameras.FirstOrDefault(); } }
 		public static Camera current { get { return main; } }
@@ -43,7 +39,6 @@ namespace UnityEngine
 			return transform.position + transform.TransformDirection(v);
 		}
 		public Vector3 WorldToViewportPoint(Vector3 p) { Vector3 s = WorldToScreenPoint(p); return new Vector3(s.x / pixelWidth, s.y / pixelHeight, s.z); }
-		public Vector3 ViewportToWorldPoint(Vector3 p) { return ScreenToWorldPoint(new Vector3(p.x * pixelWidth, p.y * pixelHeight, p.z)); }
 		public Ray ScreenPointToRay(Vector3 p)
 		{
 			if (orthographic) return new Ray(ScreenToWorldPoint(new Vector3(p.x, p.y, nearClipPlane)) - transform.forward * nearClipPlane, transform.forward);
@@ -57,8 +52,6 @@ namespace UnityEngine
 		public bool enabled = true;
 		public Material[] sharedMaterials = { new Material() };
 		public int sortingOrder;
-		public string sortingLayerName = "Default";
-		public bool castShadows, receiveShadows;
 		public Material sharedMaterial { get { return sharedMaterials.FirstOrDefault(); } set { sharedMaterials = new[] { value }; } }
 		public Material material
 		{
@@ -70,25 +63,19 @@ namespace UnityEngine
 		public Bounds bounds { get { return new Bounds(transform.position, transform.lossyScale); } }
 	}
 	public class MeshRenderer : Renderer { }
-	public class SkinnedMeshRenderer : Renderer { }
 	public class SpriteRenderer : Renderer
 	{
 		public Sprite sprite;
 		public Color color = Color.white;
-		public bool flipX, flipY;
+		public bool flipX;
 	}
 	public class LineRenderer : Renderer
 	{
 		public Vector3[] positions = new Vector3[2];
-		public bool useWorldSpace = true;
 		public void SetVertexCount(int n) { Array.Resize(ref positions, n); }
 		public void SetPosition(int i, Vector3 p) { positions[i] = p; }
-		public void SetWidth(float start, float end) { }
-		public void SetColors(Color start, Color end) { }
 	}
 	public class TrailRenderer : Renderer { public float time = 5f; public float startWidth = 1f; }
-	public class Mesh : Object { public Bounds bounds; }
-	public class MeshFilter : Component { public Mesh mesh = new Mesh(); public Mesh sharedMesh { get { return mesh; } set { mesh = value; } } }
 
 	public class Shader : Object { public static Shader Find(string name) { return new Shader { name = name }; } }
 
@@ -96,7 +83,6 @@ namespace UnityEngine
 	{
 		readonly Dictionary<string, object> properties = new Dictionary<string, object>();
 		public Shader shader;
-		public int renderQueue;
 		public Material() { }
 		public Material(Material m) { shader = m.shader; foreach (var p in m.properties) properties[p.Key] = p.Value; }
 		public Material(Shader s) { shader = s; }
@@ -115,19 +101,16 @@ namespace UnityEngine
 		public void SetTextureOffset(string n, Vector2 v) { properties[n + "_ST_offset"] = v; }
 		public Vector2 GetTextureScale(string n) { return Get(n + "_ST_scale", Vector2.one); }
 		public void SetTextureScale(string n, Vector2 v) { properties[n + "_ST_scale"] = v; }
-		public bool HasProperty(string n) { return properties.ContainsKey(n); }
 	}
 
 	public enum TextureFormat { Alpha8 = 1, RGB24 = 3, RGBA32 = 4, ARGB32 = 5 }
 	public enum TextureWrapMode { Repeat, Clamp }
-	public enum FilterMode { Point, Bilinear, Trilinear }
 
 	public class Texture : Object
 	{
 		public virtual int width { get; set; }
 		public virtual int height { get; set; }
 		public TextureWrapMode wrapMode;
-		public FilterMode filterMode = FilterMode.Bilinear;
 	}
 
 	// Pixels are kept and saved as real PNG files (8-bit RGBA).
@@ -146,8 +129,6 @@ namespace UnityEngine
 		public override int height { get { return base.height; } set { } }
 		public Color GetPixel(int x, int y) { x = Mathf.Clamp(x, 0, width - 1); y = Mathf.Clamp(y, 0, height - 1); return pixels[y * width + x]; }
 		public void SetPixel(int x, int y, Color c) { if (x >= 0 && y >= 0 && x < width && y < height) pixels[y * width + x] = c; }
-		public Color[] GetPixels() { return pixels.Select(p => (Color)p).ToArray(); }
-		public void SetPixels(Color[] c) { for (int i = 0; i < pixels.Length && i < c.Length; i++) pixels[i] = c[i]; }
 		public bool Resize(int w, int h) { Reinitialize(w, h); return true; }
 		public void Apply() { }
 
@@ -257,7 +238,6 @@ namespace UnityEngine
 	{
 		public string text = "";
 		public Color color = Color.white;
-		public float characterSize = 1f;
 		public int fontSize;
 		public TextAnchor anchor;
 		public TextAlignment alignment;
@@ -283,11 +263,9 @@ namespace UnityEngine
 		bool playing;
 		public bool loop = true, playOnAwake = true;
 		public float duration = 5f, startSpeed, startSize = 1f, startLifetime = 5f, emissionRate = 10f;
-		public Color startColor = Color.white;
 		public bool enableEmission = true;
 		public int particleCount { get; private set; }
 		public bool isPlaying { get { return playing; } }
-		public bool isStopped { get { return !playing; } }
 		public void Play() { Play(true); }
 		public void Play(bool withChildren) { playing = true; foreach (ParticleSystem p in Children(withChildren)) p.playing = true; }
 		public void Stop() { Stop(true); }
@@ -306,7 +284,6 @@ namespace UnityEngine
 		public void Emit(int count) { particleCount += count; }
 		public void ClearParticles() { particleCount = 0; }
 	}
-	public class ParticleAnimator : Component { public bool autodestruct; }
 
 	public enum WrapMode { Default = 0, Once = 1, Clamp = 1, Loop = 2, PingPong = 4, ClampForever = 8 }
 	public enum PlayMode { StopSameLayer = 0, StopAll = 4 }
@@ -332,7 +309,6 @@ namespace UnityEngine
 	{
 		readonly List<AnimationState> states = new List<AnimationState>();
 		public AnimationClip clip;
-		public bool playAutomatically = true;
 		public WrapMode wrapMode;
 		public AnimationClip[] clips = new AnimationClip[0];
 		AnimationState State(string n)
@@ -362,12 +338,8 @@ namespace UnityEngine
 		}
 		public void CrossFade(string n) { Play(n); }
 		public void CrossFade(string n, float fade) { Play(n); }
-		public AnimationState PlayQueued(string n) { Play(n); return State(n); }
 		public void Stop() { foreach (AnimationState s in states) s.enabled = false; }
 		public void Stop(string n) { AnimationState s = states.Find(x => x.name == n); if (s != null) s.enabled = false; }
-		public void AddClip(AnimationClip c, string n) { c.name = n; clips = clips.Concat(new[] { c }).ToArray(); }
-		public void Sample() { }
-		public int GetClipCount() { return clips.Length; }
 		float started;
 		void Advance()
 		{
@@ -381,13 +353,6 @@ namespace UnityEngine
 	}
 
 	public class RuntimeAnimatorController : Object { }
-	public struct AnimatorStateInfo
-	{
-		internal int hash;
-		public float normalizedTime, length;
-		public bool IsName(string n) { return Animator.StringToHash(n) == hash; }
-		public int nameHash { get { return hash; } }
-	}
 	// Keeps the parameters it is given and the state it was told to play.
 	public class Animator : Behaviour
 	{
@@ -396,21 +361,16 @@ namespace UnityEngine
 		public RuntimeAnimatorController runtimeAnimatorController;
 		public float speed = 1f;
 		public static int StringToHash(string n) { unchecked { int h = 17; foreach (char c in n) h = h * 31 + c; return h; } }
-		public void SetTrigger(string n) { parameters[StringToHash(n)] = true; }
-		public void ResetTrigger(string n) { parameters.Remove(StringToHash(n)); }
 		public void SetBool(string n, bool v) { parameters[StringToHash(n)] = v; }
 		public void SetBool(int id, bool v) { parameters[id] = v; }
-		public bool GetBool(string n) { object v; return parameters.TryGetValue(StringToHash(n), out v) && (bool)v; }
 		public void SetInteger(string n, int v) { parameters[StringToHash(n)] = v; }
 		public void SetInteger(int id, int v) { parameters[id] = v; }
-		public int GetInteger(string n) { object v; return parameters.TryGetValue(StringToHash(n), out v) ? (int)v : 0; }
 		public void SetFloat(string n, float v) { parameters[StringToHash(n)] = v; }
 		public void SetFloat(int id, float v) { parameters[id] = v; }
 		public float GetFloat(string n) { object v; return parameters.TryGetValue(StringToHash(n), out v) ? (float)v : 0f; }
 		public void Play(string n) { state = StringToHash(n); }
 		public void Play(string n, int layer) { Play(n); }
 		public void Play(int hash) { state = hash; }
-		public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layer) { return new AnimatorStateInfo { hash = state }; }
 	}
 
 	public enum AudioRolloffMode { Logarithmic, Linear, Custom }
@@ -430,6 +390,5 @@ namespace UnityEngine
 		public void Pause() { playStarted = -1f; }
 		public void PlayOneShot(AudioClip c) { }
 		public void PlayOneShot(AudioClip c, float v) { }
-		public static void PlayClipAtPoint(AudioClip c, Vector3 p) { }
 	}
 }

@@ -20,7 +20,6 @@ namespace UnityEngine
 		public static float timeScale = 1f;
 		public static int frameCount { get; private set; }
 		internal static float levelLoadTime;
-		public static float timeSinceLevelLoad { get { return time - levelLoadTime; } }
 		internal static void Reset() { time = 0; deltaTime = 0; unscaledDeltaTime = 0; realtimeSinceStartup = 0; timeScale = 1f; frameCount = 0; levelLoadTime = 0; }
 		internal static void Advance(float dt)
 		{
@@ -44,8 +43,7 @@ namespace UnityEngine
 
 	public struct Touch
 	{
-		public int fingerId;
-		public Vector2 position, deltaPosition;
+		public Vector2 position;
 		public float deltaTime;
 		public int tapCount;
 		public TouchPhase phase;
@@ -59,7 +57,6 @@ namespace UnityEngine
 		static GameObject mouseTarget;
 		public static Vector3 mousePosition;
 		public static Vector3 acceleration;
-		public static bool multiTouchEnabled = true;
 
 		internal static void Reset() { keysDown.Clear(); keysHeld.Clear(); keysUp.Clear(); pending.Clear(); mouseDown = mouseHeld = mouseUp = false; mouseTarget = null; }
 
@@ -126,7 +123,6 @@ namespace UnityEngine
 		public static bool GetKeyDown(string name) { return name == "mouse 0" ? mouseDown : keysDown.Contains(KeyByName(name)); }
 		public static bool GetKeyUp(string name) { return name == "mouse 0" ? mouseUp : keysUp.Contains(KeyByName(name)); }
 		static KeyCode KeyByName(string name) { KeyCode k; return Enum.TryParse(name.Replace(" ", ""), true, out k) ? k : KeyCode.None; }
-		public static bool GetMouseButton(int b) { return b == 0 && mouseHeld; }
 		public static bool GetMouseButtonUp(int b) { return b == 0 && mouseUp; }
 		public static bool GetButtonDown(string name) { return name == "Fire1" ? mouseDown : name == "Jump" && keysDown.Contains(KeyCode.Space); }
 		public static int touchCount { get { return mouseDown || mouseHeld || mouseUp ? 1 : 0; } }
@@ -157,8 +153,6 @@ namespace UnityEngine
 		public static string loadedLevelName = "";
 		public static int loadedLevel = -1;
 		public static RuntimePlatform platform = RuntimePlatform.LinuxPlayer;
-		public static bool isEditor { get { return false; } }
-		public static string persistentDataPath { get { return Path.GetTempPath(); } }
 		public static bool quit;
 		public static void LoadLevel(string name) { Engine.RequestScene(name); }
 		public static void LoadLevel(int index)
@@ -210,9 +204,6 @@ namespace UnityEngine
 		}
 		static void Set(string key, object value) { Values[key] = JsonSerializer.SerializeToElement(value); Save(); }
 		public static void Save() { File.WriteAllText(FilePath, JsonSerializer.Serialize(Values)); }
-		public static bool HasKey(string key) { return Values.ContainsKey(key); }
-		public static void DeleteKey(string key) { Values.Remove(key); Save(); }
-		public static void DeleteAll() { Values.Clear(); Save(); }
 		public static void SetInt(string key, int value) { Set(key, value); }
 		public static void SetFloat(string key, float value) { Set(key, value); }
 		public static void SetString(string key, string value) { Set(key, value); }

@@ -40,15 +40,11 @@ namespace UnityEngine.EventSystems
 	}
 	public interface IEventSystemHandler { }
 	public interface IPointerClickHandler : IEventSystemHandler { void OnPointerClick(PointerEventData e); }
-	public interface IPointerDownHandler : IEventSystemHandler { void OnPointerDown(PointerEventData e); }
-	public interface IPointerUpHandler : IEventSystemHandler { void OnPointerUp(PointerEventData e); }
-	public interface IDragHandler : IEventSystemHandler { void OnDrag(PointerEventData e); }
 	public class UIBehaviour : MonoBehaviour { }
 	public class EventSystem : UIBehaviour
 	{
 		public static EventSystem current;
 		void Awake() { current = this; }
-		public bool IsPointerOverGameObject() { return false; }
 	}
 }
 
@@ -60,41 +56,29 @@ namespace UnityEngine.UI
 	public class Graphic : UIBehaviour
 	{
 		public Color color = Color.white;
-		public bool raycastTarget = true;
 		public Material material;
-		public RectTransform rectTransform { get { return transform as RectTransform; } }
-		public void SetAllDirty() { }
-		public void CrossFadeAlpha(float alpha, float duration, bool ignoreTimeScale) { color.a = alpha; }
 	}
 	public class MaskableGraphic : Graphic { }
 
-	public enum FontStyle { Normal, Bold, Italic, BoldAndItalic }
 	public class Text : MaskableGraphic
 	{
 		public string text = "";
 		public int fontSize = 14;
 		public Font font;
-		public FontStyle fontStyle;
 		public TextAnchor alignment;
-		public bool supportRichText = true;
 	}
 
 	public class Image : MaskableGraphic
 	{
 		public enum Type { Simple, Sliced, Tiled, Filled }
-		public enum FillMethod { Horizontal, Vertical, Radial90, Radial180, Radial360 }
-		public Sprite sprite, overrideSprite;
+		public Sprite sprite;
 		public Type type;
-		public FillMethod fillMethod;
 		public float fillAmount = 1f;
-		public bool preserveAspect, fillClockwise = true;
-		public void SetNativeSize() { }
 	}
 
 	public class RawImage : MaskableGraphic
 	{
 		public Texture texture;
-		public Rect uvRect = new Rect(0, 0, 1, 1);
 		public Texture mainTexture { get { return texture; } }
 	}
 
@@ -153,7 +137,6 @@ namespace UnityEngine.UI
 				onValueChanged.Invoke(v);
 			}
 		}
-		public float normalizedValue { get { return Mathf.InverseLerp(minValue, maxValue, current); } set { this.value = Mathf.Lerp(minValue, maxValue, value); } }
 	}
 
 	public class Scrollbar : Selectable
@@ -161,7 +144,6 @@ namespace UnityEngine.UI
 		[Serializable] public class ScrollEvent : UnityEvent<float> { }
 		float current;
 		public float size = 0.2f;
-		public int numberOfSteps;
 		public ScrollEvent onValueChanged = new ScrollEvent();
 		public float value { get { return current; } set { float v = Mathf.Clamp01(value); if (v == current) return; current = v; onValueChanged.Invoke(v); } }
 	}
@@ -173,8 +155,6 @@ namespace UnityEngine.UI
 		string current = "";
 		public Text textComponent;
 		public Graphic placeholder;
-		public int characterLimit;
-		public SubmitEvent onEndEdit = new SubmitEvent();
 		public OnChangeEvent onValueChange = new OnChangeEvent();
 		public string text
 		{
@@ -183,34 +163,15 @@ namespace UnityEngine.UI
 		}
 	}
 
-	public class ScrollRect : UIBehaviour
-	{
-		public RectTransform content;
-		public bool horizontal = true, vertical = true;
-		public Vector2 normalizedPosition;
-		public float verticalNormalizedPosition { get { return normalizedPosition.y; } set { normalizedPosition.y = value; } }
-		public float horizontalNormalizedPosition { get { return normalizedPosition.x; } set { normalizedPosition.x = value; } }
-	}
 
-	public class Mask : UIBehaviour { }
-	public class LayoutGroup : UIBehaviour { }
-	public class HorizontalLayoutGroup : LayoutGroup { public float spacing; }
-	public class VerticalLayoutGroup : LayoutGroup { public float spacing; }
-	public class GridLayoutGroup : LayoutGroup { public Vector2 cellSize = new Vector2(100, 100), spacing; }
-	public class CanvasScaler : UIBehaviour { }
-	public class GraphicRaycaster : UIBehaviour { }
 }
 
 namespace UnityEngine
 {
-	public enum RenderMode { ScreenSpaceOverlay, ScreenSpaceCamera, WorldSpace }
 	public class Canvas : Behaviour
 	{
-		public RenderMode renderMode;
-		public Camera worldCamera;
 		public int sortingOrder;
 	}
-	public class CanvasGroup : Component { public float alpha = 1f; public bool interactable = true, blocksRaycasts = true; }
 }
 
 namespace UnityEngine.SceneManagement
@@ -220,12 +181,10 @@ namespace UnityEngine.SceneManagement
 		public string name;
 		public int buildIndex;
 	}
-	public enum LoadSceneMode { Single, Additive }
 	public static class SceneManager
 	{
 		public static void LoadScene(string name) { Application.LoadLevel(name); }
 		public static void LoadScene(int index) { Application.LoadLevel(index); }
-		public static Scene GetActiveScene() { return new Scene { name = Application.loadedLevelName, buildIndex = Application.loadedLevel }; }
 	}
 }
 

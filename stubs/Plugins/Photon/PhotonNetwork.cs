@@ -49,7 +49,6 @@ public class PhotonMessageInfo
 {
 	public PhotonPlayer sender;
 	public PhotonView photonView;
-	public double timestamp;
 }
 
 public class RoomInfo
@@ -78,7 +77,6 @@ public class PhotonStream
 	readonly Queue<object> data = new Queue<object>();
 	public PhotonStream(bool write) { isWriting = write; }
 	public bool isWriting { get; private set; }
-	public bool isReading { get { return !isWriting; } }
 	public void SendNext(object o) { data.Enqueue(o); }
 	public object ReceiveNext() { return data.Dequeue(); }
 	public void Serialize(ref Vector3 v) { if (isWriting) SendNext(v); else v = (Vector3)ReceiveNext(); }
@@ -95,7 +93,6 @@ public class PhotonView : Photon.MonoBehaviour
 	public PhotonPlayer owner;
 	public Component observed;
 	public ViewSynchronization synchronization;
-	public OnSerializeTransform onSerializeTransformOption = OnSerializeTransform.PositionAndRotation;
 	public bool isMine { get { return owner == null || owner.isLocal; } }
 
 	public static PhotonView Get(Component c) { return c.GetComponent<PhotonView>(); }
@@ -167,7 +164,6 @@ public static class PhotonNetwork
 	public static bool connected { get { return connectionStateDetailed != PeerState.PeerCreated && connectionStateDetailed != PeerState.Disconnected && connectionStateDetailed != PeerState.Uninitialized; } }
 	public static ConnectionState connectionState { get { return connected ? ConnectionState.Connected : ConnectionState.Disconnected; } }
 	public static int countOfPlayers { get { return connected ? 1 : 0; } }
-	public static int countOfRooms { get { return rooms.Count; } }
 	public static bool isMasterClient { get { return room == null || room.master == player; } }
 	public static bool inRoom { get { return room != null; } }
 	public static PhotonPlayer[] playerList { get { return room == null ? new[] { player } : room.players.ToArray(); } }
