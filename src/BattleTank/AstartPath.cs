@@ -2,6 +2,7 @@ namespace BattleTank
     {
     using System.Collections.Generic;
     using UnityEngine;
+    using Point = BoomOnline.Point;
 
     public class AstartPath
     {

@@ -10,7 +10,7 @@ namespace BoomOnline
 	public class Action
 	{
 		private AIControl _controller;
-		private List<BattleTank.Point> _road;
+		private List<Point> _road;
 		private DelegateUpdate _onComplete;
 		private DelegateUpdate _onStep;
 		private DelegateUpdate _onCancel;
