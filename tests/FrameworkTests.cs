@@ -248,6 +248,16 @@ namespace Tests
 			Assert.Equal("<Level Id=\"1\" />", tmpXml);
 		}
 
+		// Kungfu asks for three config rows in a row: each caller reads its own reply before the next one comes in.
+		[Fact]
+		public void ConfigRequestsInARowEachGetTheirOwnReply()
+		{
+			Sql("INSERT INTO PriroRenKungfuConfig (name,data) VALUES ('character','<Root><Characters><Character ID=\\0\\ Character=\\Panther\\ /></Characters></Root>'),('level','<Root/>')");
+			World.Start("KungfuMenuStart");
+			World.Run("wait 0.5");
+			Assert.Equal("Panther", Kungfu.GameData.characters[0].character);
+		}
+
 		[Fact]
 		public void HighScoresShowTheServersTopRowsOrAnEmptyGrid()
 		{
@@ -295,25 +305,9 @@ namespace Tests
 			Assert.Equal("bob%nBobby7", PhotonNetwork.room.name);
 			Assert.Contains("OnFailedToConnectToPhoton", World.Run("call BaseObjData(Clone) OnFailedToConnectToPhoton 1", "tap MenuOnline/ButTryAgain", "show"));
 
-			// The game's online scene: the room's main object with its chat.
+			// FightRunner's online scene has no code here: the room's main object alone.
 			GameObject go = new GameObject("MainGame");
-			go.AddComponent<PhotonView>();
-			BaseOnlineRoomChat tmpChat = go.AddComponent<BaseOnlineRoomChat>();
-			tmpChat.txtChat = Player.Scenes.Ui.Text(go.transform, "Input");
-			tmpChat.txtLogChat = Player.Scenes.Ui.Text(go.transform, "Log");
-			tmpChat.buttons = Player.Scenes.Ui.Buttons(go.transform, "ButChat");
-			go.AddComponent<BaseOnlineMainGame>();
-			World.Run("wait 0.1");
-			for (int i = 1; i <= 6; i++)
-			{
-				tmpChat.txtChat.text = "line" + i;
-				World.Run("tap MainGame/ButChat");
-			}
-			Assert.Equal("line2\nline3\nline4\nline5\nline6\n", tmpChat.txtLogChat.text);
-			go.GetComponent<BaseOnlineMainGame>().OnMasterClientSwitched(PhotonNetwork.player);
-			Assert.True(BaseGameData.isServer);
-			Assert.Equal("You are Master Client now.", tmpChat.messages.Last());
-			go.GetComponent<BaseOnlineMainGame>().ReturnToMainMenu();
+			go.AddComponent<BaseOnlineMainGame>().ReturnToMainMenu();
 			World.Run("wait 0.2");
 			Assert.False(PhotonNetwork.inRoom);
 			Assert.Equal("TitleScene", Application.loadedLevelName);

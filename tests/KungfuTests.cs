@@ -152,6 +152,15 @@ namespace Tests
 			Assert.Equal(5, g.listTeams[1].listCharacters.Count);
 			Assert.NotEqual(BaseGameData.GamePlayonlineState.Playing, g.gamePlayOnline.state);
 
+			// The room chat keeps the last five lines, sent by ChatInput or ButChat.
+			for (int i = 1; i <= 5; i++) World.Run("call Canvas/OnlineStatus ChatInput line" + i);
+			World.Run("tap Canvas/OnlineStatus/ButChat");
+			BaseOnlineRoomChat tmpChat = World.Find<BaseOnlineRoomChat>("Canvas/OnlineStatus");
+			Assert.Equal("[FFF600]line2[-]\n[FFF600]line3[-]\n[FFF600]line4[-]\n[FFF600]line5[-]\n[FFF600][-]\n", tmpChat.txtLogChat.text);
+			World.Find<BaseOnlineMainGame>("Canvas/OnlineStatus").OnMasterClientSwitched(PhotonNetwork.player);
+			Assert.True(BaseGameData.isServer);
+			Assert.Equal("You are Master Client now.", tmpChat.messages.Last());
+
 			// Nobody joined, so once play begins the server calls team 1 the winner.
 			World.Run("wait 2");
 			Assert.Equal(BaseGameData.GamePlayonlineState.Playing, g.gamePlayOnline.state);

@@ -107,6 +107,7 @@ namespace Player.Scenes
 				GamePlayOnline o = tmpOnline.AddComponent<GamePlayOnline>();
 				o.gamePlay = g;
 				o.mainGameNetwork = tmpOnline.AddComponent<BaseOnlineMainGame>();
+				Ui.Chat(tmpOnline);
 				o.mainGameNetwork.gamePlayOnline = o;
 				o.varObjectOnline = Ui.Node(tmpCanvas.transform, "ObjectOnline");
 				o.varObjectOnline.SetActive(false);

@@ -156,6 +156,7 @@ namespace Player.Scenes
 			o.varObjectOnline.transform.SetParent(tmpOnline.transform, false);
 			o.varObjectOnline.AddComponent<PhotonView>();
 			o.mainGameNetwork = o.varObjectOnline.AddComponent<BaseOnlineMainGame>();
+			Ui.Chat(o.varObjectOnline);
 			o.mainGameNetwork.gamePlayOnline = o;
 			o.varObjectOnline.SetActive(false);
 			GameObject tmpPlayers = Ui.Node(tmpHud.transform, "Players");

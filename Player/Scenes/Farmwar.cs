@@ -74,6 +74,7 @@ namespace Player.Scenes
 			o.gamePlay = g;
 			GameObject tmpStatus = Ui.Node(tmpCanvas.transform, "OnlineStatus");
 			o.mainGameNetwork = tmpStatus.AddComponent<BaseOnlineMainGame>();
+			Ui.Chat(tmpStatus);
 			o.mainGameNetwork.gamePlayOnline = o;
 			tmpStatus.SetActive(false);
 			o.gamePlayOnlineConnect = new BaseGamePlayOnlineConnect { gamePlayOnline = o, menuPlayerDatas = new BaseGamePlayOnlineMenuPlayerData[2] };

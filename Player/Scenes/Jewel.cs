@@ -292,6 +292,7 @@ namespace Player.Scenes
 			tmpOnline.AddComponent<PhotonView>();
 			o.varObjectOnline = Node("ObjectOnline");
 			o.mainGameNetwork = Node("MainGameNetwork", o.varObjectOnline.transform).AddComponent<BaseOnlineMainGame>();
+			Ui.Chat(o.mainGameNetwork.gameObject);
 			o.varObjectOnline.SetActive(false);
 			o.varMenuVSOnline = Ui.Node(tmpCanvas.transform, "MenuVSOnline");
 			o.buttonOnlines = Ui.Buttons(o.varMenuVSOnline.transform, "ButOK", "ButExit");

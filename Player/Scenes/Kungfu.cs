@@ -159,6 +159,7 @@ namespace Player.Scenes
 			o.varObjectOnline = Ui.Node(tmpCanvas.transform, "OnlineStatus");
 			o.labelStatus = Ui.Text(o.varObjectOnline.transform, "LabelStatus");
 			o.mainGameNetwork = o.varObjectOnline.AddComponent<BaseOnlineMainGame>();
+			Ui.Chat(o.varObjectOnline);
 			o.mainGameNetwork.gamePlayOnline = o;
 			o.varObjectOnline.SetActive(false);
 			o.gamePlayOnlineConnect.gamePlayOnline = o;

@@ -134,6 +134,7 @@ namespace Player.Scenes
 				SpinTank.GamePlayOnline o = tmpOnline.AddComponent<SpinTank.GamePlayOnline>();
 				o.gamePlay = g;
 				o.mainGameNetwork = tmpOnline.AddComponent<BaseOnlineMainGame>();
+				Ui.Chat(tmpOnline);
 				o.mainGameNetwork.gamePlayOnline = o;
 				o.varObjectOnline = Ui.Node(tmpCanvas.transform, "ObjectOnline");
 				o.varObjectOnline.SetActive(false);

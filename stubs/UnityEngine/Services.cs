@@ -152,7 +152,8 @@ namespace UnityEngine
 	{
 		public static string loadedLevelName = "";
 		public static int loadedLevel = -1;
-		public static RuntimePlatform platform = RuntimePlatform.LinuxPlayer;
+		// $UNITY_PLATFORM names it (a RuntimePlatform name); LinuxPlayer by default.
+		public static RuntimePlatform platform = (RuntimePlatform)Enum.Parse(typeof(RuntimePlatform), Environment.GetEnvironmentVariable("UNITY_PLATFORM") ?? "LinuxPlayer");
 		public static bool quit;
 		public static void LoadLevel(string name) { Engine.RequestScene(name); }
 		public static void LoadLevel(int index)

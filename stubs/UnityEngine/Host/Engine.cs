@@ -202,7 +202,16 @@ namespace UnityEngine.Host
 			bool tmpMore;
 			try { tmpMore = c.routine.MoveNext(); }
 			catch (Exception e) { Debug.LogException(e); tmpMore = false; }
-			if (!tmpMore) { c.done = true; coroutines.Remove(c); return; }
+			if (!tmpMore)
+			{
+				c.done = true; coroutines.Remove(c);
+				// Those that wait on this one resume at once, in the same frame.
+				foreach (Coroutine w in coroutines.Where(x => x.waitFor == (object)c).ToList())
+				{
+					if (!w.done && !w.owner.destroyed && w.owner.gameObject.activeInHierarchy) Advance(w);
+				}
+				return;
+			}
 			object y = c.routine.Current;
 			c.waitFor = y;
 			c.resumeFrame = Time.frameCount + 1;
