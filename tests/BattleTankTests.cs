@@ -73,6 +73,22 @@ namespace Tests
 		}
 
 		[Fact]
+		public void LevelPickStartsLevelsNineAndForty()
+		{
+			foreach (int tmpLevel in new[] { 9, 40 })
+			{
+				Start("BattleTankMenuStart");
+				World.Run("wait 0.2");
+				World.Run(Enumerable.Repeat("tap Canvas/MenuMain/ButNext", tmpLevel - 1).ToArray());
+				World.Run("call MenuStart ClickButton ButStartOffline", "wait 4");
+				Assert.Equal(tmpLevel, GameData.levelMap);
+				Assert.NotNull(GameData.gamePlay.mainRobot);
+				Assert.NotEmpty(Enemies());
+				Assert.Empty(Engine.errors);
+			}
+		}
+
+		[Fact]
 		public void MenuOptionsHighScoresAndSave()
 		{
 			Start("BattleTankMenuStart");
@@ -130,6 +146,25 @@ namespace Tests
 			// A second press within half a second fires nothing.
 			World.Run("key Space");
 			Assert.Single(g.modeController.listShoot);
+			Assert.Empty(Engine.errors);
+		}
+
+		[Fact]
+		public void WallsTheBorderAndTheSeaStopTanks()
+		{
+			GamePlay g = Battle();
+			FreezeEnemies();
+			AbstractTankRobot tmpTank = g.mainRobot;
+			World.Run(Enumerable.Repeat("key LeftArrow", 80).ToArray());
+			Assert.Equal(0.9f, tmpTank.thisTransform.position.x, 2);
+			tmpTank.thisTransform.position = new Vector3(11, 4, 0);
+			World.Run(Enumerable.Repeat("key UpArrow", 60).ToArray());
+			Assert.Equal(6.1f, tmpTank.thisTransform.position.y, 2);
+			// An enemy set half onto the player's tank ends beside it.
+			AbstractTankRobot tmpEnemy = Enemies()[0];
+			tmpEnemy.thisTransform.position = tmpTank.thisTransform.position + new Vector3(0.4f, 0, 0);
+			World.Run("wait 0.1");
+			Assert.True(Vector3.Distance(tmpEnemy.thisTransform.position, tmpTank.thisTransform.position) >= 0.79f);
 			Assert.Empty(Engine.errors);
 		}
 
@@ -217,6 +252,17 @@ namespace Tests
 			Assert.True(g.falconGameObject == null);
 			Assert.NotNull(GameObject.Find("Canvas/MenuGameOver/YouLose"));
 			Assert.Null(GameObject.Find("Canvas/MenuGameOver/ButNextLevel"));
+			Assert.Empty(Engine.errors);
+		}
+
+		[Fact]
+		public void ShotFiredAtTheSeaEndsThere()
+		{
+			GamePlay g = Battle();
+			FreezeEnemies();
+			g.mainRobot.thisTransform.position = new Vector3(11, 4, 0);
+			World.Run("key UpArrow", "key Space", "wait 1");
+			Assert.Empty(g.modeController.listShoot);
 			Assert.Empty(Engine.errors);
 		}
 

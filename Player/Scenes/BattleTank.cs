@@ -136,9 +136,9 @@ namespace Player.Scenes
 			if (objData != null) return objData;
 			GameObject go = new GameObject("ObjData");
 			ObjData d = go.AddComponent<ObjData>();
-			d.objCharacter = Robot("Tank", typeof(UnityEntityMove));
+			d.objCharacter = Robot("Tank", typeof(UnityEntityMove), true);
 			d.objCharacter.tag = "Player";
-			GameObject tmpEnemy = Robot("Enemy", typeof(UnityEntityMove));
+			GameObject tmpEnemy = Robot("Enemy", typeof(UnityEntityMove), true);
 			d.enemys = new GameObject[46];
 			for (int i = 1; i < d.enemys.Length; i++) d.enemys[i] = tmpEnemy;
 			d.enemys[0] = Robot("Castle", typeof(UnityEntityMove));
@@ -151,7 +151,7 @@ namespace Player.Scenes
 			d.itemTarget = Effect("Target");
 			d.star = Effect("Star");
 			d.tree = Effect("TreeCell");
-			d.sea = Effect("Sea");
+			d.sea = Wall("Sea");
 			d.snow = Effect("Snow");
 			d.brick = Wall("Brick");
 			d.stone = Wall("Stone");
@@ -171,8 +171,9 @@ namespace Player.Scenes
 		}
 
 		// A robot: UnityEntity (moving or standing) with a trigger, a body without gravity, the rotating image, the gun
-		// (listGameObject[0]) and its network side; registered by name for PhotonNetwork.Instantiate.
-		static GameObject Robot(string name, System.Type entityType)
+		// (listGameObject[0]) and its network side; registered by name for PhotonNetwork.Instantiate. A tank has a solid
+		// child too, which walls and other tanks stop.
+		static GameObject Robot(string name, System.Type entityType, bool solid = false)
 		{
 			GameObject go = new GameObject(name);
 			UnityEntity e = (UnityEntity)go.AddComponent(entityType);
@@ -188,6 +189,12 @@ namespace Player.Scenes
 			GameObject tmpGun = new GameObject("Gun");
 			tmpGun.transform.SetParent(tmpImg.transform, false);
 			e.listGameObject = new[] { tmpGun };
+			if (solid)
+			{
+				GameObject tmpSolid = new GameObject("Solid");
+				tmpSolid.transform.SetParent(go.transform, false);
+				tmpSolid.AddComponent<BoxCollider2D>().size = new Vector2(0.8f, 0.8f);
+			}
 			e.photonView = go.AddComponent<PhotonView>();
 			e.unityEntityNetwork = go.AddComponent<UnityEntityNetwork>();
 			e.unityEntityNetwork.thisTransform = go.transform;
@@ -232,7 +239,8 @@ namespace Player.Scenes
 			return Engine.Prefab(go, "Item");
 		}
 
-		// A wall cell: a GroupBox of four quarter blocks (the border is one block); GroupBox.name picks brick or stone.
+		// A wall cell: a GroupBox of four quarter blocks (the border is one block); GroupBox.name picks brick or stone (any
+		// other name, as the sea, which stops shots and tanks).
 		static GameObject Wall(string name)
 		{
 			GameObject go = new GameObject(name);
@@ -265,7 +273,6 @@ namespace Player.Scenes
 			e.thisRenderer = go.AddComponent<SpriteRenderer>();
 			BoxCollider2D c = go.AddComponent<BoxCollider2D>();
 			c.size = new Vector2(size, size);
-			c.isTrigger = true;
 			return e;
 		}
 

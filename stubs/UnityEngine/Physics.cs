@@ -391,9 +391,37 @@ namespace UnityEngine
 					if (ba.min.x <= bb.max.x && ba.max.x >= bb.min.x && ba.min.y <= bb.max.y && ba.max.y >= bb.min.y) tmpNow.Add(Tuple.Create(a, b));
 				}
 			}
+			// Solid pairs of two moving bodies first, so that a wall has the last word and no body is pushed into one.
+			foreach (Tuple<Collider2D, Collider2D> p in tmpNow.Where(p => !p.Item1.isTrigger && !p.Item2.isTrigger).OrderBy(p => Moves(p.Item1) && Moves(p.Item2) ? 0 : 1).ToList()) PushOut(p.Item1, p.Item2);
 			foreach (Tuple<Collider2D, Collider2D> p in tmpNow) if (!contacts.Contains(p)) Notify(p, "Enter");
 			foreach (Tuple<Collider2D, Collider2D> p in contacts) if (!tmpNow.Contains(p) && p.Item1 && p.Item2) Notify(p, "Exit");
 			contacts = tmpNow;
+		}
+
+		static bool Moves(Collider2D c) { return c.attachedRigidbody != null && !c.attachedRigidbody.isKinematic; }
+
+		// As the 3D PushOut: the body that moves (of two, the faster) leaves the other collider along the axis of least overlap.
+		static void PushOut(Collider2D a, Collider2D b)
+		{
+			if (!Moves(a) && !Moves(b)) return;
+			Collider2D tmpMoving = Moves(a) && (!Moves(b) || a.attachedRigidbody.velocity.sqrMagnitude >= b.attachedRigidbody.velocity.sqrMagnitude) ? a : b, tmpOther = tmpMoving == a ? b : a;
+			Rigidbody2D tmpBody = tmpMoving.attachedRigidbody;
+			Bounds m = tmpMoving.bounds, o = tmpOther.bounds;
+			int tmpAxis = 0;
+			float tmpBest = float.MaxValue, tmpShift = 0;
+			for (int i = 0; i < 2; i++)
+			{
+				float up = o.max[i] - m.min[i], down = m.max[i] - o.min[i];
+				// An earlier push may have parted them already.
+				if (up <= 0 || down <= 0) return;
+				float s = up < down ? up : -down;
+				if (Math.Abs(s) < tmpBest) { tmpBest = Math.Abs(s); tmpShift = s; tmpAxis = i; }
+			}
+			Vector3 p = tmpBody.transform.position;
+			p[tmpAxis] += tmpShift;
+			tmpBody.transform.position = p;
+			Vector2 v = tmpBody.velocity;
+			if (v[tmpAxis] * tmpShift < 0) { v[tmpAxis] = 0; tmpBody.velocity = v; }
 		}
 
 		static void Notify(Tuple<Collider2D, Collider2D> p, string phase)
