@@ -90,6 +90,24 @@ namespace Tests
 		}
 
 		[Fact]
+		public void ASecondTurretOnceTheFirstIsShotDownAndABombTakesNoSlot()
+		{
+			GamePlay g = Game();
+			AbstractTankRobot tmpTank = g.mainCharacter;
+			tmpTank.model.adventureTurretNum = 3;
+			tmpTank.model.typeTurret = "bomb";
+			// A bomb takes no turret slot, and a turret shot down before its 15 s gives its slot back.
+			World.Run("wait 5", "tap Canvas/Bomb1");
+			tmpTank.model.typeTurret = "turret";
+			World.Run("wait 5.1", "tap Canvas/Bomb1");
+			Turret tmpTurret = (Turret)g.robots.First(r => r is Turret);
+			tmpTurret.Hit(10, Vector3.zero, null);
+			World.Run("wait 5.1", "tap Canvas/Bomb1");
+			Assert.Equal(0, tmpTank.model.adventureTurretNum);
+			Assert.Contains(g.robots, r => r is Turret && r != tmpTurret);
+		}
+
+		[Fact]
 		public void ItemsShieldAndMissileStrike()
 		{
 			GamePlay g = Game();
@@ -165,6 +183,18 @@ namespace Tests
 			Assert.Contains(GameData.gamePlay.robots, r => r is CastleMonster);
 			Assert.Contains(GameData.gamePlay.robots, r => r is RideableTankMonster);
 			Assert.Empty(Engine.errors);
+		}
+
+		[Fact]
+		public void ALostLevelStaysLostWhenTheLastEnemyFalls()
+		{
+			GamePlay g = Game();
+			g.mainCharacter.Hit(1000, Vector3.zero, null);
+			World.Run("wait 0.1");
+			foreach (AbstractRobot r in Enemies()) r.Hit(1000, Vector3.zero, null);
+			World.Run("wait 0.1");
+			Assert.NotNull(GameObject.Find("Canvas/MenuGameOver/YouLose"));
+			Assert.Null(GameObject.Find("Canvas/MenuGameOver/YouWin"));
 		}
 
 		[Fact]

@@ -5,13 +5,15 @@ namespace SpinTank
 {
 	/// <summary>
 	/// Puts the tanks in and decides the end. Offline (modeGame "" or "Test") the player is team 1 against the
-	/// level's AI on team 2; the Test mode adds the thunder and the item waves. Online (Combat) the master client
-	/// hands every player a tank and starts the item waves. The player's death loses; the win comes when no robot
-	/// of another team is left but the thunder and the item spawner, which can't be killed.
+	/// level's AI on team 2; the Test mode adds the thunder and the item spawner, which spawns only on the server and
+	/// so puts in nothing offline. Online (Combat) the master client hands every player a tank and starts the item
+	/// waves. The player's death loses; the win comes when no robot of another team is left but the thunder and the
+	/// item spawner, which can't be killed. The first end stands. A turret's death gives its owner's turret slot back.
 	/// </summary>
 	public class AbstractGameMode
 	{
 		public GamePlay gamePlay;
+		public bool gameEnd;
 
 		public AbstractGameMode(GamePlay getGamePlay)
 		{
@@ -54,8 +56,17 @@ namespace SpinTank
 
 		public void EventAbstractRobotDie(AbstractRobot getRobot)
 		{
+			if (getRobot is Turret)
+			{
+				(getRobot as Turret).robotShootTurret.model.turretNum--;
+			}
+			if (gameEnd)
+			{
+				return;
+			}
 			if (getRobot == gamePlay.mainCharacter)
 			{
+				gameEnd = true;
 				gamePlay.GameOver("lose");
 				return;
 			}
@@ -71,6 +82,7 @@ namespace SpinTank
 					return;
 				}
 			}
+			gameEnd = true;
 			gamePlay.GameOver("win");
 		}
 

@@ -46,11 +46,14 @@ namespace SpinTank
 
 		private void Turret()
 		{
-			if (robot.model.turretNum >= robot.model.allowTurret)
+			if (robot.model.typeTurret == "turret")
 			{
-				return;
+				if (robot.model.turretNum >= robot.model.allowTurret)
+				{
+					return;
+				}
+				robot.model.turretNum++;
 			}
-			robot.model.turretNum++;
 			robot.model.adventureTurretNum--;
 			GameData.gamePlay.gamePlayTank.AddTurret(robot, robot.teamID, thisTransform.position, robot.model.typeTurret);
 		}
