@@ -264,6 +264,9 @@ namespace Tests
 			Assert.True(BaseGameData.isServer);
 			Assert.Equal(5, UnityEngine.Object.FindObjectsOfType<FWPlant>().Length);
 			Assert.Equal(new[] { 1, 3, 5 }, g.guiImpl.cards.Take(3).Select(c => c.idData));
+			// A sun falls every 5 s online too.
+			World.Run("wait 5");
+			Assert.Single(Shots(1));
 			World.Run("call FWGamePlay UpdateSolar 100", "wait 0.1", "tap Canvas/Menu0/GridCard/1", "tap Grid/2_2");
 			FWCharacter tmpPea = g.arrayPlants[11].GetComponent<FWCharacter>();
 			Assert.True(tmpPea.isOnlineOwn);

@@ -37,6 +37,7 @@ namespace Farmwar
 			gamePlay.startTime = Time.time;
 			gamePlay.solarEnergy = 50;
 			gamePlay.UpdateSolar(0);
+			gamePlay.intervaltime_solar = 5f;
 			lastTimeSolar = Time.time;
 			// Each side's lane guards stand at its own far end.
 			float tmpX = BaseGameData.isServer ? -32.6f : 32.6f;
