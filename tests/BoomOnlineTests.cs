@@ -249,6 +249,15 @@ namespace Tests
 		}
 
 		[Fact]
+		public void TheTownLeaderOfMap15BringsItsMonsters()
+		{
+			GamePlay g = Start(15);
+			World.Run("wait 4");
+			Assert.Equal(2, g.robots.OfType<TownMonster>().Count());
+			Assert.Empty(Engine.errors);
+		}
+
+		[Fact]
 		public void TheCannonBossDropsBombsAndItsTouchKills()
 		{
 			GamePlay g = Start(11);
