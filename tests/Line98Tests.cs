@@ -141,6 +141,7 @@ namespace Tests
 		{
 			GamePlay g = Start();
 			Board(g, (r, c) => r == 3 && c == 3 ? 6 : r == 2 && c == 2 ? -1 : 0);
+			g.menu.score = 700;
 			World.Run("tap Canvas/MenuHud/ButtonSave");
 			Assert.True(g.menu.buttonSave.activeSelf);
 			Assert.False(g.menu.buttonLoad.activeSelf);
@@ -160,6 +161,7 @@ namespace Tests
 			Assert.Equal(6, At(g, 3, 3).type);
 			Assert.Equal(1, At(g, 2, 2).state);
 			Assert.Equal(2, Count(g, 1) + Count(g, 2));
+			Assert.Equal("700", g.menu.txtScore.text);
 			Assert.Empty(Engine.errors);
 		}
 

@@ -461,6 +461,7 @@ namespace Line98
 				return false;
 			}
 			score = PlayerPrefs.GetInt ("score" + (getSaveSlot - 1));
+			txtScore.text = score + "";
 
 			if (getSaveSlot == 1) {
 				PutSaveSate (slot1StateBalls);
