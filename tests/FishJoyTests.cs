@@ -107,6 +107,20 @@ namespace Tests
 		}
 
 		[Fact]
+		public void AFishHeldOnScreenTurnsFiveTimes()
+		{
+			Start("FishJoyMainGame");
+			World.Run("wait 2.5");
+			FishJoyCharacter tmpFish = Active<FishJoyCharacter>()[0];
+			tmpFish.speed = 0;
+			tmpFish.setDirection(0);
+			tmpFish.SetPosition(Vector3.zero);
+			World.Run("wait 30");
+			Assert.Equal(5, tmpFish.indexChangeRotations);
+			Assert.Empty(Engine.errors);
+		}
+
+		[Fact]
 		public void CannonShotCostsItsPowerAndThePowerButtonsStayInRange()
 		{
 			Start("FishJoyMainGame");

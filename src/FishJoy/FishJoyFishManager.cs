@@ -66,7 +66,7 @@ public class FishJoyFishManager : MonoBehaviour {
 			FishJoyCharacter fishJoyCharacter = GameObjectPoolManager.pool.AddGameObject(FishJoyGameData.objData.fishGameObject, 40 * Vector3.right, Quaternion.identity).GetComponent<FishJoyCharacter>();
 			//<fishperPath> set up group fish change rotation and  change rotaion same time
 			fishJoyCharacter.numberChange = 5;
-			fishJoyCharacter.listTimeChangeRatations = new float[fishJoyCharacter.numberChange];
+			fishJoyCharacter.listTimeChangeRatations = new float[fishJoyCharacter.numberChange + 1];
 			fishJoyCharacter.listChangeRotations = new float[fishJoyCharacter.numberChange];
 			fishJoyCharacter.listTimeChangeSpeeds = new float[fishJoyCharacter.numberChange];
 			fishJoyCharacter.listChangeSpeeds = new float[fishJoyCharacter.numberChange];
