@@ -60,13 +60,12 @@ namespace Player.Scenes
 		}
 
 		// The room chat beside the game's BaseOnlineMainGame: ChatInput or ButChat sends a line, the log shows the last ones.
-		public static BaseOnlineRoomChat Chat(GameObject go)
+		public static void Chat(GameObject go)
 		{
 			BaseOnlineRoomChat c = go.AddComponent<BaseOnlineRoomChat>();
 			c.txtChat = Text(go.transform, "TxtChat");
 			c.txtLogChat = Text(go.transform, "TxtLogChat");
 			c.buttons = Buttons(go.transform, "ButChat");
-			return c;
 		}
 
 		// A list whose rows are copies of a row holding the given number of texts.

@@ -229,20 +229,25 @@ namespace UnityEngine
 		{
 			Collider tmpMoving = ra != null && !ra.isKinematic ? a : b, tmpOther = tmpMoving == a ? b : a;
 			Rigidbody tmpBody = tmpMoving.attachedRigidbody;
-			Bounds m = tmpMoving.bounds, o = tmpOther.bounds;
-			int tmpAxis = 0;
-			float tmpBest = float.MaxValue, tmpShift = 0;
-			for (int i = 0; i < 3; i++)
+			Vector3 tmpShift = LeastShift(tmpMoving.bounds, tmpOther.bounds, 3);
+			tmpBody.transform.position += tmpShift;
+			for (int i = 0; i < 3; i++) if (tmpBody.velocity[i] * tmpShift[i] < 0) tmpBody.velocity[i] = 0;
+		}
+
+		// The shortest shift along one of the first getAxes axes that takes bounds m out of o; zero where they don't overlap
+		// (an earlier push may have parted them already).
+		internal static Vector3 LeastShift(Bounds m, Bounds o, int getAxes)
+		{
+			Vector3 tmpShift = Vector3.zero;
+			float tmpBest = float.MaxValue;
+			for (int i = 0; i < getAxes; i++)
 			{
 				float up = o.max[i] - m.min[i], down = m.max[i] - o.min[i];
+				if (up <= 0 || down <= 0) return Vector3.zero;
 				float s = up < down ? up : -down;
-				if (Math.Abs(s) < tmpBest) { tmpBest = Math.Abs(s); tmpShift = s; tmpAxis = i; }
+				if (Math.Abs(s) < tmpBest) { tmpBest = Math.Abs(s); tmpShift = Vector3.zero; tmpShift[i] = s; }
 			}
-			Vector3 p = tmpBody.transform.position;
-			p[tmpAxis] += tmpShift;
-			tmpBody.transform.position = p;
-			Vector3 v = tmpBody.velocity;
-			if (v[tmpAxis] * tmpShift < 0) { v[tmpAxis] = 0; tmpBody.velocity = v; }
+			return tmpShift;
 		}
 
 		static void Notify(Tuple<Collider, Collider> p, string phase)
@@ -406,22 +411,9 @@ namespace UnityEngine
 			if (!Moves(a) && !Moves(b)) return;
 			Collider2D tmpMoving = Moves(a) && (!Moves(b) || a.attachedRigidbody.velocity.sqrMagnitude >= b.attachedRigidbody.velocity.sqrMagnitude) ? a : b, tmpOther = tmpMoving == a ? b : a;
 			Rigidbody2D tmpBody = tmpMoving.attachedRigidbody;
-			Bounds m = tmpMoving.bounds, o = tmpOther.bounds;
-			int tmpAxis = 0;
-			float tmpBest = float.MaxValue, tmpShift = 0;
-			for (int i = 0; i < 2; i++)
-			{
-				float up = o.max[i] - m.min[i], down = m.max[i] - o.min[i];
-				// An earlier push may have parted them already.
-				if (up <= 0 || down <= 0) return;
-				float s = up < down ? up : -down;
-				if (Math.Abs(s) < tmpBest) { tmpBest = Math.Abs(s); tmpShift = s; tmpAxis = i; }
-			}
-			Vector3 p = tmpBody.transform.position;
-			p[tmpAxis] += tmpShift;
-			tmpBody.transform.position = p;
-			Vector2 v = tmpBody.velocity;
-			if (v[tmpAxis] * tmpShift < 0) { v[tmpAxis] = 0; tmpBody.velocity = v; }
+			Vector3 tmpShift = Physics.LeastShift(tmpMoving.bounds, tmpOther.bounds, 2);
+			tmpBody.transform.position += tmpShift;
+			for (int i = 0; i < 2; i++) if (tmpBody.velocity[i] * tmpShift[i] < 0) tmpBody.velocity[i] = 0;
 		}
 
 		static void Notify(Tuple<Collider2D, Collider2D> p, string phase)
