@@ -20,6 +20,7 @@ namespace BaseGame
         /**Get mouse position*****/
         protected Vector2 getMouseInput()
         {
+            height = raycastCam.orthographicSize;
             screenTouch = (Input.mousePosition - orginPoint) * 2 * height / Screen.height;
             positionTouch.x = screenTouch.x;
             positionTouch.y = screenTouch.y;
