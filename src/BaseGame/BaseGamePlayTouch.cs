@@ -19,7 +19,8 @@ namespace BaseGame
 		public Vector2 getMouseInput()
 		{
 			// Maps the pixel offset from screen centre to world units with height as the
-			// half-height of the view; height is never set here, so it stays 0 unless changed.
+			// half-height of the view; height is taken from the raycast camera when one is set.
+			if (raycastCam != null) height = raycastCam.orthographicSize;
 			screenTouch = ((Vector3)Input.mousePosition - orginPoint) * 2.00f * height / Screen.height;
 			positionTouch.x = screenTouch.x;
 			positionTouch.y = screenTouch.y;
