@@ -64,18 +64,28 @@ namespace BaseGame
             {
                 char[] separator = new char[] { '-' };
                 string[] strArray2 = strArray[i].Split(separator, StringSplitOptions.RemoveEmptyEntries);
+                int scoreIndex = 1;
+                int parsed;
+                while ((scoreIndex < strArray2.Length) && !int.TryParse(strArray2[scoreIndex], out parsed))
+                {
+                    scoreIndex++;
+                }
+                if (scoreIndex >= strArray2.Length)
+                {
+                    scoreIndex = 1;
+                }
                 UserData data = new UserData {
-                    playerName = strArray2[0].Trim(),
+                    playerName = string.Join("-", strArray2, 0, scoreIndex).Trim(),
                     score = 0,
                     shortText = string.Empty
                 };
-                if (strArray2.Length > 1)
+                if (strArray2.Length > scoreIndex)
                 {
-                    data.score = this.CheckInt(strArray2[1]);
+                    data.score = this.CheckInt(strArray2[scoreIndex]);
                 }
-                if (strArray2.Length > 2)
+                if (strArray2.Length > (scoreIndex + 1))
                 {
-                    data.shortText = strArray2[2].Trim();
+                    data.shortText = string.Join("-", strArray2, scoreIndex + 1, strArray2.Length - scoreIndex - 1).Trim();
                 }
                 Debug.Log(data.playerName + " : " + data.score + " : " + data.shortText);
                 dataArray[i] = data;
