@@ -150,6 +150,13 @@ namespace BaseGame
 			UpdateNumberFriendRequest();
 		}
 		
+		private System.Collections.IEnumerator UnFriendThenReload(string getUserFriend)
+		{
+			yield return StartCoroutine(ServerSendUnFriend(BaseGameData.userName, getUserFriend));
+			yield return StartCoroutine(ServerSendUnFriend(getUserFriend, BaseGameData.userName));
+			yield return StartCoroutine(LoadFriends(BaseGameData.userName, gridFriend));
+		}
+		
 		void CloseMenu()
 		{
 			Destroy(menuFriend.thisGameObject);
@@ -178,8 +185,7 @@ namespace BaseGame
 				break;
 			case "ButFriendUnFriend":
 				menuFriend.listMenus[0].SetActive(false);
-				UnFriend(detailFriend);
-				UpdateFriends(gridFriend);
+				StartCoroutine(UnFriendThenReload(detailFriend));
 				break;
 			case "ButInviteClose":
 				menuFriend.listMenus[1].SetActive(false);
