@@ -43,7 +43,7 @@ namespace BaseGame
 				// Copied to a local so each listener keeps its own button's name; capturing i
 				// would see its final value.
 				string tmpButtonName = buttons[i].name;
-				buttons[i].GetComponent<UnityEngine.UI.Button>().onClick.AddListener(() => ClickButton(tmpButtonName));
+				buttons[i].GetComponent<UnityEngine.UI.Button>().onClick.AddListener(() => { thisGameObject = getGameObject; ClickButton(tmpButtonName); });
 			}
 		}
 		
