@@ -97,13 +97,14 @@ namespace BattleTank
 				return;
 			}
 			// The AI thinks at most once every aiAnswerTime seconds. _time is recomputed only on
-			// frames where it does not run. So after a think, one idle frame resets the counter
-			// before the next check.
+			// frames where it does not run. After a think the counter is cleared, so the next
+			// frame idles and recomputes it before the next check.
 			if (_time > aiAnswerTime)
 			{
 				updateSense ();
 				machine.update ();
 				_lastTime = Time.time;
+				_time = 0f;
 			}
 			else
 			{
