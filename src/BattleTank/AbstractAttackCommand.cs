@@ -259,8 +259,8 @@ namespace BattleTank
 				return new UnityEngine.Vector2 (-1, 0);
 			}
 			
-			// Unknown directions give zero. LoopRush then never picks a branch, and its loop only
-			// ends once the current grid's neighbour check succeeds.
+			// Unknown directions give zero. LoopRush then picks no branch and ends its loop at
+			// once.
 			return UnityEngine.Vector2.zero;
 		}
 		
@@ -319,6 +319,10 @@ namespace BattleTank
 				{
 					tmpNextGrid = Map.instance.GetGridDown(thisOnGrid);
 					_tankRobot.controller.hitMove.downAfoul();
+				}
+				else
+				{
+					break;
 				}
 				yield return 0;
 			}
