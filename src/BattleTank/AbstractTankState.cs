@@ -63,7 +63,7 @@ namespace BattleTank
                 Grid targetGrid = getRandomMovePosition();
                 // If setAction refuses the grid, actionComplete stays true and the next frame
                 // picks another target.
-                if (controller.action.setAction(targetGrid.x, targetGrid.y, onComplete,
+                if (targetGrid != null && controller.action.setAction(targetGrid.x, targetGrid.y, onComplete,
                         null))
                 {
                     actionComplete = false;
