@@ -31,6 +31,7 @@ namespace BattleTank
             if (modeMovement == 1)
             {
                 UpdateAIMoveRandom();
+                startTimeFollow = UnityEngine.Time.time;
             }
             else if (modeMovement == 2)
             {
