@@ -13,6 +13,7 @@ namespace BirdRace{
 		private Transform button = null;
 		
 		private float screenHalfWidth;
+		private int climbFingerId = -1;
 		
 		public BirdInputManager () {
 			
@@ -37,6 +38,8 @@ namespace BirdRace{
 			if (Input.mousePosition.x < screenHalfWidth){
 				if (Input.GetMouseButtonDown(0)){
 					BirdGameData.gamePlay.mainCharacter.UseSpecial();
+				}else if (Input.GetMouseButtonUp(0)) {
+					BirdGameData.gamePlay.mainCharacter.planeMovement.MoveDown();
 				}
 			}else{
 				if (Input.GetMouseButtonDown(0)) {
@@ -54,11 +57,16 @@ namespace BirdRace{
 				if (touch.position.x < screenHalfWidth){
 					if ((TouchPhase.Began == touch.phase) && (TouchPhase.Canceled != touch.phase)) {
 						BirdGameData.gamePlay.mainCharacter.UseSpecial();
+					}else if (((TouchPhase.Ended == touch.phase) || (TouchPhase.Canceled == touch.phase)) && (touch.fingerId == climbFingerId)) {
+						climbFingerId = -1;
+						BirdGameData.gamePlay.mainCharacter.planeMovement.MoveDown();
 					}
 				}else{
 					if ((TouchPhase.Began == touch.phase) && (TouchPhase.Canceled != touch.phase)) {
+						climbFingerId = touch.fingerId;
 						BirdGameData.gamePlay.mainCharacter.planeMovement.MoveUp();
 					}else if ((TouchPhase.Ended == touch.phase) || (TouchPhase.Canceled == touch.phase)) {
+						climbFingerId = -1;
 						BirdGameData.gamePlay.mainCharacter.planeMovement.MoveDown();
 					}
 				}

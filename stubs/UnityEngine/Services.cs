@@ -46,6 +46,7 @@ namespace UnityEngine
 		public Vector2 position;
 		public float deltaTime;
 		public int tapCount;
+		public int fingerId;
 		public TouchPhase phase;
 	}
 
