@@ -1024,7 +1024,7 @@ namespace BirdRace
 		{
 			isStune = true;
 			// Drop when stune
-			if (planeMovement.minDepth - thisTransform.position.y + 30 > 0)
+			if (planeMovement.minDepth - thisTransform.position.y - 30 > 0)
 			{
 				StartCoroutine(MoveToPosition(thisTransform, thisTransform.position + new Vector3(0, 30, 0), 0.5f, false));
 			}
