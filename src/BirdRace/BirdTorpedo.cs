@@ -64,6 +64,7 @@ namespace BirdRace
             if (getIsIndicator)
             {
                 isIndicator = true;
+                torpedo.SetActive(false);
                 StartCoroutine(PlaceIndicator());
             }
             else
