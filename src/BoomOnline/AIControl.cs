@@ -175,12 +175,13 @@ namespace BoomOnline
 				return;
 			}
 			
-			// _time is not reset after a run, so the next call only recomputes it, which makes the
+			// _time is reset after a run, so the next call only recomputes it, which makes the
 			// next run skip at least one call.
 			if (_time > aiAnswerTime) {
 				updateSense ();
 				machine.update ();
 				_lastTime = Time.time;
+				_time = 0;
 			} else {
 				_time = Time.time - _lastTime;
 			}
@@ -532,8 +533,12 @@ namespace BoomOnline
 				__waitTime = (_t.blastTime - __checkTime) * 10;
 				
 				__n = 1;
-				// The four direction flags are set once before the bomb loop, so a blocked
-				// direction stays blocked for every later bomb too.
+				__u1 = true;
+				__u2 = true;
+				__u3 = true;
+				__u4 = true;
+				// The four direction flags are reset for each bomb, so a blocked
+				// direction stays blocked only for that bomb.
 				while (__n <= __bombPow) {
 					
 					_x = __x - __n;
@@ -629,10 +634,10 @@ namespace BoomOnline
 
 			
 			// Runs backwards so RemoveAt does not shift indexes not yet visited.
+			this.dangerMap = __accFire;
 			__j = marrFree.Count - 1;
 			while (__j >= 0) {
-				// This still reads the danger map of the previous call; the new one is only stored
-				// below.
+				// This reads the danger map built above for this call.
 				if (this.isInDangerMap (marrFree[__j].x, marrFree[__j].y, 100)) {
 					marrFree.RemoveAt(__j);
 				} 
