@@ -123,7 +123,7 @@ namespace BoomOnline {
 		}
 		
 		protected void setWeaponTimesMc () {
-			if(isDefaultWeapon) {
+			if(!isDefaultWeapon) {
 				robot.view.updateWeapon(_weaponName);
 			} else {
 			}
@@ -146,12 +146,12 @@ namespace BoomOnline {
 		}
 		
 		/// <summary>
-		/// Only default weapons count uses; once the count reaches the total, the controller
+		/// Only non-default weapons count uses; once the count reaches the total, the controller
 		/// re-arms the robot before this weapon is disposed.
 		/// </summary>
 		public void changeUseNum () {
 			AbstractRobot robotObj = null;
-			if(isDefaultWeapon) {
+			if(!isDefaultWeapon) {
 				currentUseNum++;
 				if(currentUseNum >= totalUseNum) {
 					// The robot is captured into a local before dispose runs, so the controller
