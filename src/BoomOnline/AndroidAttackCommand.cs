@@ -148,7 +148,13 @@ public class AndroidAttackCommand : AbstractCommand
 			d = "DOWN";
 			_tY --;
 		}
+		string _prevDirect = _weapon.robot.model.robotDirect;
+		if (d != string.Empty)
+		{
+			_weapon.robot.model.robotDirect = d;
+		}
 		Shoot("LazeShoot" , _tN, _tY);
+		_weapon.robot.model.robotDirect = _prevDirect;
 	}
 	
 	/// <summary>
