@@ -176,7 +176,7 @@ namespace BoomOnline
 						//move up
 						if(thisTransform.position.y - grid.pos.y > moveUpRate)
 						{
-							if (Map.instance.GetGridUp(gridMove).
+							if (Map.instance.GetGridUp(nextGrid).
 							    isEmptyWithoutIgnoreSpecial(isMovingBomb,isMovingWall) )
 							{
 								playerRigibody.velocity	= UnityEngine.Vector2.up * 1f * getSpeed;
@@ -189,7 +189,7 @@ namespace BoomOnline
 						//move down
 						else if(thisTransform.position.y - grid.pos.y < -moveDownRate)
 						{
-							if (Map.instance.GetGridDown(gridMove).
+							if (Map.instance.GetGridDown(nextGrid).
 							    isEmptyWithoutIgnoreSpecial(isMovingBomb,isMovingWall) )
 							{
 								playerRigibody.velocity	= UnityEngine.Vector2.up * -1f * getSpeed;
@@ -423,7 +423,7 @@ namespace BoomOnline
 						//right 
 						if(thisTransform.position.x - grid.pos.x > moveLeftRightRate )
 						{
-							if(Map.instance.GetGridRight(gridMove).
+							if(Map.instance.GetGridRight(nextGrid).
 							   isEmptyWithoutIgnoreSpecial(isMovingBomb,isMovingWall))
 							{
 								playerRigibody.velocity	= UnityEngine.Vector2.right * getSpeed;
@@ -437,7 +437,7 @@ namespace BoomOnline
 							//left
 						else if(thisTransform.position.x - grid.pos.x < -moveLeftRightRate)
 						{
-							if(Map.instance.GetGridLeft(gridMove).
+							if(Map.instance.GetGridLeft(nextGrid).
 							   isEmptyWithoutIgnoreSpecial(isMovingBomb,isMovingWall))
 							{
 								playerRigibody.velocity	= UnityEngine.Vector2.right * -1f * getSpeed;
