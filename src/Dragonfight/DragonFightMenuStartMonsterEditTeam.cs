@@ -40,9 +40,8 @@ namespace Dragonfight
 			gridButtonShop.StartGame(tmpItemPlayers.Count,1,1);
 			for(int i=0;i<tmpItemPlayers.Count;i++){
 				UIDataGridItem tmpItem = gridButtonShop.listButtons[i].GetComponent<UIDataGridItem>();
-				// The name is captured before being replaced with the index, so the listener
-				// receives the old name and not the new number.
-				string tmpButtonName = tmpItem.listButton[0].name;
+				// The listener receives the same index that replaces the button name.
+				string tmpButtonName = i+string.Empty;
 				tmpItem.listButton[0].GetComponent<Button>().onClick.AddListener(() => ClickButtonMonster(tmpButtonName));	
 				tmpItem.listButton[0].name = i+string.Empty;
 			}
