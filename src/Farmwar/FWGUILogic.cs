@@ -230,10 +230,10 @@ namespace Farmwar
             			// upgrade value; the old unit is destroyed before the new one is added.
             			if (FWGameData.characters[getIDCharacter].upgrade > 0)
             			{
-				    		if (isLeftSide && !CheckIfGridIsFree(getGrid) && gamePlay.UseSolar(guiImpl.cards[FWGameData.gamePlay.selection].idData))
+				    		if (isLeftSide && !CheckIfGridIsFree(getGrid))
 				    		{
 							    FWPlant getPlantCheck = GetPlantOfGrid(getGrid).GetComponent<FWPlant>();
-							    if (getPlantCheck.typeCharacter == FWGameData.characters[getIDCharacter].upgrade)
+							    if (getPlantCheck.typeCharacter == FWGameData.characters[getIDCharacter].upgrade && gamePlay.UseSolar(guiImpl.cards[FWGameData.gamePlay.selection].idData))
 							    {
 							    	GetPlantOfGrid(getGrid).GetComponent<FWCharacter>().Destroy();
             		    			isCreateCharacter = true;
