@@ -22,11 +22,18 @@ namespace Farmwar
         public string image;
 
         /// <summary>
-        /// Parsed as xs:boolean, which accepts "true", "false", "1" or "0" in lowercase; check that
-        /// values such as "False" parse.
+        /// Read through IsManyText, which accepts "true", "false", "1" or "0" in any letter case,
+        /// so values such as "False" parse.
         /// </summary>
-        [XmlAttribute("IsMany")]
+        [XmlIgnore]
         public bool isMany;
+
+        [XmlAttribute("IsMany")]
+        public string IsManyText
+        {
+            get { return XmlConvert.ToString(isMany); }
+            set { isMany = XmlConvert.ToBoolean(value.ToLowerInvariant()); }
+        }
 
         [XmlAttribute("BuyedItem")]
         public int buyedItem;
