@@ -118,9 +118,9 @@ public class FishJoyCharacter : CharacterEntity
     }
     public void setDirection(float dir)
     {
-        // The int cast drops the fraction of the heading. Velocity comes from speed; dir 180 with
+        // The heading is stored as given. Velocity comes from speed; dir 180 with
         // speed 2 gives (-2, 0).
-        rotation = (int)dir % 360;
+        rotation = dir;
         velocity.x = speed * Mathf.Cos(dir * Mathf.PI / 180);
         velocity.y = speed * Mathf.Sin(dir * Mathf.PI / 180);
         velocity.z = 0;
