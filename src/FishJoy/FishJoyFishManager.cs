@@ -39,7 +39,7 @@ public class FishJoyFishManager : MonoBehaviour {
 	private void makeFish()
 	{
 		if(fishes.Count >= poolSize)return;
-		fishes = new List<FishJoyCharacter>();
+		int start = fishes.Count;
 		int n = FishJoyGameData.fishs.Count;
 		// index ranges from 1 to top, and top is at most n - 1, so entry 0 is never picked and low
 		// indices come up more often.
@@ -83,10 +83,10 @@ public class FishJoyFishManager : MonoBehaviour {
 					fishJoyCharacter.listTimeChangeRatations[j] = Random.value * 2 + 2;
 					fishJoyCharacter.listChangeRotations[j] = (Random.value * 50 + 50) * (Random.value > 0.5 ? 1 : -1);
 				}else{
-					fishJoyCharacter.listTimeChangeSpeeds[j] = fishes[0].listTimeChangeSpeeds[j];				
-					fishJoyCharacter.listChangeSpeeds[j] = fishes[0].listChangeSpeeds[j];				
-					fishJoyCharacter.listTimeChangeRatations[j] = fishes[0].listTimeChangeRatations[j];
-					fishJoyCharacter.listChangeRotations[j] = fishes[0].listChangeRotations[j];
+					fishJoyCharacter.listTimeChangeSpeeds[j] = fishes[start].listTimeChangeSpeeds[j];				
+					fishJoyCharacter.listChangeSpeeds[j] = fishes[start].listChangeSpeeds[j];				
+					fishJoyCharacter.listTimeChangeRatations[j] = fishes[start].listTimeChangeRatations[j];
+					fishJoyCharacter.listChangeRotations[j] = fishes[start].listChangeRotations[j];
 				}				
 			}		
 			fishJoyCharacter.SetupFishJoyCharacter(fish.id);				
@@ -101,7 +101,7 @@ public class FishJoyFishManager : MonoBehaviour {
 		float oldX = posX; float oldY = posY;
 		float oldW = 0; float oldH = 0; 
 		int iB = posX > 0 ? 1 : -1;
-		for (int i = 0; i < fishes.Count; i++) {
+		for (int i = start; i < fishes.Count; i++) {
 			FishJoyCharacter fjc = fishes[i];
 			float rangeX = Random.value * fjc.typeWidth + 20 ;
 			float rangeY = Random.value* fjc.typeHeight + 20 ;
