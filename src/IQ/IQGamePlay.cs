@@ -1136,15 +1136,19 @@ namespace IQ
 						}
 						
 						// Covers each pair below the diagonal once inside the 4x4 block; the
-						// second check mirrors the column index to test the anti-diagonal.
+						// second check covers each pair below the anti-diagonal, whose partner
+						// lies on an earlier row.
 						if(j < i && i <= 3 && j <= 3)
 						{
 							if(getTetris.tetrisValue[i * 5 + j] != getTetris.tetrisValue[j * 5 + i])
 							{
 								isAble3 = false;
 							}
-							
-							if(getTetris.tetrisValue[i * 5 + (3 - j)] != getTetris.tetrisValue[j * 5 + (3 - i)])
+						}
+
+						if(i + j > 3 && i <= 3 && j <= 3)
+						{
+							if(getTetris.tetrisValue[i * 5 + j] != getTetris.tetrisValue[(3 - j) * 5 + (3 - i)])
 							{
 								isAble4 = false;
 							}
