@@ -163,11 +163,12 @@ namespace  Jewel{
 			orginPosition = thisTransform.position;
 			maxForwardSpeed = speed;
 
-			// The spawn point overrides the editor position after orginPosition was already
-			// captured, so dashes return to the pre-spawn x.
+			// The spawn point overrides the editor position, and orginPosition is captured again
+			// so dashes return to the spawn x.
 			GameObject objSpawn = GameObject.Find("PlayerSpawn");
 			if (objSpawn){
 				thisTransform.position = objSpawn.transform.position;
+				orginPosition = thisTransform.position;
 			}
 
 			gameStateAI =  JewCharacterState.nothing;
@@ -396,8 +397,9 @@ namespace  Jewel{
 				
 					if (getEffectMagic==JewEffect.magicDemi){
 						///transform damage
-						updateHP(-hp/2);
-						getOwnCharacter.updateHP(0.6f*hp/2);
+						float drainHP = hp/2;
+						updateHP(-drainHP);
+						getOwnCharacter.updateHP(0.6f*drainHP);
 						updateRender(JewCharacterState.hurt);
 					}
 					else {
@@ -1877,7 +1879,7 @@ namespace  Jewel{
 			}
 		}
 		void setupDamage(int getTypeEffectMagicShoot,int getElemental,float getDamage,float getTimeHurtShoot,int getEffectMagic,JewCharacter getOwnCharacter,int getTypePlayer,int getShakeCamera,int getTypeHurtShoot,bool getIsPassThrough){
-			if (effectMagic==JewEffect.magicHeal||effectMagic==JewEffect.magicSheild||effectMagic==JewEffect.magicAngry||effectMagic==JewEffect.magicInvisible){
+			if (getEffectMagic==JewEffect.magicHeal||getEffectMagic==JewEffect.magicSheild||getEffectMagic==JewEffect.magicAngry||getEffectMagic==JewEffect.magicInvisible){
 				getIsPassThrough = true;
 			}
 			GameObject obj = Instantiate(JewGameData.objData.jewShootDamage, thisTransform.position+new Vector3(-faceDirection,0,0), thisTransform.rotation) as GameObject;	
