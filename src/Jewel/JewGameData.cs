@@ -152,9 +152,9 @@ namespace Jewel
 		{
 			PlayerPrefs.SetInt("flagSave", (int)1);
 			PlayerPrefs.SetInt("completedMission", (int)completedMission);
-			// Index 0 is never saved or loaded, so the first shop item's count is not kept across
-			// sessions. Keys run "shopItems1", "shopItems2" and so on.
-			for (int i = 1; i < shopItems.Count; i++)
+			// Every shop item's count is kept across sessions. Keys run "shopItems0", "shopItems1"
+			// and so on.
+			for (int i = 0; i < shopItems.Count; i++)
 			{
 				PlayerPrefs.SetInt("shopItems" + i, (int)shopItems[i].numberItem);
 			}
@@ -173,9 +173,9 @@ namespace Jewel
 				completedMission = PlayerPrefs.GetInt("completedMission");
 				// Needs shopItems already filled by LoadXml, since the loop count comes from the
 				// loaded table and not from what was saved.
-				for (int i = 1; i < shopItems.Count; i++)
+				for (int i = 0; i < shopItems.Count; i++)
 				{
-					shopItems[i].numberItem = PlayerPrefs.GetInt("shopItems" + i);
+					shopItems[i].numberItem = PlayerPrefs.GetInt("shopItems" + i, shopItems[i].numberItem);
 				}
 				BaseGameData.LoadGame();
 			}
