@@ -516,8 +516,7 @@ namespace Jewel
 			
 			
 			// Stopping by name only affects coroutines started with the string overload;
-			// StartAutoCombat is started with an IEnumerator, so a round already running keeps
-			// going after this call.
+			// StartAutoCombat is started that way, so a round already running ends here.
 			StopCoroutine("StartAutoCombat");
 			
 			Debug.Log("ket qua : " + getResult);
@@ -769,7 +768,7 @@ namespace Jewel
 		public void ClientStartCombat(int getWarriorWin)
 		{
 			
-			StartCoroutine(StartAutoCombat(getWarriorWin));
+			StartCoroutine("StartAutoCombat", getWarriorWin);
 			
 		}
 		

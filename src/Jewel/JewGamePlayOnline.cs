@@ -243,6 +243,7 @@ namespace Jewel{
 			// Leaving state 0 stops UpdateGameOnline from starting this coroutine again on later
 			// frames.
 			state = 4;
+			jewGamePlay.StopCoroutine("StartAutoCombat");
 			yield return new WaitForSeconds(1);
 			GameObject tmpMenuMessage = Instantiate(JewGameData.objData.menuMessageEnding,Vector3.zero,Quaternion.identity) as GameObject;
 			tmpMenuMessage.transform.parent = GameObject.Find("Canvas").transform;
