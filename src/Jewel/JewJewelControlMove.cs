@@ -1501,6 +1501,7 @@ public class JewJewelControlMove : MonoBehaviour {
 			int largestSpecialInMatch = 0;
 			int specialPushed;
 			JewJewel firstMatch_mC = null;
+			int matchCountBefore = gMatch.Count;
 			for (j = 0; j < k; j++) {
 				firstMatch_mC = array[j];
 				if (getOne(gMatch, firstMatch_mC) == -1) {
@@ -1511,6 +1512,10 @@ public class JewJewelControlMove : MonoBehaviour {
 						largestSpecialInMatch = specialPushed;
 					}
 				}
+			}
+			if (gMatch.Count == matchCountBefore) {
+				i++;
+				continue;
 			}
 			
 			int finalPoint;
@@ -1585,6 +1590,8 @@ public class JewJewelControlMove : MonoBehaviour {
 			updateGameStats();
 			
 			startCombo(gBonus, gScoreThisSwap);
+			gScoreThisSwap = 0;
+			gBonus = 0;
 				
 			
 			gRemoveBlank = false;
@@ -2317,8 +2324,6 @@ public class JewJewelControlMove : MonoBehaviour {
 	/// exists.
 	/// </summary>
 	bool checkBlankJewel(bool getForceRemove){
-		gScoreThisSwap = 0;
-		gBonus = 0;
 		
 		gMatch = new List<JewJewel>();
 		
@@ -3134,7 +3139,7 @@ public class JewJewelControlMove : MonoBehaviour {
 				if(j != i){
 					targetArray = getArray[j];
 					targetObj = targetArray[0];
-					if(typeJewel == targetObj.typeJewel){
+					if(typeJewel == targetObj.typeJewel && !(getOne(getArray[i], targetArray[targetArray.Count - 1]) != -1 && getOne(getArray[i], targetArray[targetArray.Count - 2]) != -1)){
 						isHasMatchRow = true;
 					}
 				}
