@@ -44,14 +44,14 @@ namespace Jewel {
 		}
 		void Update() {
 			if (isOnlineServer) {
-				// Pairs only the first two queued players: they match if both named no opponent,
+				// Pairs any two queued players: they match if both named no opponent,
 				// or each named the other.
 				if (listPlayers.Count >= 2) {
 					for (int i = 0; i < listPlayers.Count; i++) {
 						for (int j= 0; j < listPlayers.Count; j++) {
 							if (j != i) {
-								NetworkNodePlayer network_1 = listPlayers[0];
-								NetworkNodePlayer network_2 = listPlayers[1];
+								NetworkNodePlayer network_1 = listPlayers[i];
+								NetworkNodePlayer network_2 = listPlayers[j];
 								if ((network_1.opponentName == string.Empty 
 								    && network_2.opponentName == string.Empty) 
 								    || (network_1.opponentName == network_2.playerName && network_2.opponentName == network_1.playerName)) {
