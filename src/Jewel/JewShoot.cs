@@ -2,8 +2,8 @@ using UnityEngine;
 
 namespace Jewel {
 	/// <summary>
-	/// Projectile that moves by speed each frame and hits characters or illusions of the opposing
-	/// player.
+	/// Projectile that moves by speed each physics step and hits characters or illusions of the
+	/// opposing player.
 	/// </summary>
 	public class JewShoot : MonoBehaviour {
 		private Transform thisTransform;
@@ -32,8 +32,8 @@ namespace Jewel {
 			this.startPosition = thisTransform.position;
 			effectMagic = JewEffect.nothing;
 		}
-		// Update is called once per frame
-		void Update () {
+		// FixedUpdate is called once per physics step
+		void FixedUpdate () {
 			// MovePosition keeps the move in the physics step so trigger contacts still fire.
 			rigidBody.MovePosition (rigidBody.position + speed * Time.deltaTime);
 			s = thisTransform.position.x - startPosition.x;
