@@ -19,13 +19,13 @@ namespace Jewel
         }
 
         /// <summary>
-        /// Only the x distance is checked, so the target must differ in x. With a target straight
-        /// above or below, the star never arrives.
+        /// The full distance to the target is checked, so a target straight above or below
+        /// is reached as well.
         /// </summary>
         void Update()
         {
             thisTransform.position += speed * Time.deltaTime;
-            s = Mathf.Abs(thisTransform.position.x - targetPosition.x);
+            s = Vector3.Distance(thisTransform.position, targetPosition);
             // At 9 units per second a frame moves about 0.15 units at 60 fps, so the 0.5 window is
             // not skipped. Slow frames can still pass through it.
             if (s < 0.5)
