@@ -74,7 +74,7 @@ namespace KingdomRush
 
         void OnDrag(Vector2 delta)
         {
-            Ray ray = Camera.current.ScreenPointToRay(Input.mousePosition);
+            Ray ray = Camera.main.ScreenPointToRay(Input.mousePosition);
 
             Vector3 v3 = ray.origin;
             // The drag point is flattened onto z = 0 before the knob is placed there.

@@ -17,7 +17,6 @@ namespace UnityEngine
 		public float orthographicSize = 5f, fieldOfView = 60f, nearClipPlane = 0.3f, farClipPlane = 1000f, depth;
 		public Rect rect = new Rect(0, 0, 1, 1);
 		public static Camera main { get { GameObject go = GameObject.FindWithTag("MainCamera"); return go != null ? go.GetComponent<Camera>() : allCameras.FirstOrDefault(); } }
-		public static Camera current { get { return main; } }
 		public static Camera[] allCameras { get { return Object.FindObjectsOfType<Camera>().Where(c => c.enabled).OrderBy(c => c.depth).ToArray(); } }
 		public float aspect { get { return pixelWidth / (float)pixelHeight; } }
 		public int pixelWidth { get { return Screen.width; } }
