@@ -354,9 +354,9 @@ namespace Zuma
 		}
 
 		/// <summary>
-		/// Finds a track ball within one width of the flying ball. If one is found, the shot is
-		/// pulled back to the exact contact distance before it is inserted or, for a super ball,
-		/// removes that ball.
+		/// Finds the nearest track ball within one width of the flying ball. If one is found, the
+		/// shot is pulled back to the exact contact distance before it is inserted or, for a super
+		/// ball, removes that ball.
 		/// </summary>
 		private void tgt_hitTest(ZumaBall obj) {
 			float dy = 0;
@@ -368,18 +368,17 @@ namespace Zuma
 			int area_y_ID = Mathf.FloorToInt(obj._y / grid_width) + 500;
 			attachBall = null;
 			int j = -1;
-			while (j < 1) {
+			while (j < 2) {
 				int k = -1;
-				while (k < 1) {
+				while (k < 2) {
 					for (int i = 0; i < myGrid.area[area_x_ID + j][area_y_ID + k].tgt_ball.Count; i++) {
 						x = myGrid.area[area_x_ID + j][area_y_ID + k].tgt_ball[i]._x;
 						y = myGrid.area[area_x_ID + j][area_y_ID + k].tgt_ball[i]._y;
 						dx = obj._x - x;
 						dy = obj._y - y;
 						d = Mathf.Sqrt(dx * dx + dy * dy);
-						if (d <= width) {
+						if (d <= width && (attachBall == null || d < mcDistance(obj, attachBall))) {
 							attachBall = myGrid.area[area_x_ID + j][area_y_ID + k].tgt_ball[i];
-							break;
 						}
 					}
 					k++;
@@ -387,6 +386,9 @@ namespace Zuma
 				j++;
 			}
 			if (attachBall != null) {
+				dx = obj._x - attachBall._x;
+				dy = obj._y - attachBall._y;
+				d = mcDistance(obj, attachBall);
 				insert_type = obj.type;
 				// Solves |p + t*v - q| = width for t, where v is the shot velocity. The smaller
 				// root is the first contact, which is a negative t, so the ball moves back along
