@@ -237,6 +237,21 @@ namespace Tests
 		}
 
 		[Fact]
+		public void EnemyWalledInOnAllSidesWaitsThere()
+		{
+			Battle();
+			World.Run("wait 3");
+			AbstractTankRobot tmpEnemy = Enemies()[0];
+			tmpEnemy.thisTransform.position = new Vector3(3, 7, 0);
+			tmpEnemy.controller.hitMove.StopMove();
+			Grid tmpGrid = Map.instance.OnGrid(tmpEnemy.thisTransform.position);
+			GameObject tmpWall = new GameObject("Wall");
+			foreach (Grid tmpSide in new[] { Map.instance.GetGridLeft(tmpGrid), Map.instance.GetGridRight(tmpGrid), Map.instance.GetGridUp(tmpGrid), Map.instance.GetGridDown(tmpGrid) }) tmpSide.gridGameObject = tmpWall;
+			World.Run("wait 0.5");
+			Assert.Empty(Engine.errors);
+		}
+
+		[Fact]
 		public void ShotsBreakBricksAndTheFalconsLossLosesTheLevel()
 		{
 			GamePlay g = Battle();

@@ -132,6 +132,7 @@ namespace Tests
 			{
 				World.Run("wait 1");
 				tmpTorpedo |= GameObject.Find("BirdTorpedo(Clone)") != null;
+				Assert.DoesNotContain(Object.FindObjectsOfType<BirdTorpedo>(), t => t.indicator.activeSelf && t.torpedo.activeSelf);
 				int[] tmpRanks = p.enemyCharacters.Where(b => !b.planeGamePlay.isCompletedAllRound).Select(b => b.rank).ToArray();
 				Assert.Equal(tmpRanks.Length, tmpRanks.Distinct().Count());
 			}
@@ -176,6 +177,35 @@ namespace Tests
 			Assert.Equal(1, p.mainCharacter.state);
 			Assert.Equal(0, p.mainCharacter.planeItem.coins);
 			Assert.True(p.coins > 0);
+		}
+
+		[Fact]
+		public void ClimbEndsWhenThePressSlidesToTheLeftHalfAndLifts()
+		{
+			Start();
+			BirdGamePlay p = Race("ButStartAdventure", 5);
+			foreach (bool tmpTouch in new[] { true, false })
+			{
+				p.inputManager.useTouch = tmpTouch;
+				Input.QueueTap(new Vector2(700, 300));
+				Engine.Step();
+				Assert.True(p.mainCharacter.planeMovement.movingUpward);
+				Input.mousePosition = new Vector3(100, 300, 0);
+				Engine.Step();
+				Assert.False(p.mainCharacter.planeMovement.movingUpward);
+			}
+		}
+
+		[Fact]
+		public void StunHighUpLiftsTheBirdNoHigherThanTheCeiling()
+		{
+			Start();
+			BirdGamePlay p = Race("ButStartTranning", 5);
+			for (int i = 0; i < 40 && p.mainCharacter.thisTransform.position.y < 0; i++) Taps(1);
+			p.mainCharacter.TriggerShoot(0, 1);
+			World.Run("wait 0.6");
+			Assert.True(p.mainCharacter.isStune);
+			Assert.True(p.mainCharacter.thisTransform.position.y <= p.mainCharacter.planeMovement.minDepth);
 		}
 
 		[Fact]
@@ -267,6 +297,8 @@ namespace Tests
 			World.Run(Home + "ButStartQuickPlay");
 			Assert.Equal("BirdMenuStart", Application.loadedLevelName);
 			Assert.Contains("Disconnect to Server...", World.Run("show"));
+			World.Run(Home + "ButStartQuickPlay", "tap MenuMessage(Clone)/ButClose", "tap MenuMessage(Clone)/ButClose");
+			Assert.Null(GameObject.Find("MenuMessage(Clone)"));
 		}
 
 		[Fact]

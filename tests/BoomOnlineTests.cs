@@ -282,6 +282,22 @@ namespace Tests
 		}
 
 		[Fact]
+		public void AMonsterSeesTheFireOfEveryBombInSight()
+		{
+			// Bombs at (1,11), whose left is the wall, and (3,9), whose left is (2,9); the monster at (1,10) sees both.
+			GamePlay g = Start();
+			Freeze(g);
+			g.mainRobot.allowBomb = 1;
+			World.Run("key Space");
+			g.mainRobot.thisTransform.position = new Vector3(3, 9, 0);
+			World.Run("wait 0.1", "key Space");
+			AbstractMonster m = Hold(Monsters(g)[0], 1, 10);
+			World.Run("wait 0.2");
+			Assert.Equal(2, m.aiControl.bombArr.Count);
+			Assert.True(m.aiControl.isInDangerMap(2, 9));
+		}
+
+		[Fact]
 		public void CloseKeepsTheItemsAndAsksForTheStartScene()
 		{
 			GamePlay g = Start();

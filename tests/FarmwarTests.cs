@@ -217,6 +217,10 @@ namespace Tests
 			Assert.Equal(new[] { 6, 33 }, g.guiImpl.cards.Take(2).Select(c => c.idData));
 			World.Run("call FWGamePlay UpdateSolar 450", "wait 0.1", "tap Canvas/Menu0/GridCard/0", "tap Grid/1_1");
 			Assert.Null(g.arrayPlants[0]);
+			// On a unit of another type the upgrade costs nothing.
+			g.arrayPlants[1] = Unit(g, 1, 10, 2, 1).gameObject;
+			World.Run("tap Grid/2_1", "wait 0.1");
+			Assert.Equal(500, g.solarEnergy);
 			Unit(g, 1, 1, 1, 1);
 			g.arrayPlants[0] = UnityEngine.Object.FindObjectsOfType<FWPlant>().First(p => p.typeCharacter == 1).gameObject;
 			World.Run("tap Grid/1_1", "wait 0.1");

@@ -115,8 +115,23 @@ namespace Tests
 			tmpFish.speed = 0;
 			tmpFish.setDirection(0);
 			tmpFish.SetPosition(Vector3.zero);
+			// Five turns of +100 degrees: the fourth passes 360.
+			for (int i = 0; i < 5; i++) tmpFish.listChangeRotations[i] = 100;
 			World.Run("wait 30");
 			Assert.Equal(5, tmpFish.indexChangeRotations);
+			Assert.Empty(Engine.errors);
+		}
+
+		[Fact]
+		public void TheSpawnerStopsAtItsPoolSize()
+		{
+			Start("FishJoyMainGame");
+			for (int i = 0; i < 100; i++)
+			{
+				World.Run("wait 1");
+				foreach (FishJoyCharacter tmpFish in Active<FishJoyCharacter>()) { tmpFish.speed = 0; tmpFish.setDirection(0); }
+			}
+			Assert.InRange(Active<FishJoyCharacter>().Count, 50, 104);
 			Assert.Empty(Engine.errors);
 		}
 

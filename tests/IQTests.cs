@@ -100,6 +100,24 @@ namespace Tests
 		}
 
 		[Fact]
+		public void PatternPuzzlesAreNotSymmetricAcrossTheAntiDiagonal()
+		{
+			IQGamePlay g = Start("ButChooseTetris");
+			for (int k = 0; k < 120; k++)
+			{
+				World.Run("tap Canvas/MenuStart/ButPlay", "wait 0.1");
+				foreach (IQTetris o in g.obstacleTetrises)
+				{
+					bool tmpSymmetric = true;
+					for (int i = 0; i < 4; i++) for (int j = 0; j < 4; j++) tmpSymmetric &= o.tetrisValue[i * 5 + j] == o.tetrisValue[(3 - j) * 5 + 3 - i];
+					Assert.False(tmpSymmetric);
+				}
+				World.Run("load IQMainGame", "wait 0.1");
+				g = World.Find<IQGamePlay>("IQGamePlay");
+			}
+		}
+
+		[Fact]
 		public void CameraOptionIsSavedAndScrollsTheCamera()
 		{
 			IQGamePlay g = Start("ButChooseLego");

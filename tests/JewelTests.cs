@@ -162,6 +162,7 @@ namespace Tests
 			Start("JewMenuStart");
 			World.Run("wait 0.2");
 			JewGameData.completedMission = 9;
+			JewGameData.shopItems[0].numberItem = 2;
 			JewGameData.shopItems[1].numberItem = 3;
 			JewGameData.SaveGame();
 			JewGameData.completedMission = 0;
@@ -169,6 +170,7 @@ namespace Tests
 			BaseGameData.isInitGame = false;
 			World.Run("wait 0.2");
 			Assert.Equal(9, JewGameData.completedMission);
+			Assert.Equal(2, JewGameData.shopItems[0].numberItem);
 			Assert.Equal(3, JewGameData.shopItems[1].numberItem);
 			Assert.Equal(1, JewGameData.maxLevelSongoku);
 			Assert.Equal(1, JewGameData.itemSkillNaruto);
@@ -293,6 +295,21 @@ namespace Tests
 		}
 
 		[Fact]
+		public void WonFightEndsTheAutoCombatRound()
+		{
+			Start("JewMainGame", 4, 3);
+			World.Run("wait 1");
+			Game.ClientStartCombat(2);
+			World.Run("wait 3");
+			Game.varWarrior2.updateHP(-Game.varWarrior2.hp);
+			World.Run("wait 0.5");
+			float tmpHP = Game.varWarrior1.hp;
+			World.Run("wait 14");
+			Assert.Equal(tmpHP, Game.varWarrior1.hp);
+			Assert.Equal(0, Game.varWarrior2.hp);
+		}
+
+		[Fact]
 		public void LeadInShotsStartsTheAutoCombatRound()
 		{
 			Start("JewMainGame", 4, 3);
@@ -375,6 +392,24 @@ namespace Tests
 				Screen.width = 960;
 				Screen.height = 640;
 			}
+		}
+
+		[Fact]
+		public void CascadeRunOfFourMakesAThunderAndScoresOnce()
+		{
+			Start("JewMainGame", 5);
+			World.Run("wait 3");
+			UnityEngine.Random.seed = 1;
+			// The swap clears column 3 from row 7 down; the 1 above falls into row 9 beside three more 1s.
+			string[] tmpRows = { "534534534", "345345345", "453453453", "534534534", "345345345", "451453453", "534234534", "342345345", "412113453" };
+			foreach (JewJewel j in Jewels()) j.setTypeJewel(tmpRows[j.pRow - 1][j.pCol - 1] - '0');
+			TapCell(7, 3);
+			TapCell(7, 4);
+			World.Run("wait 3");
+			Assert.Equal(JewGameData.enumSpecialJewelThunderV, Jewels().First(j => j.pRow == 9 && j.pCol == 2).specialJewel);
+			// Every run of the move scores once, the later ones through the combo when the board settles.
+			Assert.Equal(3100, Game.scoreMove);
+			Assert.Empty(Engine.errors);
 		}
 
 		[Fact]

@@ -115,6 +115,31 @@ namespace Tests
 		}
 
 		[Fact]
+		public void ShotStopsAtTheFirstBallItTouches()
+		{
+			// At 0 degrees the head lies in the grid row above the shot's; at 179 two balls come within reach at once.
+			foreach (float tmpAngle in new[] { 0f, 179f })
+			{
+				Start(3);
+				List<ZumaBall> tmpChain = Chain();
+				for (int i = 0; i < tmpChain.Count; i++) tmpChain[i].type = 4 + i % 2;
+				Set("superBall", false);
+				Shot().type = 1;
+				Tap(300 + 150 * Mathf.Cos(tmpAngle * Mathf.Deg2Rad), 225 + 150 * Mathf.Sin(tmpAngle * Mathf.Deg2Rad));
+				for (int k = 0; k < 15 && Get("attachBall") == null; k++) World.Run("wait 0.0333");
+				// The shot is pulled back to touch the ball it hit, and it lies inside no other.
+				ZumaBall tmpHit = (ZumaBall)Get("attachBall");
+				Assert.NotNull(tmpHit);
+				Vector2 tmpShot = new Vector2(Shot()._x, Shot()._y);
+				Assert.Equal(32f, Vector2.Distance(tmpShot, new Vector2(tmpHit._x, tmpHit._y)), 1);
+				Assert.DoesNotContain(Chain(), b => b != tmpHit && Vector2.Distance(tmpShot, new Vector2(b._x, b._y)) < 31);
+				World.Run("wait 0.5");
+				Assert.Contains(Chain(), b => b.type == 1);
+				Assert.Empty(Engine.errors);
+			}
+		}
+
+		[Fact]
 		public void ThreeOfAColourAreRemovedAndAMatchingGapClosesIntoACombo()
 		{
 			Start(3);
@@ -155,6 +180,7 @@ namespace Tests
 			Start(3);
 			tmpChain = ShootAtTop(new[] { 1, 1, 1 }, "boom", 3);
 			Assert.True(tmpChain[0].removing);
+			Assert.Empty(Engine.errors);
 			// The aim guide is worked out on each aim.
 			Start(3);
 			ShootAtTop(new[] { 3, 1, 1, 1, 3 }, "dir");
