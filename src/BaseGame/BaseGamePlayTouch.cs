@@ -21,7 +21,7 @@ namespace BaseGame
 			// Maps the pixel offset from screen centre to world units with height as the
 			// half-height of the view; height is taken from the raycast camera when one is set.
 			if (raycastCam != null) height = raycastCam.orthographicSize;
-			screenTouch = ((Vector3)Input.mousePosition - orginPoint) * 2.00f * height / Screen.height;
+			screenTouch = (Input.mousePosition - orginPoint) * 2.00f * height / Screen.height;
 			positionTouch.x = screenTouch.x;
 			positionTouch.y = screenTouch.y;
 			positionTouch.z = 0.00f;

@@ -86,7 +86,7 @@ namespace BaseGame
         /// </summary>
         public void StartMenuGame(GameObject getGameObjectMenuOnline)
         {
-            GameObject gameObjectMenu = (GameObject)getGameObjectMenuOnline;
+            GameObject gameObjectMenu = getGameObjectMenuOnline;
             this.menuOnline = gameObjectMenu.GetComponent<BaseMenuGameObject>();
 
             Debug.Log("Start FRIEND");

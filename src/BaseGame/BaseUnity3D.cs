@@ -147,7 +147,7 @@ namespace BaseGame
 			string[] sArray = getStringUserAvatar.Split(new string[]{"%v"}, StringSplitOptions.RemoveEmptyEntries);
 			int w = int.Parse(sArray[0]);
 			int h = int.Parse(sArray[1]);
-			byte[] bytes = System.Convert.FromBase64String(sArray[2] as string);
+			byte[] bytes = System.Convert.FromBase64String(sArray[2]);
 			
 			// The size comes from the avatarW and avatarH keys, not from w and h; LoadImage then
 			// resizes the texture to the PNG's own size.
