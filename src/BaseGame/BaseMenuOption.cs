@@ -41,10 +41,9 @@ namespace BaseGame
             // click calls ClickButton three times.
             if (this.buttons.Length > 2)
             {
-                string tmpButtonName1 = this.buttons[2].name;
-                this.buttons[2].GetComponent<UnityEngine.UI.Button>().onClick.AddListener(() => ClickButton(tmpButtonName1));
-                string tmpButtonName2 = this.buttons[2].name;
-                this.buttons[2].GetComponent<UnityEngine.UI.Button>().onClick.AddListener(() => ClickButton(tmpButtonName2));
+                string tmpButtonName = this.buttons[2].name;
+                this.buttons[2].GetComponent<UnityEngine.UI.Button>().onClick.AddListener(() => ClickButton(tmpButtonName));
+                this.buttons[2].GetComponent<UnityEngine.UI.Button>().onClick.AddListener(() => ClickButton(tmpButtonName));
             }
 
             this.checkBoxSound.isOn = BaseGameData.modeSound;

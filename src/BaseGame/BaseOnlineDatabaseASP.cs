@@ -55,8 +55,7 @@ namespace BaseGame
         public IEnumerator Post(int getIsQuery, string getCommand)
         {
             this.Result = string.Empty;
-            object[] objArray1 = new object[] { "{\"isquery\":", getIsQuery, ",\"command\":\"", getCommand, "\",\"hash\":\"", this.secretKey, "\"}" };
-            string input = string.Concat(objArray1);
+            string input = string.Concat(new object[] { "{\"isquery\":", getIsQuery, ",\"command\":\"", getCommand, "\",\"hash\":\"", this.secretKey, "\"}" });
             Hashtable headers = new Hashtable();
             headers.Add("Content-Type", "application/json");
             byte[] bytes = Encoding.UTF8.GetBytes(input);

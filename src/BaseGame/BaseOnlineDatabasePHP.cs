@@ -42,8 +42,7 @@ namespace BaseGame
                 return null;
             }
             Debug.Log(this.Score);
-            string[] strArray = this.Score.Split(new char[] { '\n' }, StringSplitOptions.RemoveEmptyEntries);
-            return strArray;
+            return this.Score.Split(new char[] { '\n' }, StringSplitOptions.RemoveEmptyEntries);
         }
 
         public UserData[] ToScoreArray()

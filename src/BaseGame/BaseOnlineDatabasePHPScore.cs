@@ -55,13 +55,11 @@ namespace BaseGame
         private IEnumerator PostScore(string name, int score, string getDescription)
         {
             this.addingScore = true;
-            string _name = name;
-            int _score = score;
-            string hash = this.Md5Sum(_name + _score + this.secretKey).ToLower();
+            string hash = this.Md5Sum(name + score + this.secretKey).ToLower();
             WWWForm form = new WWWForm();
             form.AddField("database", this.database);
-            form.AddField("name", _name);
-            form.AddField("score", _score);
+            form.AddField("name", name);
+            form.AddField("score", score);
             form.AddField("description", getDescription);
             form.AddField("hash", hash);
             WWW www = new WWW(this.PostScoreUrl, form);

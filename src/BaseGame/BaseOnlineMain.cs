@@ -263,11 +263,10 @@ namespace BaseGame
 		{
 			menuFriend.listMenus[0].SetActive(true);
 			
-			int i = button;
-			UIDataGridItem tmpGridItem  = menuFriend.listDataGrid[0].listButtons[i].GetComponent<UIDataGridItem>();
+			UIDataGridItem tmpGridItem  = menuFriend.listDataGrid[0].listButtons[button].GetComponent<UIDataGridItem>();
 
-			menuFriend.listText[0].text = BaseGameData.objData.friend.friends[i].nameDisplay;
-			detailFriend =  BaseGameData.objData.friend.friends[i].name;
+			menuFriend.listText[0].text = BaseGameData.objData.friend.friends[button].nameDisplay;
+			detailFriend =  BaseGameData.objData.friend.friends[button].name;
 		}
 
 

@@ -86,8 +86,7 @@ namespace BaseGame
         /// </summary>
         public void StartMenuGame(GameObject getGameObjectMenuOnline)
         {
-            GameObject gameObjectMenu = getGameObjectMenuOnline;
-            this.menuOnline = gameObjectMenu.GetComponent<BaseMenuGameObject>();
+            this.menuOnline = getGameObjectMenuOnline.GetComponent<BaseMenuGameObject>();
 
             Debug.Log("Start FRIEND");
             BaseGameData.objData.friend.StartMenuGame(this.menuOnline.listMenus[1]);            
