@@ -25,12 +25,12 @@ namespace BaseGame
         public IEnumerator Get(int getIsQuery, string getCommand)
         {
             this.Result = string.Empty;
-            string str = string.Empty;
-            str = this.Url + "?command=" + getCommand + "&&isquery=" + getIsQuery;
-            Debug.Log(str);
-            WWW iteratorVariable1 = new WWW(str);
-            yield return iteratorVariable1;
-            this.Result = iteratorVariable1.text.Trim();
+            string tmpUrl = string.Empty;
+            tmpUrl = this.Url + "?command=" + getCommand + "&&isquery=" + getIsQuery;
+            Debug.Log(tmpUrl);
+            WWW www = new WWW(tmpUrl);
+            yield return www;
+            this.Result = www.text.Trim();
             this.Result = this.Result.Replace("\"", string.Empty);
             if (((this.Result == "OK") || (this.Result == "NOK")) || (this.Result == "WRONG COMMAND"))
             {
@@ -41,13 +41,13 @@ namespace BaseGame
 
         public string Md5Sum(string input)
         {
-            MD5 md = MD5.Create();
+            MD5 tmpMd5 = MD5.Create();
             byte[] bytes = Encoding.ASCII.GetBytes(input);
-            byte[] buffer2 = md.ComputeHash(bytes);
+            byte[] tmpHash = tmpMd5.ComputeHash(bytes);
             StringBuilder builder = new StringBuilder();
-            for (int i = 0; i < buffer2.Length; i++)
+            for (int i = 0; i < tmpHash.Length; i++)
             {
-                builder.Append(buffer2[i].ToString("X2"));
+                builder.Append(tmpHash[i].ToString("X2"));
             }
             return builder.ToString();
         }
@@ -59,9 +59,9 @@ namespace BaseGame
             Hashtable headers = new Hashtable();
             headers.Add("Content-Type", "application/json");
             byte[] bytes = Encoding.UTF8.GetBytes(input);
-            WWW iteratorVariable1 = new WWW(this.Url, bytes, headers);
-            yield return iteratorVariable1;
-            this.Result = iteratorVariable1.text.Trim();
+            WWW www = new WWW(this.Url, bytes, headers);
+            yield return www;
+            this.Result = www.text.Trim();
             this.Result = this.Result.Replace("\"", string.Empty);
             if (((this.Result == "OK") || (this.Result == "NOK")) || (this.Result == "WRONG COMMAND"))
             {
@@ -72,27 +72,27 @@ namespace BaseGame
         public string[][] ToResultArray()
         {
             string[][] textArray = new string[0][];
-            string[] strArray = null;
+            string[] tmpRows = null;
             if ((this.Result == string.Empty) || (this.Result == null))
             {
                 Debug.Log("RESULLLLLL");
                 return textArray;
             }
-            string[] strArray2 = new string[] { "%n" };
-            strArray = this.Result.Split(strArray2, StringSplitOptions.RemoveEmptyEntries);
-            if ((strArray == null) || (strArray.Length <= 0))
+            string[] tmpSeparators = new string[] { "%n" };
+            tmpRows = this.Result.Split(tmpSeparators, StringSplitOptions.RemoveEmptyEntries);
+            if ((tmpRows == null) || (tmpRows.Length <= 0))
             {
                 return textArray;
             }
-            textArray = new string[strArray.Length][];
-            for (int i = 0; i < strArray.Length; i++)
+            textArray = new string[tmpRows.Length][];
+            for (int i = 0; i < tmpRows.Length; i++)
             {
-                strArray2 = new string[] { "%t" };
-                string[] strArray3 = strArray[i].Trim().Split(strArray2, StringSplitOptions.RemoveEmptyEntries);
-                textArray[i] = new string[strArray3.Length];
+                tmpSeparators = new string[] { "%t" };
+                string[] tmpCells = tmpRows[i].Trim().Split(tmpSeparators, StringSplitOptions.RemoveEmptyEntries);
+                textArray[i] = new string[tmpCells.Length];
                 for (int j = 0; j < textArray[i].Length; j++)
                 {
-                    textArray[i][j] = strArray3[j].Trim();
+                    textArray[i][j] = tmpCells[j].Trim();
                 }
             }
             return textArray;

@@ -24,13 +24,13 @@ namespace BaseGame
 
         public string Md5Sum(string input)
         {
-            MD5 md = MD5.Create();
+            MD5 tmpMd5 = MD5.Create();
             byte[] bytes = Encoding.ASCII.GetBytes(input);
-            byte[] buffer2 = md.ComputeHash(bytes);
+            byte[] tmpHash = tmpMd5.ComputeHash(bytes);
             StringBuilder builder = new StringBuilder();
-            for (int i = 0; i < buffer2.Length; i++)
+            for (int i = 0; i < tmpHash.Length; i++)
             {
-                builder.Append(buffer2[i].ToString("X2"));
+                builder.Append(tmpHash[i].ToString("X2"));
             }
             return builder.ToString();
         }
@@ -48,12 +48,12 @@ namespace BaseGame
         public UserData[] ToScoreArray()
         {
             UserData[] dataArray = new UserData[0];
-            string[] strArray = this.ToStringArray();
-            if (strArray == null)
+            string[] tmpLines = this.ToStringArray();
+            if (tmpLines == null)
             {
                 return dataArray;
             }
-            int length = strArray.Length;
+            int length = tmpLines.Length;
             if (length <= 0)
             {
                 return dataArray;
@@ -62,29 +62,29 @@ namespace BaseGame
             for (int i = 0; i < length; i++)
             {
                 char[] separator = new char[] { '-' };
-                string[] strArray2 = strArray[i].Split(separator, StringSplitOptions.RemoveEmptyEntries);
+                string[] tmpFields = tmpLines[i].Split(separator, StringSplitOptions.RemoveEmptyEntries);
                 int scoreIndex = 1;
                 int parsed;
-                while ((scoreIndex < strArray2.Length) && !int.TryParse(strArray2[scoreIndex], out parsed))
+                while ((scoreIndex < tmpFields.Length) && !int.TryParse(tmpFields[scoreIndex], out parsed))
                 {
                     scoreIndex++;
                 }
-                if (scoreIndex >= strArray2.Length)
+                if (scoreIndex >= tmpFields.Length)
                 {
                     scoreIndex = 1;
                 }
                 UserData data = new UserData {
-                    playerName = string.Join("-", strArray2, 0, scoreIndex).Trim(),
+                    playerName = string.Join("-", tmpFields, 0, scoreIndex).Trim(),
                     score = 0,
                     shortText = string.Empty
                 };
-                if (strArray2.Length > scoreIndex)
+                if (tmpFields.Length > scoreIndex)
                 {
-                    data.score = this.CheckInt(strArray2[scoreIndex]);
+                    data.score = this.CheckInt(tmpFields[scoreIndex]);
                 }
-                if (strArray2.Length > (scoreIndex + 1))
+                if (tmpFields.Length > (scoreIndex + 1))
                 {
-                    data.shortText = string.Join("-", strArray2, scoreIndex + 1, strArray2.Length - scoreIndex - 1).Trim();
+                    data.shortText = string.Join("-", tmpFields, scoreIndex + 1, tmpFields.Length - scoreIndex - 1).Trim();
                 }
                 Debug.Log(data.playerName + " : " + data.score + " : " + data.shortText);
                 dataArray[i] = data;

@@ -20,17 +20,17 @@ namespace BaseGame
             WWWForm form = new WWWForm();
             form.AddField("database", this.database);
             form.AddField("limit", this.getLimitScore);
-            WWW iteratorVariable1 = new WWW(this.GetHighscoreUrl, form);
-            yield return iteratorVariable1;
-            if (iteratorVariable1.text == string.Empty)
+            WWW www = new WWW(this.GetHighscoreUrl, form);
+            yield return www;
+            if (www.text == string.Empty)
             {
-                Debug.Log("There was an error getting the high score: " + iteratorVariable1.error);
+                Debug.Log("There was an error getting the high score: " + www.error);
                 Debug.Log("There was an error getting the high score");
             }
             else
             {
                 Debug.Log("Done");
-                this.Score = iteratorVariable1.text;
+                this.Score = www.text;
             }
             this.loadingDone = false;
         }

@@ -30,13 +30,13 @@ namespace BaseGame
 
         public void LoadData<T>(T getSaveData)
         {
-            int num = PlayerPrefs.GetInt("flagSave", 0);
-            if (num == 1)
+            int tmpFlag = PlayerPrefs.GetInt("flagSave", 0);
+            if (tmpFlag == 1)
             {
-                string str = PlayerPrefs.GetString(BaseGameData.nameGame + "Data");
-                if (str != string.Empty)
+                string tmpData = PlayerPrefs.GetString(BaseGameData.nameGame + "Data");
+                if (tmpData != string.Empty)
                 {
-                    CopyData<T>(BaseXmlContainer.LoadFromText<T>(str), getSaveData);
+                    CopyData<T>(BaseXmlContainer.LoadFromText<T>(tmpData), getSaveData);
                 }
                 BaseGameData.score = PlayerPrefs.GetInt("score");
                 BaseGameData.rank = PlayerPrefs.GetInt("rank");
@@ -57,10 +57,10 @@ namespace BaseGame
         private IEnumerator LoadConfigOnline(string getField)
         {
             yield return base.StartCoroutine(this.QueryConfigData(BaseGameData.nameGame + "Config", getField));
-            string[][] strArray = this.asp.ToResultArray();
-            if (strArray.Length > 0)
+            string[][] resultData = this.asp.ToResultArray();
+            if (resultData.Length > 0)
             {
-                string tmpData = strArray[0][2];
+                string tmpData = resultData[0][2];
                 tmpData = tmpData.Replace("\\", "\"");
                 this.FinishLoadConfig(tmpData);
             }
@@ -96,12 +96,12 @@ namespace BaseGame
         {
             PlayerPrefs.SetInt("flagSave", 1);
             Debug.Log(getSaveData);
-            string str = BaseXmlContainer.SaveToText<T>(getSaveData);
-            PlayerPrefs.SetString(BaseGameData.nameGame + "Data", str);
+            string tmpData = BaseXmlContainer.SaveToText<T>(getSaveData);
+            PlayerPrefs.SetString(BaseGameData.nameGame + "Data", tmpData);
             PlayerPrefs.SetInt("score", BaseGameData.score);
             PlayerPrefs.SetInt("rank", BaseGameData.rank);
             PlayerPrefs.SetInt("money", BaseGameData.money);
-            base.StartCoroutine(this.InsertSaveData(BaseGameData.nameGame + "Data", BaseGameData.userName, str));
+            base.StartCoroutine(this.InsertSaveData(BaseGameData.nameGame + "Data", BaseGameData.userName, tmpData));
         }
 
         private IEnumerator InsertSaveData(string getTable, string getUserName, string getData)
