@@ -220,43 +220,43 @@ namespace BoomOnline
 			
 			int _x = 0;
 			int _y = 0;
-			Bomb _t;
-			AbstractItem _b;
-			Box _tb;
+			Bomb tmpBomb;
+			AbstractItem tmpProp;
+			Box tmpBox;
 
-			List<Bomb> _arrC;
+			List<Bomb> tmpBombs;
 			List<Point> _arrV;
 			List<Point> _arrHV;      
 			List<List<Point>> _arrVV;
 			List<List<Point>> _arrVHV;
 			
 			
-			bool __u1;
-			bool __u2;
-			bool __u3;
-			bool __u4;
+			bool tmpLeftOpen;
+			bool tmpRightOpen;
+			bool tmpDownOpen;
+			bool tmpUpOpen;
 			
 			int __n;
 			
-			List<Point> __iArr;
-			List<Point> __eArr;
+			List<Point> tmpCells;
+			List<Point> tmpOffsets;
 			
 			int __j;
-			int __x;
-			int __y;
+			int tmpOriginX;
+			int tmpOriginY;
 			int __bombPow;
 			int __checkTime;
 			int __waitTime;
 			
 			
 			//初始化寻路数组;
-			int[][] __arrAcc = new int[GameData.gameDesign.MAP_WIDTH][];
+			int[][] tmpVisitedMap = new int[GameData.gameDesign.MAP_WIDTH][];
 
 
 			int __mx = robot.view.xN;
 			int __my = robot.view.yN;
 			
-			Point[] _arrSback = new Point[]{
+			Point[] tmpDirections = new Point[]{
 				new Point(1, 0),
 				new Point(-1, 0),
 				new Point(0, 1),
@@ -269,7 +269,7 @@ namespace BoomOnline
 			
 			List<ValuePoint> marrFire = new List<ValuePoint> ();
 			
-			int[][] __accFire = new int[GameData.gameDesign.MAP_WIDTH][];
+			int[][] tmpDangerMap = new int[GameData.gameDesign.MAP_WIDTH][];
 			
 			int[][] __accAccMapProp = new int[GameData.gameDesign.MAP_WIDTH][];
 			List<Point>  marrProp = new List<Point> ();
@@ -291,49 +291,49 @@ namespace BoomOnline
 			
 			//检查自己;
 			
-			_arrC = map.getBomb (__mx, __my);
+			tmpBombs = map.getBomb (__mx, __my);
 			// Standing on a bomb marks our own cell as fire at time 0, which is the most urgent
 			// value.
-			if (_arrC.Count >0) {
+			if (tmpBombs.Count >0) {
 				marrFire.Add (new ValuePoint(__mx, __my, 0));
-				this.registNode (__accFire, __mx, __my);
+				this.registNode (tmpDangerMap, __mx, __my);
 			}
 
 			//--------------------------
 			//检查横向
-			foreach (Point _t1 in _arrSback) {
+			foreach (Point tmpDirection in tmpDirections) {
 				
 				
 				__n = 1;
 				while ( __n < this.findRange) {
 					
-					_x = __mx + _t1.x * __n;
-					_y = __my + _t1.y * __n;
+					_x = __mx + tmpDirection.x * __n;
+					_y = __my + tmpDirection.y * __n;
 					
 					if (Map.instance.isOutOfScene (_x, _y))
 						break;
 					
-					_arrC = map.getBomb (_x, _y);
+					tmpBombs = map.getBomb (_x, _y);
 					
-					if (_arrC.Count >0) {
+					if (tmpBombs.Count >0) {
 						
-						marrBomb.Add (_arrC[0]);
+						marrBomb.Add (tmpBombs[0]);
 						
 						this.registNode (__accBomb, _x, _y);
 						break;
 					} else {
 						if (map.getFire (_x, _y)) {
 							marrFire.Add (new ValuePoint(_x, _y, 0));
-							this.registNode (__accFire, _x, _y);
+							this.registNode (tmpDangerMap, _x, _y);
 						}
 					}
 					
 					//检查障碍;
-					_tb = map.getBox (_x, _y);
-					if (_tb != null) {
+					tmpBox = map.getBox (_x, _y);
+					if (tmpBox != null) {
 						// Boxes already targeted by another agent are skipped so two robots do not
 						// chase the same box, but they still block the ray.
-						if (_tb.canDestroy && !_tb.targeted) {
+						if (tmpBox.canDestroy && !tmpBox.targeted) {
 							this.registNode (__accAccMapBox, _x, _y);
 							marrBox.Add (new Point(_x, _y));
 						}
@@ -341,8 +341,8 @@ namespace BoomOnline
 					}
 					
 					//检查道具;
-					_b = map.getProp (_x, _y) as AbstractItem;
-					if (_b != null) {
+					tmpProp = map.getProp (_x, _y) as AbstractItem;
+					if (tmpProp != null) {
 						this.registNode (__accAccMapProp, _x, _y);
 						marrProp.Add (new Point(_x, _y));
 					}
@@ -360,7 +360,7 @@ namespace BoomOnline
 
 					// Cells on the horizontal rays are later scanned vertically and the reverse,
 					// to find side positions reachable by a turn.
-					if (_t1.y == 0) {
+					if (tmpDirection.y == 0) {
 		
 						marrHorizontal.Add (new Point (_x, _y));
 						
@@ -406,55 +406,55 @@ namespace BoomOnline
 			__j = 0;
 			while (__j < _arrVHV.Count) {
 				
-				__iArr = _arrVHV[__j];
+				tmpCells = _arrVHV[__j];
 				
-				__eArr = _arrVV[__j];
+				tmpOffsets = _arrVV[__j];
 				
 				
-				foreach (Point _p in __iArr) {
+				foreach (Point _p in tmpCells) {
 					
-					__x = _p.x;
-					__y = _p.y;
+					tmpOriginX = _p.x;
+					tmpOriginY = _p.y;
 					
-					foreach (Point _p1 in __eArr) {
+					foreach (Point tmpOffset in tmpOffsets) {
 						
 						
 						__n = 1;
 						
 						while (__n < this.findRange) {
 							
-							_x = __x +  _p1.x * __n;
-							_y = __y +  _p1.y * __n;
+							_x = tmpOriginX +  tmpOffset.x * __n;
+							_y = tmpOriginY +  tmpOffset.y * __n;
 							
 							if (Map.instance.isOutOfScene (_x, _y)) {
 								break;
 							}
 							
-							if (this.containsInMap (__arrAcc, _x, _y)) {
+							if (this.containsInMap (tmpVisitedMap, _x, _y)) {
 								__n++;
 								continue;
 							}
 							
-							this.registNode (__arrAcc, _x, _y);
+							this.registNode (tmpVisitedMap, _x, _y);
 
-							_arrC = map.getBomb (_x, _y);
+							tmpBombs = map.getBomb (_x, _y);
 					
-							if (_arrC.Count >0) {
-								marrBomb.Add (_arrC[0]);
+							if (tmpBombs.Count >0) {
+								marrBomb.Add (tmpBombs[0]);
 								this.registNode (__accBomb, _x, _y);
 								break;
 							} else {
 								if (map.getFire (_x, _y)) {
 									marrFire.Add (new ValuePoint(_x, _y, 0));
-									this.registNode (__accFire, _x, _y);
+									this.registNode (tmpDangerMap, _x, _y);
 								}
 							}
 
 							
 							//检查障碍;
-							_tb = map.getBox (_x, _y);
-							if (_tb!=null) {
-								if (_tb.canDestroy && !_tb.targeted) {
+							tmpBox = map.getBox (_x, _y);
+							if (tmpBox!=null) {
+								if (tmpBox.canDestroy && !tmpBox.targeted) {
 									this.registNode (__accAccMapBox, _x, _y);
 									marrBox.Add (new Point(_x, _y));
 								}
@@ -462,8 +462,8 @@ namespace BoomOnline
 							}
 							
 							//检查道具;
-							_b = map.getProp (_x, _y) as AbstractItem;
-							if (_b!=null) {
+							tmpProp = map.getProp (_x, _y) as AbstractItem;
+							if (tmpProp!=null) {
 								this.registNode (__accAccMapProp, _x, _y);
 								marrProp.Add (new Point(_x, _y));
 							}
@@ -493,34 +493,34 @@ namespace BoomOnline
 			List<AbstractRobot>_arrOtherRobot= gamePlay.robots;
 			// Rivals are added by position regardless of distance, so otherRobotArr can hold cells
 			// outside the scanned cross.
-			foreach (AbstractRobot _table1 in _arrOtherRobot) {
-				if (_table1 != this.robot && _table1.canbeAttack ())
-					mlistRobot.Add (new Point(_table1.view.xN, _table1.view.yN));
+			foreach (AbstractRobot tmpRobot in _arrOtherRobot) {
+				if (tmpRobot != this.robot && tmpRobot.canbeAttack ())
+					mlistRobot.Add (new Point(tmpRobot.view.xN, tmpRobot.view.yN));
 			}
 			
-			__u1 = true;
-			__u2 = true;
-			__u3 = true;
-			__u4 = true;
+			tmpLeftOpen = true;
+			tmpRightOpen = true;
+			tmpDownOpen = true;
+			tmpUpOpen = true;
 			
 			
 			__j = 0;
 			while (__j < marrBomb.Count) {
 				
-				_t= marrBomb[__j];
+				tmpBomb= marrBomb[__j];
 				
-				__bombPow = _t.bombPow;
+				__bombPow = tmpBomb.bombPow;
 				
-				__x = _t.xN;
-				__y = _t.yN;
+				tmpOriginX = tmpBomb.xN;
+				tmpOriginY = tmpBomb.yN;
 				
 				
 				// A time copied from a chained bomb overrides this bomb's own countdown, so a
 				// chain is timed by its earliest trigger.
-				if (_t.possibleBlastTime != -1) {
-					__checkTime = _t.possibleBlastTime;
+				if (tmpBomb.possibleBlastTime != -1) {
+					__checkTime = tmpBomb.possibleBlastTime;
 				} else {
-					__checkTime = _t.leavingsTime;
+					__checkTime = tmpBomb.leavingsTime;
 				}
 				
 				// Bombs whose check time is above 100 are ignored this tick.
@@ -530,89 +530,89 @@ namespace BoomOnline
 				}
 				// Path cost for the cells this blast covers; for example blastTime 30 and
 				// checkTime 20 give a cost of 100.
-				__waitTime = (_t.blastTime - __checkTime) * 10;
+				__waitTime = (tmpBomb.blastTime - __checkTime) * 10;
 				
 				__n = 1;
-				__u1 = true;
-				__u2 = true;
-				__u3 = true;
-				__u4 = true;
+				tmpLeftOpen = true;
+				tmpRightOpen = true;
+				tmpDownOpen = true;
+				tmpUpOpen = true;
 				// The four direction flags are reset for each bomb, so a blocked
 				// direction stays blocked only for that bomb.
 				while (__n <= __bombPow) {
 					
-					_x = __x - __n;
+					_x = tmpOriginX - __n;
 					
-					if (__u1 && _x > -1) {
+					if (tmpLeftOpen && _x > -1) {
 						
-						if (map.getBox (_x, __y) != null) {
-							__u1 = false;
-						} else if (map.getBomb (_x, __y).Count > 0) {
+						if (map.getBox (_x, tmpOriginY) != null) {
+							tmpLeftOpen = false;
+						} else if (map.getBomb (_x, tmpOriginY).Count > 0) {
 							// A bomb hit by this blast inherits its check time, so it will be
 							// timed as a chain reaction on a later scan.
-							foreach (Bomb table in map.getBomb (_x, __y))
-								table.possibleBlastTime = __checkTime;
-							__u1 = false;
+							foreach (Bomb tmpHitBomb in map.getBomb (_x, tmpOriginY))
+								tmpHitBomb.possibleBlastTime = __checkTime;
+							tmpLeftOpen = false;
 						} else {
-							marrFire.Add (new ValuePoint(_x, __y, __checkTime));
-							this.map.setNodeCost (_x, __y, __waitTime);
-							this.registNode (__accFire, _x, __y, __checkTime);
+							marrFire.Add (new ValuePoint(_x, tmpOriginY, __checkTime));
+							this.map.setNodeCost (_x, tmpOriginY, __waitTime);
+							this.registNode (tmpDangerMap, _x, tmpOriginY, __checkTime);
 						}
 					}
 					
 					
 					
-					_x = __x + __n;
+					_x = tmpOriginX + __n;
 					
-					if (__u2 && _x < GameData.gameDesign.MAP_WIDTH) {
+					if (tmpRightOpen && _x < GameData.gameDesign.MAP_WIDTH) {
 						
-						if (map.getBox (_x, __y) != null) {
-							__u2 = false;
-						} else if (this.map.getBomb (_x, __y).Count > 0) {
-							foreach (Bomb table in this.map.getBomb (_x, __y))
-								table.possibleBlastTime = __checkTime;
-							__u2 = false;
+						if (map.getBox (_x, tmpOriginY) != null) {
+							tmpRightOpen = false;
+						} else if (this.map.getBomb (_x, tmpOriginY).Count > 0) {
+							foreach (Bomb tmpHitBomb in this.map.getBomb (_x, tmpOriginY))
+								tmpHitBomb.possibleBlastTime = __checkTime;
+							tmpRightOpen = false;
 						} else {
-							marrFire.Add (new ValuePoint(_x, __y, __checkTime));
-							this.registNode (__accFire, _x, __y, __checkTime);
-							this.map.setNodeCost (_x, __y, __waitTime);
+							marrFire.Add (new ValuePoint(_x, tmpOriginY, __checkTime));
+							this.registNode (tmpDangerMap, _x, tmpOriginY, __checkTime);
+							this.map.setNodeCost (_x, tmpOriginY, __waitTime);
 						}
 					}
 					
 					
-					_y = __y + __n;
+					_y = tmpOriginY + __n;
 					
-					if (__u4 && _y < GameData.gameDesign.MAP_HEIGHT) {
+					if (tmpUpOpen && _y < GameData.gameDesign.MAP_HEIGHT) {
 						
-						if (map.getBox (__x, _y) != null) {
-							__u4 = false;
-						} else if (this.map.getBomb (__x, __y+__n).Count > 0) {
-							foreach (Bomb table in this.map.getBomb (__x, __y+__n))
-								table.possibleBlastTime = __checkTime;
-							__u4 = false;
+						if (map.getBox (tmpOriginX, _y) != null) {
+							tmpUpOpen = false;
+						} else if (this.map.getBomb (tmpOriginX, tmpOriginY+__n).Count > 0) {
+							foreach (Bomb tmpHitBomb in this.map.getBomb (tmpOriginX, tmpOriginY+__n))
+								tmpHitBomb.possibleBlastTime = __checkTime;
+							tmpUpOpen = false;
 						} else {
-							marrFire.Add (new ValuePoint(__x, _y, __checkTime));
-							this.map.setNodeCost (__x, _y, __waitTime);
-							this.registNode (__accFire, __x, _y, __checkTime);
+							marrFire.Add (new ValuePoint(tmpOriginX, _y, __checkTime));
+							this.map.setNodeCost (tmpOriginX, _y, __waitTime);
+							this.registNode (tmpDangerMap, tmpOriginX, _y, __checkTime);
 						}
 					}
 					
 					
-					_y = __y - __n;
+					_y = tmpOriginY - __n;
 					
-					if (__u3 && _y > -1) {
+					if (tmpDownOpen && _y > -1) {
 						
-						if (map.getBox (__x, _y) != null) {
-							__u3 = false;
-						} else if (map.getBomb (__x, _y).Count > 0) {
-							foreach (Bomb table in map.getBomb (__x, _y)) {
-								table.possibleBlastTime = __checkTime;
+						if (map.getBox (tmpOriginX, _y) != null) {
+							tmpDownOpen = false;
+						} else if (map.getBomb (tmpOriginX, _y).Count > 0) {
+							foreach (Bomb tmpHitBomb in map.getBomb (tmpOriginX, _y)) {
+								tmpHitBomb.possibleBlastTime = __checkTime;
 							}
-							__u3 = false;
+							tmpDownOpen = false;
 						} else {
-							marrFire.Add (new ValuePoint(__x, _y, __checkTime));
-							this.registNode (__accFire, __x, _y, __checkTime);
-							this.map.setNodeCost (__x, _y, __waitTime);
+							marrFire.Add (new ValuePoint(tmpOriginX, _y, __checkTime));
+							this.registNode (tmpDangerMap, tmpOriginX, _y, __checkTime);
+							this.map.setNodeCost (tmpOriginX, _y, __waitTime);
 						}
 					}
 					
@@ -634,7 +634,7 @@ namespace BoomOnline
 
 			
 			// Runs backwards so RemoveAt does not shift indexes not yet visited.
-			this.dangerMap = __accFire;
+			this.dangerMap = tmpDangerMap;
 			__j = marrFree.Count - 1;
 			while (__j >= 0) {
 				// This reads the danger map built above for this call.
@@ -653,7 +653,7 @@ namespace BoomOnline
 			}
 			
 			//计算所有对象的引用地图运算结束;
-			this.dangerMap = __accFire;					
+			this.dangerMap = tmpDangerMap;					
 			this.dangerArr = marrFire;			
 			this.freeArr = marrFree;
 			this.propArr = marrProp;
