@@ -40,96 +40,96 @@ namespace BoomOnline
 		{
 			// The states are added in priority order; each starts with actionComplete true so it
 			// can act on its first update.
-			AIControl __m= new AIControl(getUnityEntity, getTransform, getTeamID, getRobot);
-			AbstractState __s = null;
+			AIControl tmpController= new AIControl(getUnityEntity, getTransform, getTeamID, getRobot);
+			AbstractState tmpState = null;
 			
 			if (getType == "Robot") {
 				//躲避
-				__s=new StateEvade(__m);
-				__s.actionComplete=true;
-				__s.settings.precentage=1;
-				__m.stats.Add(__s);
+				tmpState=new StateEvade(tmpController);
+				tmpState.actionComplete=true;
+				tmpState.settings.precentage=1;
+				tmpController.stats.Add(tmpState);
 				
 				//拿东西
-				__s=new StateGetItem (__m);
-				__s.actionComplete=true;
-				__s.settings.precentage=1;
-				__m.stats.Add(__s);
+				tmpState=new StateGetItem (tmpController);
+				tmpState.actionComplete=true;
+				tmpState.settings.precentage=1;
+				tmpController.stats.Add(tmpState);
 				
 				//打箱子
-				__s=new StateBox (__m);
-				__s.actionComplete=true;
-				__s.settings.precentage=1;
-				__m.stats.Add(__s);
+				tmpState=new StateBox (tmpController);
+				tmpState.actionComplete=true;
+				tmpState.settings.precentage=1;
+				tmpController.stats.Add(tmpState);
 				
 				//追击
-				__s=new StateAttack (__m);
-				__s.actionComplete=true;
-				__s.settings.precentage=1;
-				__m.stats.Add(__s);
+				tmpState=new StateAttack (tmpController);
+				tmpState.actionComplete=true;
+				tmpState.settings.precentage=1;
+				tmpController.stats.Add(tmpState);
 				
 				
 				
 				//随机走动
-				__s=new StateFree (__m);
-				__s.actionComplete=true;
+				tmpState=new StateFree (tmpController);
+				tmpState.actionComplete=true;
 				// Wandering gets 0.2 while the other states get 1.
-				__s.settings.precentage=0.2f;
-				__m.stats.Add(__s);
+				tmpState.settings.precentage=0.2f;
+				tmpController.stats.Add(tmpState);
 				
 				
 				//待机,啥都不干;
-				__s=new StateIdle (__m);
-				__s.actionComplete=true;
-				__s.settings.precentage=1;
-				__m.stats.Add(__s);
+				tmpState=new StateIdle (tmpController);
+				tmpState.actionComplete=true;
+				tmpState.settings.precentage=1;
+				tmpController.stats.Add(tmpState);
 			
 			} else if (getType == "RedRobot") {
 				
 				//接近打
-				__s=new StateRedRobotAttack(__m);
-				__s.actionComplete=true;
-				__s.settings.precentage=1;
-				__m.stats.Add(__s);
+				tmpState=new StateRedRobotAttack(tmpController);
+				tmpState.actionComplete=true;
+				tmpState.settings.precentage=1;
+				tmpController.stats.Add(tmpState);
 				
 				//躲避
-				__s=new StateEvade(__m);
-				__s.actionComplete=true;
-				__s.settings.precentage=1;
-				__m.stats.Add(__s);
+				tmpState=new StateEvade(tmpController);
+				tmpState.actionComplete=true;
+				tmpState.settings.precentage=1;
+				tmpController.stats.Add(tmpState);
 				
 				//拿东西
-				__s=new StateGetItem (__m);
-				__s.actionComplete=true;
-				__s.settings.precentage=1;
-				__m.stats.Add(__s);
+				tmpState=new StateGetItem (tmpController);
+				tmpState.actionComplete=true;
+				tmpState.settings.precentage=1;
+				tmpController.stats.Add(tmpState);
 			
 				//打箱子
-				__s=new StateBox (__m);
-				__s.actionComplete=true;
-				__s.settings.precentage=1;
-				__m.stats.Add(__s);
+				tmpState=new StateBox (tmpController);
+				tmpState.actionComplete=true;
+				tmpState.settings.precentage=1;
+				tmpController.stats.Add(tmpState);
 			
 				//追击
-				__s=new StateAttack (__m);
-				__s.actionComplete=true;
-				__s.settings.precentage=1;
-				__m.stats.Add(__s);
+				tmpState=new StateAttack (tmpController);
+				tmpState.actionComplete=true;
+				tmpState.settings.precentage=1;
+				tmpController.stats.Add(tmpState);
 			
 				
 				
 				
 				//随机走动
-				__s=new StateFree (__m);
-				__s.actionComplete=true;
-				__s.settings.precentage=0.2f;
-				__m.stats.Add(__s);
+				tmpState=new StateFree (tmpController);
+				tmpState.actionComplete=true;
+				tmpState.settings.precentage=0.2f;
+				tmpController.stats.Add(tmpState);
 			
 				//待机,啥都不干;
-				__s=new StateIdle (__m);
-				__s.actionComplete=true;
-				__s.settings.precentage=1;
-				__m.stats.Add(__s);
+				tmpState=new StateIdle (tmpController);
+				tmpState.actionComplete=true;
+				tmpState.settings.precentage=1;
+				tmpController.stats.Add(tmpState);
 				
 			}
 			
@@ -137,12 +137,12 @@ namespace BoomOnline
 			
 			
 			// The last state created becomes the default, which is StateIdle for both known types;
-			// for any other type __s is still null here.
-			__m.defaultState=__s;
-			__m.initPathFinder();
-			__m.initStates();
+			// for any other type tmpState is still null here.
+			tmpController.defaultState=tmpState;
+			tmpController.initPathFinder();
+			tmpController.initStates();
 			
-			return __m;
+			return tmpController;
 		}
 	}
 }
