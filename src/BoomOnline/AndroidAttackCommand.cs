@@ -27,7 +27,7 @@ public class AndroidAttackCommand : AbstractCommand
 	/// </summary>
 	private void Shoot(string getClassShoot, int getX, int getY)
 	{
-		AbstractShoot _sE;
+		AbstractShoot tmpShoot;
 		UnityEntity e = null;
 		
 		switch (getClassShoot)
@@ -35,42 +35,42 @@ public class AndroidAttackCommand : AbstractCommand
 		case "SleepShoot":
 			GameObject g = MonoBehaviour.Instantiate(GameData.objData.bomb[6], Map.instance.mapArr[getX][getY].pos, Quaternion.identity) as GameObject;
 			e = g.GetComponent<UnityEntity>();
-			_sE = new SleepShoot(e, _weapon.gamePlay, _weapon.robot);
+			tmpShoot = new SleepShoot(e, _weapon.gamePlay, _weapon.robot);
 			break;
 		case "ShurikenShoot":
-			GameObject _bombGameObj1 = MonoBehaviour.Instantiate(GameData.objData.bomb[7], Map.instance.mapArr[getX][getY].pos, Quaternion.identity) as GameObject;
-			e = _bombGameObj1.GetComponent<UnityEntity>();
+			GameObject tmpShurikenObj = MonoBehaviour.Instantiate(GameData.objData.bomb[7], Map.instance.mapArr[getX][getY].pos, Quaternion.identity) as GameObject;
+			e = tmpShurikenObj.GetComponent<UnityEntity>();
 
-			_sE = new ShurikenShoot(e, _weapon.gamePlay, _weapon.robot);
+			tmpShoot = new ShurikenShoot(e, _weapon.gamePlay, _weapon.robot);
 			break;
 		// LazeShoot uses the same prefab and ShurikenShoot class as ShurikenShoot.
 		case "LazeShoot":
-			GameObject _bombGameObj2 = MonoBehaviour.Instantiate(GameData.objData.bomb[7], Map.instance.mapArr[getX][getY].pos, Quaternion.identity) as GameObject;
-			e = _bombGameObj2.GetComponent<UnityEntity>();
+			GameObject tmpLazeObj = MonoBehaviour.Instantiate(GameData.objData.bomb[7], Map.instance.mapArr[getX][getY].pos, Quaternion.identity) as GameObject;
+			e = tmpLazeObj.GetComponent<UnityEntity>();
 			
-			_sE = new ShurikenShoot(e, _weapon.gamePlay, _weapon.robot);
+			tmpShoot = new ShurikenShoot(e, _weapon.gamePlay, _weapon.robot);
 			break;
 		default:
-			_sE = null;
+			tmpShoot = null;
 			break;
 		}
 		
-		e.entity	= _sE;
+		e.entity	= tmpShoot;
 		Debug.Log(_weapon.robot.model.robotDirect+" : ---------------------------- : ");
 		// A direction outside the four names leaves shootFuncDeputize unset.
 		switch(_weapon.robot.model.robotDirect)
 		{
 		case "LEFT":
-			_sE.shootFuncDeputize = _sE.leftAfoul;
+			tmpShoot.shootFuncDeputize = tmpShoot.leftAfoul;
 			break;
 		case "RIGHT":
-			_sE.shootFuncDeputize = _sE.rightAfoul;
+			tmpShoot.shootFuncDeputize = tmpShoot.rightAfoul;
 			break;
 		case "UP":
-			_sE.shootFuncDeputize = _sE.upAfoul;
+			tmpShoot.shootFuncDeputize = tmpShoot.upAfoul;
 			break;
 		case "DOWN":
-			_sE.shootFuncDeputize = _sE.downAfoul;
+			tmpShoot.shootFuncDeputize = tmpShoot.downAfoul;
 			break;
 		default:
 			break;
@@ -83,31 +83,31 @@ public class AndroidAttackCommand : AbstractCommand
 	/// </summary>
 	public void ShootSleep()
 	{
-		int _tN		= _weapon.robot.view.xN;
-		int _tY		= _weapon.robot.view.yN;
+		int tmpX	= _weapon.robot.view.xN;
+		int tmpY	= _weapon.robot.view.yN;
 		string d	= string.Empty;
 		
 		if (_weapon.robot.model.robotDirect == "RIGHT")
 		{
-			_tN ++;
+			tmpX ++;
 		}
 		
 		else if (_weapon.robot.model.robotDirect == "LEFT")
 		{
-			_tN --;
+			tmpX --;
 		}
 		
 		else if (_weapon.robot.model.robotDirect == "UP")
 		{
-			_tY ++;
+			tmpY ++;
 		}
 		
 		else if (_weapon.robot.model.robotDirect == "DOWN")
 		{
-			_tY --;
+			tmpY --;
 		}
 		
-		Shoot("SleepShoot" , _tN, _tY);
+		Shoot("SleepShoot" , tmpX, tmpY);
 	}
 
 	public void ShootShuriken()
@@ -121,39 +121,39 @@ public class AndroidAttackCommand : AbstractCommand
 	/// </summary>
 	public void ShootLaze(Grid getTarget)
 	{
-		int _tN		= _weapon.robot.view.xN;
-		int _tY		= _weapon.robot.view.yN;
+		int tmpX	= _weapon.robot.view.xN;
+		int tmpY	= _weapon.robot.view.yN;
 		string d	= string.Empty;
 		
 		if (getTarget.x > _robot.view.xN)
 		{
 			d = "RIGHT";
-			_tN ++;
+			tmpX ++;
 		}
 		
 		else if (getTarget.x < _robot.view.xN)
 		{
 			d = "LEFT";
-			_tN --;
+			tmpX --;
 		}
 		
 		else if (getTarget.y > _robot.view.yN)
 		{
 			d = "UP";
-			_tY ++;
+			tmpY ++;
 		}
 		
 		else if (getTarget.y < _robot.view.yN)
 		{
 			d = "DOWN";
-			_tY --;
+			tmpY --;
 		}
 		string _prevDirect = _weapon.robot.model.robotDirect;
 		if (d != string.Empty)
 		{
 			_weapon.robot.model.robotDirect = d;
 		}
-		Shoot("LazeShoot" , _tN, _tY);
+		Shoot("LazeShoot" , tmpX, tmpY);
 		_weapon.robot.model.robotDirect = _prevDirect;
 	}
 	
