@@ -140,7 +140,7 @@ namespace BoomOnline
 				//this step
 				if(getNextMove == Move.Left || getNextMove == Move.Right)
 				{
-					bool isMove = true;
+					bool isBlocked = true;
 					//move left
 					if(getNextMove == Move.Left)
 					{
@@ -152,7 +152,7 @@ namespace BoomOnline
 						   isEmptyWithouIgnoreSpecial(nextGrid.x,nextGrid.y,isMovingBomb,isMovingWall) || !isClose(grid,Direction.LEFT))
 						{
 							playerRigibody.velocity = UnityEngine.Vector2.right * -1f * getSpeed;
-							isMove = false;
+							isBlocked = false;
 						}
 					}
 					//move right
@@ -166,12 +166,12 @@ namespace BoomOnline
 						   isEmptyWithouIgnoreSpecial(nextGrid.x,nextGrid.y,isMovingBomb,isMovingWall) || !isClose(grid,Direction.RIGHT))
 						{
 							playerRigibody.velocity	= UnityEngine.Vector2.right * 1f * getSpeed;
-							isMove = false;
+							isBlocked = false;
 
 						}
 					}
 
-					if(isMove)
+					if(isBlocked)
 					{
 						//move up
 						if(thisTransform.position.y - grid.pos.y > moveUpRate)
@@ -389,7 +389,7 @@ namespace BoomOnline
 					//next step
 				else if(getNextMove == Move.Up || getNextMove == Move.Down)
 				{
-					bool isMove = true;
+					bool isBlocked = true;
 					
 					if(getNextMove == Move.Up)
 					{
@@ -401,7 +401,7 @@ namespace BoomOnline
 						   isEmptyWithouIgnoreSpecial(nextGrid.x,nextGrid.y,isMovingBomb,isMovingWall) || !isClose(grid,Direction.UP))
 						{
 							playerRigibody.velocity	= UnityEngine.Vector2.up * 1f * getSpeed;
-							isMove = false;
+							isBlocked = false;
 						}
 					}
 					else if(getNextMove == Move.Down)
@@ -414,11 +414,11 @@ namespace BoomOnline
 						   isEmptyWithouIgnoreSpecial(nextGrid.x,nextGrid.y,isMovingBomb,isMovingWall) || !isClose(grid,Direction.DOWN))
 						{
 							playerRigibody.velocity	= UnityEngine.Vector2.up * -1f * getSpeed;
-							isMove = false;
+							isBlocked = false;
 						}
 					}
 
-					if(isMove)
+					if(isBlocked)
 					{
 						//right 
 						if(thisTransform.position.x - grid.pos.x > moveLeftRightRate )
