@@ -71,12 +71,10 @@ namespace BoomOnline
 			this.robot = getAIRobot;
 			
 			this.dangerArr = new List<ValuePoint> ();
-			this.dangerMap = new int[GameData.gameDesign.MAP_WIDTH][];
 			
 			this.dangerArrAttack = new List<Point> ();
 			
 			this.stats = new List<IState> ();
-			robot = getAIRobot;
 			map = getAIRobot.map;
 			gamePlay = GameData.gamePlay;
 			action = new Action (this);
@@ -277,7 +275,6 @@ namespace BoomOnline
 			int[][] __accAccMapEmpty = new int[GameData.gameDesign.MAP_WIDTH][];
 			List<Point>  marrFree = new List<Point> ();
 			
-			int[][] __accAccMapGlobal = new int[GameData.gameDesign.MAP_WIDTH][];
 			List<Point>  marrFlag = new List<Point> ();
 			
 			int[][] __accAccMapBox = new int[GameData.gameDesign.MAP_WIDTH][];
@@ -498,11 +495,6 @@ namespace BoomOnline
 					mlistRobot.Add (new Point(tmpRobot.view.xN, tmpRobot.view.yN));
 			}
 			
-			tmpLeftOpen = true;
-			tmpRightOpen = true;
-			tmpDownOpen = true;
-			tmpUpOpen = true;
-			
 			
 			__j = 0;
 			while (__j < marrBomb.Count) {
@@ -653,8 +645,6 @@ namespace BoomOnline
 			}
 			
 			//计算所有对象的引用地图运算结束;
-			this.dangerMap = tmpDangerMap;					
-			this.dangerArr = marrFire;			
 			this.freeArr = marrFree;
 			this.propArr = marrProp;
 			this.bombArr = marrBomb;

@@ -85,7 +85,6 @@ public class AndroidAttackCommand : AbstractCommand
 	{
 		int tmpX	= _weapon.robot.view.xN;
 		int tmpY	= _weapon.robot.view.yN;
-		string d	= string.Empty;
 		
 		if (_weapon.robot.model.robotDirect == "RIGHT")
 		{

@@ -20,10 +20,6 @@ namespace BoomOnline
 
 		public RocketBomb(UnityEntity getUnityEntity, GamePlay getGamePlay, AbstractRobot getRobot) : base(getUnityEntity, getGamePlay, getRobot, getRobot.view.xN,getRobot.view.yN)
 		{
-			int xNum = 0;
-			int yNum = 0;
-			xNum = getRobot.view.xN;
-			yNum = getRobot.view.yN;
 			_robot = getRobot;
 
 			shootSpeed = 5;
