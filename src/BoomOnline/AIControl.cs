@@ -338,7 +338,7 @@ namespace BoomOnline
 					}
 					
 					//检查道具;
-					tmpProp = map.getProp (_x, _y) as AbstractItem;
+					tmpProp = map.getProp (_x, _y);
 					if (tmpProp != null) {
 						this.registNode (__accAccMapProp, _x, _y);
 						marrProp.Add (new Point(_x, _y));
@@ -459,7 +459,7 @@ namespace BoomOnline
 							}
 							
 							//检查道具;
-							tmpProp = map.getProp (_x, _y) as AbstractItem;
+							tmpProp = map.getProp (_x, _y);
 							if (tmpProp!=null) {
 								this.registNode (__accAccMapProp, _x, _y);
 								marrProp.Add (new Point(_x, _y));

@@ -97,7 +97,7 @@ namespace BoomOnline
 			}
 			
 			Grid _g = Map.instance.getGrid (GameData.gamePlay.mainRobot.view.xN, GameData.gamePlay.mainRobot.view.yN);
-			AstartPath _p = this.aiControl.pathFinder.findPath (_g.x, _g.y) as AstartPath;
+			AstartPath _p = this.aiControl.pathFinder.findPath (_g.x, _g.y);
 
 			// Index 0 of the path is taken as the current cell, so the next step is index 1; a
 			// shorter path falls back to the check-robot mover.

@@ -96,7 +96,7 @@ namespace BoomOnline
 			else if(subX==-1)
 				dir = Direction.LEFT;
 			
-			int subY = (int)getY - (int)_prevYGrid;
+			int subY = getY - _prevYGrid;
 			if(subY==1)
 				dir = Direction.DOWN;
 			else if(subY==-1)
