@@ -136,7 +136,7 @@ namespace BoomOnline
 		private void ActiveButtonSpecial( int getIndex )
 		{
 			buttonSpecials[getIndex].bold.fillAmount = 0;
-			buttonSpecials[getIndex].light.fillAmount = 0;;
+			buttonSpecials[getIndex].light.fillAmount = 0;
 			buttonSpecials[getIndex].isActive = true;
 		}
 		
