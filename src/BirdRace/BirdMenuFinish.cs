@@ -32,20 +32,20 @@ public class BirdMenuFinish : MonoBehaviour {
 	
 	public void ShowEnd () {
 		// Distance is truncated to whole meters for both the display and the best-distance record.
-		int temp = (int)BirdGameData.gamePlay.mainCharacter.planeMovement.distance;
-		int temp2 = BirdGameData.gamePlay.coins;
+		int tmpDistance = (int)BirdGameData.gamePlay.mainCharacter.planeMovement.distance;
+		int tmpCoins = BirdGameData.gamePlay.coins;
 		
-		finishTexts[0].text = "Distance : " + temp + "M";
-		finishTexts[1].text = "Coin : " + temp2;
+		finishTexts[0].text = "Distance : " + tmpDistance + "M";
+		finishTexts[1].text = "Coin : " + tmpCoins;
 
-		if(temp > BirdGameData.saveGame.bestDistance){
-			BirdGameData.gamePlay.SetBestDistance(temp);
+		if(tmpDistance > BirdGameData.saveGame.bestDistance){
+			BirdGameData.gamePlay.SetBestDistance(tmpDistance);
 		}
 		
 		// The run's coins are added to the saved total each time this runs, so calling it twice
 		// counts them twice.
-		BaseGameData.money += temp2;
-		BirdGameData.gamePlay.SetCoins(BirdGameData.saveGame.coinAmmount + temp2);
+		BaseGameData.money += tmpCoins;
+		BirdGameData.gamePlay.SetCoins(BirdGameData.saveGame.coinAmmount + tmpCoins);
 	}
 }
 }

@@ -26,17 +26,17 @@ namespace BirdRace
         /// </summary>
         public void CoinDecrease(bool getIsHeavy)
         {
-            int hehe = 0;
+            int tmpCoinLoss = 0;
             if(getIsHeavy)
             {
-                hehe = Mathf.FloorToInt(this.coins * 0.3F);
-                if(hehe < 40) hehe = 40;
+                tmpCoinLoss = Mathf.FloorToInt(this.coins * 0.3F);
+                if(tmpCoinLoss < 40) tmpCoinLoss = 40;
             }
             else
             {
-                hehe = 10;
+                tmpCoinLoss = 10;
             }
-            this.coins = coins - hehe;
+            this.coins = coins - tmpCoinLoss;
             if(this.coins < 0)
             {
                  this.coins = 0;

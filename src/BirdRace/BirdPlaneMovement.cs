@@ -169,23 +169,23 @@ namespace BirdRace
         /// </summary>
         private void CalculateMovement()
         {
-            float aa = 1, bb = 1;
+            float tmpRiseRate = 1, tmpFallRate = 1;
             if(birdPlane.isDragon)
             {
-                aa = 0.25F;
-                bb = 0.25F;
+                tmpRiseRate = 0.25F;
+                tmpFallRate = 0.25F;
             }
             else if(birdPlane.isBig)
             {
-                aa = 0.5F;
-                bb = 2;
+                tmpRiseRate = 0.5F;
+                tmpFallRate = 2;
             }
             else
             {
-                aa = 1;
-                bb = 1;
+                tmpRiseRate = 1;
+                tmpFallRate = 1;
             }
-            float hehe;
+            float tmpGain;
             // Moving upward
             if (this.movingUpward == true)
             {
@@ -193,24 +193,24 @@ namespace BirdRace
                 // climbs ease off.
                 if(this.speed > 20)
                 {
-                    hehe = 0.5F;
+                    tmpGain = 0.5F;
                 }
                 else if(this.speed > 10)
                 {
-                    hehe = 0.75F;
+                    tmpGain = 0.75F;
                 }
                 else
                 {
-                    hehe = 2;
+                    tmpGain = 2;
                 }
                 // Tilt adds to the climb. For example, forceWing 0.5 multiplies the gain by 2.5.
                 if(this.forceWing > 0)
                 {
-                    this.speed += Time.smoothDeltaTime * this.maxVerticalSpeed * (1 + 3 * this.forceWing) * aa* hehe;
+                    this.speed += Time.smoothDeltaTime * this.maxVerticalSpeed * (1 + 3 * this.forceWing) * tmpRiseRate* tmpGain;
                 }
                 else
                 {
-                    this.speed += Time.smoothDeltaTime * this.maxVerticalSpeed * aa* hehe;
+                    this.speed += Time.smoothDeltaTime * this.maxVerticalSpeed * tmpRiseRate* tmpGain;
                 }
                 // Near the ceiling, upward speed is capped so that it falls linearly to zero at
                 // minDepth. Example: maxVerticalSpeed 40, depthEdge 10, 5 below the ceiling gives
@@ -236,23 +236,23 @@ namespace BirdRace
             {
                 if(this.speed < -20)
                 {
-                    hehe = 0.75F;
+                    tmpGain = 0.75F;
                 }
                 else if(this.speed < -10)
                 {
-                    hehe = 1.25F;
+                    tmpGain = 1.25F;
                 }
                 else
                 {
-                    hehe = 1.5F;
+                    tmpGain = 1.5F;
                 }
                 if(this.forceWing < 0)
                 {
-                    this.speed -= Time.smoothDeltaTime * this.maxVerticalSpeed * (1 - 3 * this.forceWing) * bb;
+                    this.speed -= Time.smoothDeltaTime * this.maxVerticalSpeed * (1 - 3 * this.forceWing) * tmpFallRate;
                 }
                 else
                 {
-                    this.speed -= Time.smoothDeltaTime * this.maxVerticalSpeed * bb;
+                    this.speed -= Time.smoothDeltaTime * this.maxVerticalSpeed * tmpFallRate;
                 }
                 // Falling near the floor, descent fades out. At or below the floor vertical speed
                 // is zeroed so the bird rests there.

@@ -334,14 +334,14 @@ namespace BirdRace
                 Vector3 distance = targetTrace.position - thisTransform.position;
                 if (distance.sqrMagnitude < 25)
                 {
-                	BirdPlane hehe = this.targetTrace.GetComponent<BirdPlane>();
-					if(hehe != null) //Nếu Target là máy bay
+                	BirdPlane tmpTargetPlane = this.targetTrace.GetComponent<BirdPlane>();
+					if(tmpTargetPlane != null) //Nếu Target là máy bay
 					{
 						this.Hit(targetTrace.position);
 
-						if (hehe.state == 1 && hehe.isInvisibleHurt == false)
+						if (tmpTargetPlane.state == 1 && tmpTargetPlane.isInvisibleHurt == false)
 						{
-							hehe.TriggerShoot(damage, status);
+							tmpTargetPlane.TriggerShoot(damage, status);
 						}
 					}
                     
