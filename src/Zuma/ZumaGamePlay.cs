@@ -348,47 +348,47 @@ namespace Zuma
 		private void ball_boom(ZumaBall boom_obj)
 		{
 			if(firstBall != null && boom_obj != null) {
-				ZumaBallRemove reTurn_boom;
-				var Ball = firstBall;
+				ZumaBallRemove boom_remove;
+				var tempBall = firstBall;
 				var remove_id = Random.Range(0, 65535);
 				/// 폭발 확률 계산할 떄 필요로 하는 distance 계산하는 함수
-				if(mcDistance(boom_obj, Ball) < boom_area) {
-					reTurn_boom = new ZumaBallRemove();
-					reTurn_boom.tgt_remove_num = 0;
-					reTurn_boom.id = remove_id;
-					reTurn_boom.remove_array = new List<ZumaBall>();
-					reTurn_boom.remove_array.Add(Ball);
-					remove_arr_array[remove_id] = reTurn_boom;
-					Ball.remove_id = remove_id;
-					Ball.checkTag = false;
-					remove_movie_end(Ball.remove_id);
-					myGrid.pop(Ball._x, Ball._y, Ball, "tgt_ball");
-					Ball.removing = true;
+				if(mcDistance(boom_obj, tempBall) < boom_area) {
+					boom_remove = new ZumaBallRemove();
+					boom_remove.tgt_remove_num = 0;
+					boom_remove.id = remove_id;
+					boom_remove.remove_array = new List<ZumaBall>();
+					boom_remove.remove_array.Add(tempBall);
+					remove_arr_array[remove_id] = boom_remove;
+					tempBall.remove_id = remove_id;
+					tempBall.checkTag = false;
+					remove_movie_end(tempBall.remove_id);
+					myGrid.pop(tempBall._x, tempBall._y, tempBall, "tgt_ball");
+					tempBall.removing = true;
 				}
 
 				// Walks the whole chain, inside segments by right and across gaps by link_right.
-				while(Ball.right != null || Ball.link_right != null) {
-					if(Ball.right != null) {
-						Ball = Ball.right;
-					} else if(Ball.link_right != null) {
-						Ball = Ball.link_right;
+				while(tempBall.right != null || tempBall.link_right != null) {
+					if(tempBall.right != null) {
+						tempBall = tempBall.right;
+					} else if(tempBall.link_right != null) {
+						tempBall = tempBall.link_right;
 					}
 					
-					if(mcDistance(boom_obj, Ball) < boom_area) {
+					if(mcDistance(boom_obj, tempBall) < boom_area) {
 						remove_id = Random.Range(0, 65535);
-						reTurn_boom = new ZumaBallRemove();
-						reTurn_boom.tgt_remove_num = 0;
-						reTurn_boom.id = remove_id;
-						reTurn_boom.remove_array = new List<ZumaBall>();
-						remove_arr_array[remove_id] = reTurn_boom;
+						boom_remove = new ZumaBallRemove();
+						boom_remove.tgt_remove_num = 0;
+						boom_remove.id = remove_id;
+						boom_remove.remove_array = new List<ZumaBall>();
+						remove_arr_array[remove_id] = boom_remove;
 						// Cleared so a special ball caught in the blast does not fire its own
 						// effect.
-						Ball.checkTag = false;
-						Ball.remove_id = remove_id;
-						remove_arr_array[remove_id].remove_array.Add(Ball);
-						remove_movie_end(Ball.remove_id);
-						myGrid.pop(Ball._x, Ball._y, Ball, "tgt_ball");
-						Ball.removing = true;
+						tempBall.checkTag = false;
+						tempBall.remove_id = remove_id;
+						remove_arr_array[remove_id].remove_array.Add(tempBall);
+						remove_movie_end(tempBall.remove_id);
+						myGrid.pop(tempBall._x, tempBall._y, tempBall, "tgt_ball");
+						tempBall.removing = true;
 					}
 				}
 			}

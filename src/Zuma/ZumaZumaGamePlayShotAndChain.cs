@@ -224,14 +224,14 @@ namespace Zuma
 			canShoot = true;
 			shooting = false;
 			set_ball_pos(pos_r, center_mc._rotation * AtoR);
-			int type2 = Random.Range(0, tgt_type) + 1;
+			int next_type = Random.Range(0, tgt_type) + 1;
 			if (tgt_num >= tgt_totalNum && balls_num < 10) {
-				while (type_num_array[type2] == 0 && balls_num != 0) {
-					type2 = Random.Range(0, tgt_type) + 1;
+				while (type_num_array[next_type] == 0 && balls_num != 0) {
+					next_type = Random.Range(0, tgt_type) + 1;
 				}
 			}
-			center_mc.nextBall.type = type2;
-			center_mc.nextBall.gotoAndStop(type2);
+			center_mc.nextBall.type = next_type;
+			center_mc.nextBall.gotoAndStop(next_type);
 			// Each new shot has a 1 in superBall_rnd chance to be a super ball.
 			if (Random.Range(0, superBall_rnd) == 0) {
 				superBall = true;
