@@ -327,7 +327,7 @@ namespace Zuma
 						ball.type = Random.Range(0, tgt_type) + 1;
 						center_mc.nextBall.type = ball.type;
 						center_mc.nextBall.gotoAndStop(ball.type);
-					};
+					}
 				}
 			}
 			
