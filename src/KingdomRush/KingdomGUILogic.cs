@@ -172,16 +172,15 @@ namespace KingdomRush
 				return false;
 			}
 
-			bool hasNextUpg = true;
 			int curLevel = this.upgrade.curLvl;
 
 			// Levels index into options, so the last index is the top level. With 3 options,
 			// levels run 0..2 and a tower at level 2 has no upgrade.
 			if(curLevel >= this.upgrade.options.Count - 1){
-				return hasNextUpg = false;
+				return false;
 			}
 
-			return hasNextUpg;
+			return true;
 		}
 
 		//Check if there are enough resources to upgrade the tower
