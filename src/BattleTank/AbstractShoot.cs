@@ -30,7 +30,7 @@ namespace BattleTank
 
 			damage = getDamage;
 			velocity = getVelocity;
-			speed = getVelocity.magnitude;;
+			speed = getVelocity.magnitude;
 			lengthShoot = getLengthShoot;
 
 			robotShoot = getRobotShoot;

@@ -379,13 +379,13 @@ namespace SpinTank
 				this._tankRobot.hitMove.MoveCharacterSpeed(currentVelocity);
 				yield return 0;
 			}
-			this._tankRobot.hitMove.MoveCharacter(-currentVelocity);;
+			this._tankRobot.hitMove.MoveCharacter(-currentVelocity);
 			while(this._tankRobot.view.thisTransform.position.y < orginPosition.y)
 			{
 				this._tankRobot.hitMove.MoveCharacterSpeed(-currentVelocity);
 				yield return 0;
 			}
-			this._tankRobot.hitMove.MoveCharacter(Vector3.zero);;
+			this._tankRobot.hitMove.MoveCharacter(Vector3.zero);
 			// Restores the sprite's default rotation, with the same y flip of 180 used by
 			// UpdateAngle.
 			this._tankRobot.view.imgObj.localEulerAngles = new Vector3(0, 180, 0);

@@ -343,7 +343,7 @@ namespace SpinTank
 		{        
 			// The turret angle comes from absolute time, not an accumulated value, so at 198 deg/s
 			// it is at 1980 degrees after ten seconds. Changing speed makes the angle jump.
-			currentRotation.z = Time.time * this.character.model.rotationSpeed;;            
+			currentRotation.z = Time.time * this.character.model.rotationSpeed;            
 			gun.eulerAngles = currentRotation;
 		}
 
