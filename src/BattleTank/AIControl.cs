@@ -46,7 +46,6 @@ namespace BattleTank
 			dangerArrAttack = new List<Entity>();
 			
 			stats = new List<IState>();
-			robot = getAIRobot;
 			map = getAIRobot.map;
 			gamePlay = getAIRobot.gamePlay;
 			action = new Action(this);
@@ -64,7 +63,6 @@ namespace BattleTank
 			otherRobotArr = new List<Entity>();
 			freeArr = new List<Entity>();
 			teleBombArr = new List<Entity>();
-			dangerMap = new List<List<float>>();
 			initPathFinder ();
 		}
 
