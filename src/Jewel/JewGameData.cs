@@ -150,13 +150,13 @@ namespace Jewel
 		//Save Game
 		public static void SaveGame()
 		{
-			PlayerPrefs.SetInt("flagSave", (int)1);
-			PlayerPrefs.SetInt("completedMission", (int)completedMission);
+			PlayerPrefs.SetInt("flagSave", 1);
+			PlayerPrefs.SetInt("completedMission", completedMission);
 			// Every shop item's count is kept across sessions. Keys run "shopItems0", "shopItems1"
 			// and so on.
 			for (int i = 0; i < shopItems.Count; i++)
 			{
-				PlayerPrefs.SetInt("shopItems" + i, (int)shopItems[i].numberItem);
+				PlayerPrefs.SetInt("shopItems" + i, shopItems[i].numberItem);
 			}
 			
 			BaseGameData.SaveGame();
@@ -168,7 +168,7 @@ namespace Jewel
 			int flagSave = PlayerPrefs.GetInt("flagSave");
 			// "flagSave" reads as 0 when nothing was ever saved, which keeps the XML defaults and
 			// completedMission at 0.
-			if(flagSave == (int)1)
+			if(flagSave == 1)
 			{
 				completedMission = PlayerPrefs.GetInt("completedMission");
 				// Needs shopItems already filled by LoadXml, since the loop count comes from the
