@@ -50,9 +50,7 @@ public class FishJoyFishManager : MonoBehaviour {
 		int num = (int)(Random.value * fish.maxNumGroup + 1);
 		if(num > poolSize)num = poolSize;
 		if(num <= 0)return;
-		int r = FishJoyGameData.typeHeight/2;
 		int w = fish.typeWidth;
-		int h = fish.typeHeight;
 		// The group starts just outside the left or right edge.
 		float posX = Random.value > 0.5 ? -w - FishJoyGameData.typeWidth/2 : FishJoyGameData.typeWidth/2 + w;
 		float posY = (Random.value * 200 - 100);
@@ -99,7 +97,6 @@ public class FishJoyFishManager : MonoBehaviour {
 		// (direction iB), and by a random up-or-down step in y; the result is then screen-scaled.
 		Vector3 v;
 		float oldX = posX; float oldY = posY;
-		float oldW = 0; float oldH = 0; 
 		int iB = posX > 0 ? 1 : -1;
 		for (int i = start; i < fishes.Count; i++) {
 			FishJoyCharacter fjc = fishes[i];
@@ -112,8 +109,6 @@ public class FishJoyFishManager : MonoBehaviour {
 			fjc.SetPosition(v * FishJoyGameData.scaleScreen);
 			oldX = v.x;
 			oldY = v.y;
-			oldW = fishes[i].typeWidth;
-			oldH = fishes[i].typeHeight;
 		}
 	}
 }

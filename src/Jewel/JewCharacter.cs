@@ -1906,10 +1906,9 @@ namespace  Jewel{
 				}	
 			}
 			if (getTypeSpecial > 0) {
-				GameObject obj;
 				// Potion heals 5 and mana potion restores 5, each only while a charge remains.
 				Vector3 position = new Vector3(thisTransform.position.x + faceDirection, thisTransform.position.y - 0.7f, thisTransform.position.z);
-				obj = Instantiate(JewGameData.objData.jewShootSpecial, position, thisTransform.rotation) as GameObject;
+				Instantiate(JewGameData.objData.jewShootSpecial, position, thisTransform.rotation);
 				infoShootSpecial.setupShoot(0, getTypeSpecial, varCharacter, varEnemy);
 			}
 		}
@@ -1922,9 +1921,8 @@ namespace  Jewel{
 		}
 		//shoot sheild
 		void useSheild(){
-			GameObject obj;
 			Vector3 position = new Vector3(thisTransform.position.x + faceDirection, thisTransform.position.y - 0.7f, thisTransform.position.z);
-			obj = Instantiate(JewGameData.objData.jewShootSpecial, position, thisTransform.rotation) as GameObject;
+			Instantiate(JewGameData.objData.jewShootSpecial, position, thisTransform.rotation);
 			infoShootSpecial.setupShoot(0, 4, varCharacter, varEnemy);
 			// The shield charge is removed after the effect spawns. Callers check numberItem > 0
 			// first.
@@ -1955,9 +1953,8 @@ namespace  Jewel{
 				updateRender(JewCharacterState.shoot);
 			}
 			
-			GameObject obj1;
 			Vector3 position = new Vector3(thisTransform.position.x+faceDirection,thisTransform.position.y-0.7f,thisTransform.position.z);
-			obj1 = Instantiate(JewGameData.objData.jewShootSpecial, position, thisTransform.rotation) as GameObject;	
+			Instantiate(JewGameData.objData.jewShootSpecial, position, thisTransform.rotation);	
 			infoShootSpecial.setupShoot(0,getTypeShoot,varCharacter,varEnemy);
 		}
 		//shoot shiled

@@ -1894,7 +1894,6 @@ public class JewJewelControlMove : MonoBehaviour {
 		JewJewel jewel;
 		
 		int i;
-		int j;
 		
 		int j1 = 1;
 		while (gNumCols >= j1) {
@@ -3954,7 +3953,6 @@ public class JewJewelControlMove : MonoBehaviour {
 		
 		int i;
 		int j;
-		int k;
 		int[] tempArray;
 		int tItem;
 		GameObject rock_mC;

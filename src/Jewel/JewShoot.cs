@@ -102,8 +102,8 @@ namespace Jewel {
 					if (objExplore) {
 						BaseGame.BaseAudioManager.PlayAudioClip(JewGameData.objData.audios[0], 1);
 						
-						GameObject objInst = Instantiate(objExplore, 
-						                                 thisTransform.position, thisTransform.rotation) as GameObject;
+						Instantiate(objExplore, 
+						            thisTransform.position, thisTransform.rotation);
 					}
 					// A pass-through shot keeps flying and can hit several characters.
 					if (isPassThrough == false) {

@@ -50,7 +50,6 @@ namespace Jewel
             // Only case 252 clears this flag. Every other path, including empty and unknown types,
             // ends with the background dimmed.
             bool isBlackScene = true;
-            int tmpNumberShoot = 0;
             switch (getTypeSpecial)
             {
                 //Attack have special effect

@@ -30,7 +30,7 @@ namespace Jewel
             // not skipped. Slow frames can still pass through it.
             if (s < 0.5)
             {
-                GameObject goSpecial = (GameObject)Instantiate(JewGameData.objData.shoots[124], thisTransform.position, Quaternion.identity);
+                Instantiate(JewGameData.objData.shoots[124], thisTransform.position, Quaternion.identity);
                 Destroy(gameObject);
             }
         }

@@ -50,14 +50,14 @@ namespace SpinTank
         public void AddObstacle(Vector3 getPosition, int getTypeObstacle)
         {
             // getTypeObstacle must be a valid index into objObstacles.
-            GameObject tmpGameObject = BaseUnity3D.InstantiateOnline(GameData.objData.objObstacles[getTypeObstacle],
+            BaseUnity3D.InstantiateOnline(GameData.objData.objObstacles[getTypeObstacle],
                 getPosition, Quaternion.identity);
         }
 
         public void AddEffect(Vector3 getPosition, int getTypeEffect)
         {
             // getTypeEffect indexes imgExplosion and must be in range.
-            GameObject tmpGameObject = BaseUnity3D.InstantiateOnline(GameData.objData.imgExplosion[getTypeEffect],
+            BaseUnity3D.InstantiateOnline(GameData.objData.imgExplosion[getTypeEffect],
                 getPosition, Quaternion.identity);            
         }
     }
