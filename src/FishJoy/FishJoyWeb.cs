@@ -32,7 +32,9 @@ public class FishJoyWeb : MonoBehaviour {
 		CharacterEntity tmpCollider = getCollider.GetComponent<CharacterEntity>();
 		if (tmpCollider != null)
 		{
-			// Each CharacterEntity touched takes power - 1, so power 1 deals 0.
+			// Each CharacterEntity touched gets Hit(power - 1). For a fish that is a capture roll, not
+			// damage: power 1 passes 0 and still captures at the fish's table captureRate, and each
+			// power above 1 adds 5 % of that rate.
 			tmpCollider.Hit(power - 1);
 		}
 	}
