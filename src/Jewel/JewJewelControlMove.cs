@@ -3176,8 +3176,8 @@ public class JewJewelControlMove : MonoBehaviour {
 	JewRock rockAt (int r, int c) {
 		int[] tempArray = gRock[r];
 		int key = tempArray[c];
-		JewRock jewel_mC = rootRock_MCA[key];
-		return jewel_mC;
+		JewRock rock = rootRock_MCA[key];
+		return rock;
 	}
 	/// <summary>
 	/// Same pID layout as rockAt, on the separate jelly layer.
@@ -3185,8 +3185,8 @@ public class JewJewelControlMove : MonoBehaviour {
 	JewRock jellyAt (int r, int c) {
 		int[] tempArray = gJelly[r];
 		int key = tempArray[c];
-		JewRock jewel_mC = rootJelly_MCA[key];
-		return jewel_mC;
+		JewRock jelly = rootJelly_MCA[key];
+		return jelly;
 	}
 	
 	void setupSpecial(){
@@ -6096,13 +6096,13 @@ public class JewJewelControlMove : MonoBehaviour {
 	/// gScoreThisSwap, which startCombo reports when the move ends.
 	/// </summary>
 	void startPoints (int getSpecialTypeShoot, int getTypeJewel, int getNumJewel, int vValue, float x, float y, int getGBonus) {
-		GameObject jewel_mC = Instantiate(objPoint, Vector3.zero, thisTransform.rotation) as GameObject;
-		JewPoint rootJewel = jewel_mC.GetComponent<JewPoint>();
+		GameObject point_mC = Instantiate(objPoint, Vector3.zero, thisTransform.rotation) as GameObject;
+		JewPoint rootPoint = point_mC.GetComponent<JewPoint>();
 		
-		rootJewel.orginPosition = thisTransform.position;
-		rootJewel.setX(x);
-		rootJewel.setY(y);
-		rootJewel.setTypePoint(vValue, getTypeJewel);
+		rootPoint.orginPosition = thisTransform.position;
+		rootPoint.setX(x);
+		rootPoint.setY(y);
+		rootPoint.setTypePoint(vValue, getTypeJewel);
 		updateScore(vValue);
 		
 		lastTypeJewel = getTypeJewel;
