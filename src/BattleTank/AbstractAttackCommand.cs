@@ -62,7 +62,7 @@ namespace BattleTank
 				// shooter at once.
 				objShoot = GameObject.Instantiate(GameData.objData.objShoot[typeShoot], getPosition + velocity.normalized * 0.5f, Quaternion.identity) as GameObject;
 			}
-			UnityEntity objEntity = objShoot.GetComponent<UnityEntity>() as UnityEntity;
+			UnityEntity objEntity = objShoot.GetComponent<UnityEntity>();
 			if (getClassShoot == "RocketStrikeShoot")
 			{
 				objEntity.entity = new RocketStrikeShoot(objEntity, getClassShoot, _tankRobot.teamID, getDamage, getPosition, _tankRobot);

@@ -586,7 +586,7 @@ namespace SpinTank
 		public void AddSheild()
 		{
 			this.isSheild = true;
-			GameObject objPrefa = Object.Instantiate(GameData.objData.objItemEffects[1] as GameObject, parentCharacter.view.thisTransform.position, Quaternion.identity) as GameObject;
+			GameObject objPrefa = Object.Instantiate(GameData.objData.objItemEffects[1], parentCharacter.view.thisTransform.position, Quaternion.identity) as GameObject;
 			objPrefa.transform.parent = parentCharacter.view.thisTransform;
 			this.objSheild = objPrefa;
 		}
@@ -610,7 +610,7 @@ namespace SpinTank
             {
                 this.isEgg = true;
                 GameObject.Destroy(parentCharacter.view.imgObj.gameObject);
-                GameObject objPrefa = Object.Instantiate(GameData.objData.imgTankBase[getIndexEgg] as GameObject, Vector3.zero, Quaternion.identity) as GameObject;
+                GameObject objPrefa = Object.Instantiate(GameData.objData.imgTankBase[getIndexEgg], Vector3.zero, Quaternion.identity) as GameObject;
                 objPrefa.transform.parent = parentCharacter.view.thisTransform;
                 objPrefa.transform.localPosition = Vector3.zero;
                 parentCharacter.view.imgObj = objPrefa.transform;
@@ -632,7 +632,7 @@ namespace SpinTank
                 }
                 this.isEgg = false;
                 GameObject.Destroy(parentCharacter.view.imgObj.gameObject);
-                GameObject objPrefa = Object.Instantiate(GameData.objData.imgTankBase[1] as GameObject, Vector3.zero, Quaternion.identity) as GameObject;
+                GameObject objPrefa = Object.Instantiate(GameData.objData.imgTankBase[1], Vector3.zero, Quaternion.identity) as GameObject;
                 objPrefa.transform.parent = parentCharacter.view.thisTransform;
                 objPrefa.transform.localPosition = Vector3.zero;
                 parentCharacter.view.imgObj = objPrefa.transform;

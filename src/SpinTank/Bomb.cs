@@ -61,7 +61,7 @@ namespace SpinTank{
 				}
 				else if( tUnityEntity.entity is AbstractTankRobot){
 					AbstractTankRobot tTankRobot = tUnityEntity.entity as AbstractTankRobot;
-					if( tTankRobot != null && ( tTankRobot as AbstractTankRobot).teamID != teamID){
+					if( tTankRobot != null && tTankRobot.teamID != teamID){
 						BaseGame.BaseAudioManager.PlayAudioClip( GameData.objData.soundTankHit, 1);
 						Destroy();
 						Object.Instantiate( GameData.objData.imgExplosion[ 5], tTankRobot.view.thisTransform.position, Quaternion.identity);
