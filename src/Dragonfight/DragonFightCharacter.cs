@@ -298,7 +298,7 @@ namespace Dragonfight
             switch (getType)
             {
                 case 0:
-                    GameObject tmpObjText = Object.Instantiate(DragonFightGameData.objData.objEffect[6], parentCharacter.thisTransform.position, Quaternion.identity) as GameObject;
+                    Object.Instantiate(DragonFightGameData.objData.objEffect[6], parentCharacter.thisTransform.position, Quaternion.identity);
                     break;
                 case 1:
                     parentCharacter.attackSpecial.Attack(1, 103, parentCharacter, targetCharacter);
@@ -312,7 +312,7 @@ namespace Dragonfight
                         parentCharacter.hp = parentCharacter.maxHP;
                     }
                     parentCharacter.characterGamePlay.ShowHP();
-                    tmpObjText = Object.Instantiate(DragonFightGameData.objData.objEffect[8], parentCharacter.thisTransform.position, Quaternion.identity) as GameObject;
+                    Object.Instantiate(DragonFightGameData.objData.objEffect[8], parentCharacter.thisTransform.position, Quaternion.identity);
                     break;
             }
         }

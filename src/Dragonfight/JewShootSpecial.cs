@@ -46,7 +46,6 @@ namespace Dragonfight{
 		/// </summary>
 		private IEnumerator gameLoop (int getTypeSpecial, int getNumShoot) {
 			bool isBlackScene = true;
-			int tmpNumberShoot = 0;
 			// A case number with no matching label falls through the switch, so no object is
 			// spawned.
 			switch (getTypeSpecial) {

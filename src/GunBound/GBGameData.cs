@@ -41,8 +41,7 @@ namespace GunBound
 				BaseGameData.InitGame ("PriroRenGunBound", getGameObjectBaseData);
 				GameObject tmpObj = UnityEngine.Object.Instantiate (getGameObjectData, new Vector3 (0, 0, 0), Quaternion.identity) as GameObject;
 				// now we will load data from manager
-				GBObjData tmpMuss = tmpObj.GetComponent<GBObjData> ();
-				objData = tmpMuss;
+				objData = tmpObj.GetComponent<GBObjData> ();
 				LoadXml();
 				LoadGame();
 			}

@@ -27,7 +27,6 @@ namespace GunBound
 			// index.
 			gridButtonCard.StartGame (cards.Count);
 			for (int i = 0; i < gridButtonCard.listButtons.Count; i++) {
-				UIDataGridItem tmpSc = gridButtonCard.listButtons [i].GetComponent<UIDataGridItem> ();
 				string tmpButtonName = gridButtonCard.listButtons [i].name;
 				gridButtonCard.listButtons [i].GetComponent<Button> ().onClick.AddListener (() => SelectCard (tmpButtonName));
 			}

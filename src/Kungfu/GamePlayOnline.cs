@@ -133,8 +133,6 @@ namespace Kungfu
 
     public void CreateTeam(int getIndexTeam, bool getIsData)
     {
-      GameObject tmpObjectCharacter;
-      Character tmpCharacter;
       for(int i=0;i<gamePlay.spawnManager.listTeams[getIndexTeam].listCharacters.Count;i++)
       {
         int tmpType = (i == 0) ? 1 : (Random.Range(1,13));

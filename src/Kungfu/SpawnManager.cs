@@ -36,8 +36,6 @@ namespace Kungfu
 
     public void CreateTeam(int getIndexTeam, bool getIsData)
     {
-      GameObject tmpObjectCharacter;
-      Character tmpCharacter;
       for(int i=0;i<listTeams[getIndexTeam].listCharacters.Count;i++)
       {
 				// These defaults are overwritten for the first five slots when reading save or
