@@ -92,7 +92,7 @@ namespace Dragonfight
 		{
 			// PhotonNetwork.Instantiate looks the prefab up by name, so the character prefab's
 			// name must match a resource the network can load.
-			GameObject tmpObject = PhotonNetwork.Instantiate(DragonFightGameData.objData.objCharacter.transform.name, getPosition,Quaternion.identity,0) as GameObject;		
+			GameObject tmpObject = PhotonNetwork.Instantiate(DragonFightGameData.objData.objCharacter.transform.name, getPosition,Quaternion.identity,0);		
 			DragonFightCharacter tmpCharacter = tmpObject.GetComponent<DragonFightCharacter>();					
 			// Online indices are 1-based: slot 0 becomes character 1.
 			tmpCharacter.SetupGameOnline(getIndex+1);			

@@ -1339,7 +1339,7 @@ namespace Dragonfight{
 			// The background effect spawns at the fixed point (0, 41, 0) and takes its interval
 			// from the caller.
 			GameObject newObj = Instantiate(DragonFightGameData.objData.shootEffect, new Vector3(0f, 41f, 0f), Quaternion.identity) as GameObject;
-			JewShootEffect jse = (JewShootEffect) newObj.GetComponent<JewShootEffect>();
+			JewShootEffect jse = newObj.GetComponent<JewShootEffect>();
 			jse.intervalTime = getInterval;
 		}
 	}
