@@ -477,21 +477,21 @@ namespace Dragonfight
             DragonFightNcAnimation jewEffectShoot = tmpObjShootEffect.GetComponent<DragonFightNcAnimation>();
             jewEffectShoot.setupNcAnimationStand(typePlayer, getTimeDestruct);
             jewEffectShoot.setupNcAnimationDestroy(-1, -1);
-            DragonFightNcAttachPrefabs s1 = tmpObjShootEffect.GetComponent<DragonFightNcAttachPrefabs>();
+            DragonFightNcAttachPrefabs tmpAttachPrefabs = tmpObjShootEffect.GetComponent<DragonFightNcAttachPrefabs>();
             if (getIsDirection)
             {
                 if (thisTransform.position.x > 0)
                 {
-                    s1.attachWhenAwakeScale(getTypeShoot, getIsFloor, new Vector3(1, 1, 1));
+                    tmpAttachPrefabs.attachWhenAwakeScale(getTypeShoot, getIsFloor, new Vector3(1, 1, 1));
                 }
                 else
                 {
-                    s1.attachWhenAwakeScale(getTypeShoot, getIsFloor, new Vector3(-1, 1, 1));
+                    tmpAttachPrefabs.attachWhenAwakeScale(getTypeShoot, getIsFloor, new Vector3(-1, 1, 1));
                 }
             }
             else
             {
-                s1.attachWhenAwake(getTypeShoot, getIsFloor);
+                tmpAttachPrefabs.attachWhenAwake(getTypeShoot, getIsFloor);
             }
         }
 

@@ -997,10 +997,10 @@ namespace Dragonfight{
 			{
 				// Integer Range(-100, 100) returns -100 to 99, so the offset runs from -getWidth
 				// to 0.99 * getWidth. For width 2.5 that is -2.5 to 2.475.
-				float ta = UnityEngine.Random.Range(-100, 100) / 100f * getWidth;
-				float tb = UnityEngine.Random.Range(-100, 100) / 100f * getWidth;
+				float tmpPosY = UnityEngine.Random.Range(-100, 100) / 100f * getWidth;
+				float tmpPosX = UnityEngine.Random.Range(-100, 100) / 100f * getWidth;
 				
-				GameObject newObj = Instantiate(DragonFightGameData.objData.jewShootNormal, getPositionShoot + new Vector3(tb, ta, 0f), Quaternion.identity) as GameObject;
+				GameObject newObj = Instantiate(DragonFightGameData.objData.jewShootNormal, getPositionShoot + new Vector3(tmpPosX, tmpPosY, 0f), Quaternion.identity) as GameObject;
 				DragonFightNcAnimation ncAnim = newObj.GetComponent<DragonFightNcAnimation>();
 				ncAnim.setupNcAnimationStrike(typePlayer, new Vector3(getSpeed * faceDirection,0f,0f), false, true);
 				// Only the first shot of each wave carries the impact effect, so a wave of 11

@@ -41,8 +41,8 @@ public class DynomiteGameData {
 		if (isInitGame == false) {
 			isInitGame = true;
 			BaseGameData.InitGame (getNameGame, getGameObjectBaseData);
-			GameObject _objBase = GameObject.Instantiate (getGameObjectData, new Vector3 (0, 0, 0), Quaternion.identity) as GameObject;
-			objData = _objBase.GetComponent<DynomiteObjData> ();
+			GameObject tmpObjGameData = GameObject.Instantiate (getGameObjectData, new Vector3 (0, 0, 0), Quaternion.identity) as GameObject;
+			objData = tmpObjGameData.GetComponent<DynomiteObjData> ();
 			gameDesign = new GameDesign ();
 			// Loading runs after the base data is set up, since it reads through
 			// BaseGameData.objData.

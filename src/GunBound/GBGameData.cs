@@ -57,8 +57,8 @@ namespace GunBound
 		public static void LoadGame ()
 		{
 			// A missing key reads as 0, so a first run keeps the defaults.
-			int tmpBool = PlayerPrefs.GetInt ("flagSave");
-			if (tmpBool != 1) {
+			int tmpFlagSave = PlayerPrefs.GetInt ("flagSave");
+			if (tmpFlagSave != 1) {
 				// game play first
 				return;
 			}
