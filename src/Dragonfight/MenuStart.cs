@@ -337,11 +337,11 @@ namespace Dragonfight
 		/// </summary>
 		void ClickButtonShop (string button)
 		{
-			int getInt = int.Parse (button);
+			int tmpIndex = int.Parse (button);
 			if (typeMenu == MenuCharacter.TypeMenu.EditTeam) {
 				parentGamePlay.DeactiveAllMenu ();
 				parentGamePlay.menus [3].SetActive (true);
-				parentGamePlay.menuEditTeam.ChangeCharacter (currentListCharacters [listItem [getInt].idData]);
+				parentGamePlay.menuEditTeam.ChangeCharacter (currentListCharacters [listItem [tmpIndex].idData]);
 				// Edit mode is cleared after one pick, so further clicks do nothing until a team
 				// slot is chosen again.
 				typeMenu = MenuCharacter.TypeMenu.None;

@@ -64,13 +64,13 @@ namespace GunBound
 
         private void ClickButtonShop(string button)
         {
-            int getShopItemID = int.Parse(button);
-            XmlGBItem getShopItem = GBGameData.items[listItem[getShopItemID].idData];
-            if (BaseGameData.money >= getShopItem.price)
+            int tmpShopItemID = int.Parse(button);
+            XmlGBItem tmpShopItem = GBGameData.items[listItem[tmpShopItemID].idData];
+            if (BaseGameData.money >= tmpShopItem.price)
             {
-                BaseGameData.money -= getShopItem.price;
-                GBGameData.items[listItem[getShopItemID].idData].numberItem++;
-                UpdateItem(getShopItem.name);
+                BaseGameData.money -= tmpShopItem.price;
+                GBGameData.items[listItem[tmpShopItemID].idData].numberItem++;
+                UpdateItem(tmpShopItem.name);
             }
         }
 
@@ -236,13 +236,13 @@ namespace GunBound
 
         private void ClickButtonShop(string button)
         {
-            int getShopItemID = int.Parse(button);
-            XmlGBItem getShopItem = GBGameData.items[listItem[getShopItemID].idData];
-            if (BaseGameData.money >= getShopItem.price)
+            int tmpShopItemID = int.Parse(button);
+            XmlGBItem tmpShopItem = GBGameData.items[listItem[tmpShopItemID].idData];
+            if (BaseGameData.money >= tmpShopItem.price)
             {
-                BaseGameData.money -= getShopItem.price;
-                GBGameData.items[listItem[getShopItemID].idData].numberItem++;
-                UpdateItem(getShopItem.name);
+                BaseGameData.money -= tmpShopItem.price;
+                GBGameData.items[listItem[tmpShopItemID].idData].numberItem++;
+                UpdateItem(tmpShopItem.name);
             }
         }
 
