@@ -10,11 +10,11 @@ namespace BaseGame
         public bool addingScore;
         private int getLimitScore = 100;
         [HideInInspector]
-        public bool loadingDone;
+        public bool isLoading;
 
         private IEnumerator GetScore()
         {
-            this.loadingDone = true;
+            this.isLoading = true;
             this.Score = string.Empty;
             Debug.Log("Loading");
             WWWForm form = new WWWForm();
@@ -32,7 +32,7 @@ namespace BaseGame
                 Debug.Log("Done");
                 this.Score = www.text;
             }
-            this.loadingDone = false;
+            this.isLoading = false;
         }
 
         public void LoadScores(int getLimit)

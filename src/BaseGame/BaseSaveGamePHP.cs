@@ -45,7 +45,7 @@ namespace BaseGame
             this.php.LoadScores();
             while (this.startGetScore)
             {
-                if (this.php.loadingDone)
+                if (this.php.isLoading)
                 {
                     yield return 0;
                     continue;
