@@ -269,14 +269,14 @@ namespace Tests
 			Assert.Empty(Engine.errors);
 			World.Run("tap Canvas/MenuHighScore(Clone)/ButClose");
 
-			Sql("INSERT INTO UserName (name,nickname) VALUES ('bob','Bobby'),('ann','Ann')");
-			Sql("INSERT INTO PriroRenFightRunnerData (name,data,score,rank,money) VALUES ('bob','x',90,0,0),('ann','x',70,0,0),('cid','x',99,0,0)");
+			Sql("INSERT INTO UserName (name,nickname) VALUES ('bob','Bobby'),('ann','Ann'),('dan','Dan')");
+			Sql("INSERT INTO PriroRenFightRunnerData (name,data,score,rank,money) VALUES ('bob','x',90,0,0),('ann','x',70,0,0),('cid','x',99,0,0),('dan','x',80,0,0)");
 			BaseGameData.userName = "ann";
 			World.Run("call BaseSceneMenuLogin ClickButton ButStartGameCenter");
 			World.Run("wait 0.3");
 			List<GameObject> tmpRows = World.Find<UIDataGrid>("Canvas/MenuHighScore(Clone)/GridScore").listButtons;
-			Assert.Equal(new[] { "Bobby 90", "Ann 70" }, tmpRows.Select(r => r.GetComponent<UIDataGridItem>()).Select(i => i.listStringItem[0].text + " " + i.listStringItem[2].text));
-			Assert.Equal(Color.red, tmpRows[1].GetComponent<UIDataGridItem>().listStringItem[0].color);
+			Assert.Equal(new[] { "Bobby 90", "Dan 80", "Ann 70" }, tmpRows.Select(r => r.GetComponent<UIDataGridItem>()).Select(i => i.listStringItem[0].text + " " + i.listStringItem[2].text));
+			Assert.Equal(Color.red, tmpRows[2].GetComponent<UIDataGridItem>().listStringItem[0].color);
 		}
 
 		[Fact]

@@ -116,9 +116,9 @@ namespace BaseGame
 
 		System.Collections.IEnumerator QueryHighScoreData(string getTable)
 		{
-			Debug.Log("SELECT TOP 2 " + getTable + ".name, "+ getTable +".score, UserName.nickname "+
+			Debug.Log("SELECT TOP 10 " + getTable + ".name, "+ getTable +".score, UserName.nickname "+
 					  " FROM "+getTable+",UserName WHERE UserName.name = "+getTable+".name");
-			yield return StartCoroutine(asp.Post(1,"SELECT TOP 2 " + getTable + ".name, "+ getTable +".score, UserName.nickname "+
+			yield return StartCoroutine(asp.Post(1,"SELECT TOP 10 " + getTable + ".name, "+ getTable +".score, UserName.nickname "+
 					  " FROM "+getTable+",UserName WHERE UserName.name = "+getTable+".name"+
 					  " ORDER BY "+getTable+".score DESC"));
 		}
