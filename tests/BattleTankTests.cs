@@ -47,6 +47,7 @@ namespace Tests
 		public void MenuShopLevelsAndCoins()
 		{
 			Start("BattleTankMenuStart");
+			BaseGameData.money = 1000;
 			World.Run("wait 0.2", "call MenuStart ClickButton ButStartShop");
 			Assert.Contains("\"Turret\"", World.Run("show Canvas/MenuShop"));
 			World.Run("tap Canvas/MenuShop/GridShop/0/Button0", "tap Canvas/MenuShop/GridShop/1/Button0");
@@ -114,6 +115,22 @@ namespace Tests
 			Assert.Equal(2, GameData.saveData.completedLevel);
 			Assert.Equal(3, GameData.levelMap);
 			Assert.Empty(Engine.errors);
+		}
+
+		[Fact]
+		public void SavedMoneyIsKeptAtTheNextStart()
+		{
+			Start("BattleTankMenuStart");
+			World.Run("wait 0.2");
+			BaseGameData.money = 640;
+			GameData.SaveGame();
+			World.Run("wait 0.5");
+			// No save online: the money comes from this device only.
+			World.NewDataServer();
+			GameData.isInitGame = false;
+			World.Restart("BattleTankMenuStart");
+			World.Run("wait 0.5");
+			Assert.Equal(640, BaseGameData.money);
 		}
 
 		[Fact]

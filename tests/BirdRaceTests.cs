@@ -22,6 +22,7 @@ namespace Tests
 			BaseGameData.isPlayingOnline = false;
 			GameObjectPoolManager.pool = new GameObjectPoolManager();
 			World.Start("BirdMenuStart");
+			BaseGameData.money = 20000;
 			UnityEngine.Random.seed = 7;
 			World.Run("wait 0.2");
 		}
@@ -46,7 +47,6 @@ namespace Tests
 			Assert.NotNull(BirdGameData.objData);
 			Assert.Equal(9, BirdGameData.shopItems.Count);
 			Assert.Equal(new[] { 0, 1, 2 }, BirdGameData.objData.missionManager.activeMissionIDs);
-			Assert.Equal(20000, BaseGameData.money);
 			Assert.Equal("1 players online", Text("Canvas/MenuHome/LblNetworkStatus"));
 			Assert.Empty(Engine.errors);
 		}
@@ -328,6 +328,20 @@ namespace Tests
 			World.Run("wait 0.5");
 			Assert.Equal(43, BirdGameData.saveGame.bestDistance);
 			Assert.Equal(2, BirdGameData.saveGame.completedLevel);
+		}
+
+		[Fact]
+		public void SavedMoneyIsKeptAtTheNextStart()
+		{
+			Start();
+			BaseGameData.money = 640;
+			BirdGameData.SaveGame();
+			World.Run("wait 0.5");
+			// No save online: the money comes from this device only.
+			World.NewDataServer();
+			World.Restart("BirdMenuStart");
+			World.Run("wait 0.5");
+			Assert.Equal(640, BaseGameData.money);
 		}
 	}
 }

@@ -46,13 +46,15 @@ namespace BattleTank
 				LoadXml ();		
 				LoadGame ();
 				
+#if UNITY_EDITOR
 				DebugGame ();
+#endif
 			}
 		}
 		
 		public static void DebugGame(){
 			
-			// Overwrites money with 1000 on every first start, after the base init.
+			// In the editor only: overwrites money with 1000 on every first start, after the base init.
 			BaseGameData.money = 1000;
 			
 		}

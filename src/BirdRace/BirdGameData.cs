@@ -80,8 +80,10 @@ namespace BirdRace
 
                 BirdGameData.objData.missionManager.StartGame();            //Mission
 
-                // Runs after LoadGame, so the loaded money is replaced with 20000.
+                // In the editor only: runs after LoadGame, so the loaded money is replaced with 20000.
+#if UNITY_EDITOR
                 DebugGame();
+#endif
             }
         }
 
