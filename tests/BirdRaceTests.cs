@@ -343,5 +343,16 @@ namespace Tests
 			World.Run("wait 0.5");
 			Assert.Equal(640, BaseGameData.money);
 		}
+
+		[Fact]
+		public void DistanceStepPastTheGoalCompletesTheDistanceMission()
+		{
+			Start();
+			BirdGamePlay p = Race("ButStartAdventure", 1);
+			// Distance comes in whole-metre steps: one from 99 to 101 passes "Fly 100 m" without landing on it.
+			BirdGameData.objData.missionManager.DistanceEvent(99);
+			BirdGameData.objData.missionManager.DistanceEvent(2);
+			Assert.Equal("Fly 100 m", p.menuMainGame.missionNotificationText.text);
+		}
 	}
 }

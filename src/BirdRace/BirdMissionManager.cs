@@ -365,8 +365,8 @@ public class BirdMissionManager
     }
 
 	/// <summary>
-	/// InOneRun and InMultipleRun both add to the stored value here. Completion is tested with ==,
-	/// so only an update that lands exactly on valueA completes the slot.
+	/// InOneRun and InMultipleRun both add to the stored value here. An update that reaches or
+	/// passes valueA completes the slot.
 	/// </summary>
 	private void CheckMissionValueAdd (BirdMissionTemplate mission, int getNumber, int i)
 	{
@@ -374,7 +374,7 @@ public class BirdMissionManager
         {
             mission.ModifyStoredValue(true, getNumber);
             BirdGameData.gamePlay.UpdateMissionStatus(false, i, mission.storedValue, mission.valueA);
-            if(mission.valueA == mission.storedValue)
+            if(mission.valueA <= mission.storedValue)
             {
                 MissionCompleted(mission, i, true);
             }
