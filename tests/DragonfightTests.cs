@@ -64,7 +64,9 @@ namespace Tests
 		public void MenuStartEditsTheTeamShowsLevelsAndShopAndOpensTheDungeon()
 		{
 			Start("DragonFightMenuStart");
-			World.Run("wait 0.3", "tap Canvas/Menu5/ButHome", "tap Canvas/Menu3/ButTeam1");
+			World.Run("wait 0.3", "tap Canvas/Menu2/ButHome", "tap Canvas/Menu3/ButTeam1");
+			Assert.NotNull(GameObject.Find("Canvas/Menu5"));
+			Assert.Null(GameObject.Find("Canvas/Menu2"));
 			Assert.True(GameObject.Find("Canvas/Menu5/GridCharacter/1/1").activeInHierarchy);
 			Assert.Null(GameObject.Find("Canvas/Menu5/GridCharacter/2"));
 			SaveData d = DragonFightGameData.saveData;
@@ -74,14 +76,17 @@ namespace Tests
 			Assert.Contains(tmpFirst, d.listCharacterFrees);
 			Assert.DoesNotContain(d.listCharacterStores[3], d.listCharacterFrees);
 			Assert.NotNull(GameObject.Find("Canvas/Menu3"));
+			World.Run("tap Canvas/Menu3/ButClose");
+			Assert.NotNull(GameObject.Find("Canvas/Menu2"));
+			Assert.Null(GameObject.Find("Canvas/Menu5"));
 
-			World.Run("tap Canvas/Menu3/ButLevelUp", "tap Canvas/Menu4/ButLevel20");
+			World.Run("tap Canvas/Menu2/ButHome", "tap Canvas/Menu3/ButLevelUp", "tap Canvas/Menu4/ButLevel20");
 			Assert.Equal("20", World.Find<UnityEngine.UI.Text>("Canvas/Menu4/LabelLevel").text);
-			World.Run("tap Canvas/Menu4/ButClose", "tap Canvas/Menu5/ButShop", "tap Canvas/Menu6/ButBuyMoney");
+			World.Run("tap Canvas/Menu4/ButClose", "tap Canvas/Menu2/ButShop", "tap Canvas/Menu6/ButBuyMoney");
 			Assert.NotNull(GameObject.Find("Canvas/Menu6/MenuInAppPurchase"));
-			World.Run("tap Canvas/Menu6/ButClose", "tap Canvas/Menu5/ButAttack");
+			World.Run("tap Canvas/Menu6/ButClose", "tap Canvas/Menu2/ButAttack");
 			Assert.NotNull(GameObject.Find("Canvas/Menu9"));
-			World.Run("tap Canvas/Menu9/ButClose", "tap Canvas/Menu5/2", "wait 0.2");
+			World.Run("tap Canvas/Menu9/ButClose", "tap Canvas/Menu2/2", "wait 0.2");
 			Assert.Equal("DynomiteMainGame", Application.loadedLevelName);
 			Assert.Empty(Engine.errors);
 		}
@@ -90,12 +95,12 @@ namespace Tests
 		public void AdventureLoadsTheBoardOfflineAndQuickPlayStartsTheFightOnline()
 		{
 			Start("DragonFightMenuStart");
-			World.Run("wait 0.3", "tap Canvas/Menu5/ButAdventure", "wait 0.2");
+			World.Run("wait 0.3", "tap Canvas/Menu2/ButAdventure", "wait 0.2");
 			Assert.Equal("DynomiteMainGame", Application.loadedLevelName);
 			Assert.False(BaseGameData.isPlayingOnline);
 
 			Start("DragonFightMenuStart");
-			World.Run("wait 0.3", "tap Canvas/Menu5/ButQuickPlay", "wait 2", "tap Canvas/MenuStart/ButStartPlay", "wait 0.5");
+			World.Run("wait 0.3", "tap Canvas/Menu2/ButQuickPlay", "wait 2", "tap Canvas/MenuStart/ButStartPlay", "wait 0.5");
 			Assert.True(BaseGameData.isPlayingOnline);
 			Assert.Equal("DynomiteMainGame", Application.loadedLevelName);
 			DragonFightCharacter c = Assert.Single(DragonFightGameData.gamePlay.characters);

@@ -40,9 +40,9 @@ namespace Player.Scenes
 			m.labelAvatarLevel = Ui.Text(m.menus[0].transform, "LabelAvatarLevel");
 			m.labelAvatarExp = Ui.Text(m.menus[0].transform, "LabelAvatarExp");
 			m.labelAvatarGold = Ui.Text(m.menus[0].transform, "LabelAvatarGold");
-			// Panel 5 is both the main menu (with the dungeon list) and the character picker.
-			m.menuMain = new MenuStartMain { parentGamePlay = m, buttons = Ui.Buttons(m.menus[5].transform, "ButQuickPlay", "ButAdventure", "ButHome", "ButShop", "ButAttack") };
-			m.menuDugeon = new MenuDungeon { buttons = Ui.Buttons(m.menus[5].transform, "1", "2") };
+			// Panel 2 is the main menu (with the dungeon list), panel 5 the character picker.
+			m.menuMain = new MenuStartMain { parentGamePlay = m, buttons = Ui.Buttons(m.menus[2].transform, "ButQuickPlay", "ButAdventure", "ButHome", "ButShop", "ButAttack") };
+			m.menuDugeon = new MenuDungeon { buttons = Ui.Buttons(m.menus[2].transform, "1", "2") };
 			m.menuCharacter = new MenuCharacter { parentGamePlay = m, buttons = Ui.Buttons(m.menus[5].transform, "ButClose"), gridButtonShop = Ui.Grid(m.menus[5].transform, "GridCharacter", 0, 1) };
 			// Panel 3 is home and team edit; its close button serves both.
 			GameObject[] tmpHome = Ui.Buttons(m.menus[3].transform, "ButClose", "ButEditTeam", "ButLevelUp");

@@ -82,12 +82,12 @@ namespace Dragonfight
 		}
 
 		/// <summary>
-		/// Hides every switchable panel, then shows panel 5 as the main menu.
+		/// Hides every switchable panel, then shows panel 2 as the main menu.
 		/// </summary>
 		public void ActiveMainMenu ()
 		{
 			DeactiveAllMenu ();
-			menus [5].SetActive (true);
+			menus [2].SetActive (true);
 		}
 	}
 
