@@ -142,6 +142,25 @@ namespace Tests
 		}
 
 		[Fact]
+		public void AMeleeAttackStillHitsItsTargetAndWalksBackWhenAnEarlierEnemyDiesOnTheWay()
+		{
+			Start("KungfuMainGame");
+			World.Run("wait 0.2");
+			GamePlay g = World.Find<GamePlay>("GamePlay");
+			Character c = g.listTeams[1].listCharacters[0];
+			Character tmpTarget = g.listTeams[2].listCharacters[4];
+			Vector3 tmpStart = c.thisTransform.position;
+			c.rankAttack = 2;
+			c.attack.AttackNetwork(4, 0, c.GetDamage(), c.elemental);
+			World.Run("wait 0.1");
+			g.listTeams[2].listCharacters[0].DieNetwork();
+			World.Run("wait 2");
+			Assert.True(tmpTarget.hp < tmpTarget.maxHP);
+			Assert.Equal(tmpStart, c.thisTransform.position);
+			Assert.Empty(Engine.errors);
+		}
+
+		[Fact]
 		public void QuickPlayOpensARoomAndPlaysOnline()
 		{
 			Start("KungfuMenuStart");

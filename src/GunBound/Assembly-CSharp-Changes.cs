@@ -497,7 +497,11 @@ namespace Kungfu
                     UnityEngine.Object.Instantiate(GameData.objData.listEffects[7], parentCharacter.thisTransform.position, Quaternion.identity);
                     yield return new WaitForSeconds(0.5f);
                 }
-                yield return parentCharacter.StartCoroutine(SpecialAttack(getTargetCharacterID, getNumberElemental, getDamage, getElemental));
+                getTargetCharacterID = parentCharacter.characterTeam.targetTeam.listCharacters.IndexOf(tmpTargetCharacter);
+                if (getTargetCharacterID >= 0)
+                {
+                    yield return parentCharacter.StartCoroutine(SpecialAttack(getTargetCharacterID, getNumberElemental, getDamage, getElemental));
+                }
                 parentCharacter.StartCoroutine(ShakeCharacter(tmpTargetCharacter));
 
                 if (parentCharacter.rankAttack == 2)
