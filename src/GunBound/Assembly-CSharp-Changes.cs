@@ -364,7 +364,10 @@ namespace Kungfu
         {
             if (BaseGameData.isPlayingOnline)
             {
-                characterNetwork.Hit(getDamage, getTypeElement);
+                if (BaseGameData.isServer)
+                {
+                    characterNetwork.Hit(getDamage, getTypeElement);
+                }
             }
             else
             {
