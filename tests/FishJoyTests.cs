@@ -224,6 +224,21 @@ namespace Tests
 		}
 
 		[Fact]
+		public void RodWithoutTheUpgradeHandsTheDiamondOverAsRubble()
+		{
+			Start("FishJoyMainGame", true);
+			Controls.minerRod.minerRodData.rod = false;
+			CastRod(48);
+			for (int i = 0; i < 40 && (Gold("Diamond").transform.parent == null); i++) World.Run("wait 0.05");
+			Assert.Equal(Controls.minerRod.rod, Gold("Diamond").transform.parent);
+			World.Run("wait 4");
+			Assert.Null(Gold("Diamond"));
+			Assert.Equal(0, Controls.minerRod.rod.childCount);
+			Assert.Equal(FishJoyGameData.golds[0].gold, Game.goldCollect);
+			Assert.Empty(Engine.errors);
+		}
+
+		[Fact]
 		public void GoldRoundsGoOnWhenTheTargetIsMetAndOpenTheShopWhenTimeRunsOut()
 		{
 			Start("FishJoyMainGame", true);

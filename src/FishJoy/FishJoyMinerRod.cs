@@ -95,12 +95,16 @@ public class FishJoyMinerRod : MonoBehaviour {
 				{
 					currentVelocityRod = velocityRod;
 					state = 0;
-					// Index 0 pays nothing. AddGold charges items before CaptureGold handles the
-					// object.
+					// Index 0 hands a held object over as golds[0]. AddGold charges items before
+					// CaptureGold handles the object.
 					if (capturedGoldIndex > 0)
 					{
 						FishJoyGameData.gamePlay.inputManager.AddGold (FishJoyGameData.golds[capturedGoldIndex].gold);
 						FishJoyGameData.gamePlay.CaptureGold (capturedGold, FishJoyGameData.golds[capturedGoldIndex]);
+					}
+					else if (capturedGold != null)
+					{
+						FishJoyGameData.gamePlay.CaptureGold (capturedGold, FishJoyGameData.golds[0]);
 					}
 				}
 			}
@@ -157,7 +161,7 @@ public class FishJoyMinerRod : MonoBehaviour {
 				// prefab breaks the match.
 				if ("FishJoyMiner"+FishJoyGameData.golds[i].name + "(Clone)" == getCollider.gameObject.name) {
 					// Entries 5 and 10 need the rod upgrade. Without it they come up at full speed
-					// and pay nothing.
+					// and are handed over as golds[0], as a bombed catch is.
 					if (i == 5 || i == 10)
 					{
 						if (!minerRodData.rod)
