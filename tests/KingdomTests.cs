@@ -154,6 +154,25 @@ namespace Tests
 		}
 
 		[Fact]
+		public void ShieldWithoutABarRegrowsAfterAHit()
+		{
+			KingdomGamePlay p = Level();
+			KingdomProperties e = p.waveManager.SpawnWarrior(0, 0, 1, 2, 0).GetComponent<KingdomProperties>();
+			e.shield.enabled = true;
+			e.shield.value = 20;
+			e.shield.regenValue = 5;
+			e.shield.delay = 0.5f;
+			e.shield.interval = 0.5f;
+			e.shield.bar = null;
+			World.Run("wait 0.1");
+			e.Hit(10);
+			Assert.Equal(10, e.shield.value);
+			World.Run("wait 1.2");
+			Assert.Equal(20, e.shield.value);
+			Assert.Empty(Engine.errors);
+		}
+
+		[Fact]
 		public void ALaterSlowIsNotEndedByTheEarlierOne()
 		{
 			KingdomGamePlay p = Level();

@@ -282,7 +282,10 @@ namespace KingdomRush
 					shield.value += Mathf.Round((shield.maxValue * shield.regenValue) * 100f) / 100f;
 				}
 				shield.value = Mathf.Clamp(shield.value, 0, shield.maxValue);
-				shield.bar.value = shield.value / shield.maxValue;
+				if (shield.bar)
+				{
+					shield.bar.value = shield.value / shield.maxValue;
+				}
 				yield return new WaitForSeconds(shield.interval);
 			}
 		}//RegenerateShield()
