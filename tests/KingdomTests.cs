@@ -76,7 +76,7 @@ namespace Tests
 			Assert.Equal("This tower can't be upgraded!", p.guiLogic.errorText.text);
 
 			World.Run("tap Canvas/TowerButtons/ButSell", "wait 0.1");
-			Assert.Equal(70, KingdomGameHandler.resources[0]);
+			Assert.Equal(100, KingdomGameHandler.resources[0]);
 			Assert.Empty(p.guiLogic.gridScript.GridList);
 			Assert.Empty(Object.FindObjectsOfType<KingdomTowerBase>());
 			Assert.NotNull(GameObject.Find("Canvas/MainButtons"));

@@ -251,9 +251,9 @@ namespace KingdomRush
 			float[] sellPrice = new float[KingdomGameHandler.resources.Length];
 			int curLevel = this.upgrade.curLvl;
 
-			//The sell value is taken from options element 0 of the tower
+			//The sell value is taken from the options element of the tower's current level
 			for(int i = 0; i < sellPrice.Length; i++){
-				sellPrice[i] = this.upgrade.options[0].sell[i];
+				sellPrice[i] = this.upgrade.options[curLevel].sell[i];
 			}
 			
 			return sellPrice;
