@@ -428,5 +428,25 @@ namespace Tests
 			Assert.Equal(81, Jewels().Count(x => !x.isBlank()));
 			Assert.Empty(Engine.errors);
 		}
+
+		[Fact]
+		public void ClearedRocksArmOneFinisherAndTheShotAfterItIsNormal()
+		{
+			Start("JewMainGame", 8, 7);
+			World.Run("wait 3");
+			JewCharacter tmpHero = Game.varWarrior1;
+			foreach (JewRock r in Object.FindObjectsOfType<JewRock>()) r.setSpecialJewel(0);
+			// Each Shoot is the one a match of three fires; numberAutoShoot sums the damage of the hero's shots.
+			tmpHero.Shoot(false, 0, 1, JewGameData.enumSpecialJewelNormal, 3, 100);
+			World.Run("wait 2");
+			Assert.Equal(100, tmpHero.numberAutoShoot);
+			tmpHero.Shoot(false, 0, 1, JewGameData.enumSpecialJewelNormal, 3, 100);
+			World.Run("wait 2");
+			Assert.Equal(100 + JewGameData.maxHP, tmpHero.numberAutoShoot);
+			Assert.Equal(0, Game.varWarrior2.hp);
+			// The finisher kills offline, so the next shot is read from its damage, not from the opponent's hp.
+			tmpHero.Shoot(false, 0, 1, JewGameData.enumSpecialJewelNormal, 3, 100);
+			Assert.Equal(200 + JewGameData.maxHP, tmpHero.numberAutoShoot);
+		}
 	}
 }

@@ -1662,6 +1662,7 @@ namespace  Jewel{
 				if (modeCharacter>0){
 					int countRock = 0;
 					if (isPowerUp){
+						isPowerUp = false;
 						if (BaseGameData.isPlayingOnline){
 							getTypeShoot = 103;
 							getEffectMagicShoot = 0;
