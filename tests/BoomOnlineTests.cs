@@ -298,6 +298,23 @@ namespace Tests
 		}
 
 		[Fact]
+		public void AMonsterSeesTheFireOfABombWithNoTimeLeft()
+		{
+			// A bomb at (1,11) about to blast reaches up to (1,8); the monster at (1,10) stands in it.
+			GamePlay g = Start();
+			Freeze(g);
+			World.Run("key Space");
+			Bomb tmpBomb = Map.instance.getBomb(1, 11)[0];
+			tmpBomb.bombPow = 3;
+			tmpBomb.possibleBlastTime = 0;
+			AbstractMonster m = Hold(Monsters(g)[0], 1, 10);
+			World.Run("wait 0.2");
+			Assert.True(m.aiControl.isInDangerMap(1, 10));
+			Assert.True(m.aiControl.isInDangerMap(1, 9));
+			Assert.DoesNotContain(m.aiControl.freeArr, p => p.x == 1 && p.y == 9);
+		}
+
+		[Fact]
 		public void CloseKeepsTheItemsAndAsksForTheStartScene()
 		{
 			GamePlay g = Start();

@@ -514,6 +514,9 @@ namespace BoomOnline
 				} else {
 					__checkTime = tmpBomb.leavingsTime;
 				}
+				if (__checkTime < 1) {
+					__checkTime = 1;
+				}
 				
 				// Bombs whose check time is above 100 are ignored this tick.
 				if (__checkTime > 100) {
