@@ -161,6 +161,26 @@ namespace Tests
 		}
 
 		[Fact]
+		public void ATwoTargetSkillThatKillsTheLastEnemyEndsItsStrikesAndWalksBack()
+		{
+			Start("KungfuMainGame");
+			World.Run("wait 0.2");
+			GamePlay g = World.Find<GamePlay>("GamePlay");
+			Character c = g.listTeams[1].listCharacters[0];
+			Vector3 tmpStart = c.thisTransform.position;
+			while (g.listTeams[2].listCharacters.Count > 1) g.listTeams[2].listCharacters[1].DieNetwork();
+			g.listTeams[2].listCharacters[0].hp = 1;
+			c.rankAttack = 2;
+			c.listSkills[4] = new XmlSkill { numberTarget = 2 };
+			c.numberElemental = 4;
+			c.attack.AttackNetwork(0, 4, c.GetDamage(), c.elemental);
+			World.Run("wait 2");
+			Assert.Empty(g.listTeams[2].listCharacters);
+			Assert.Equal(tmpStart, c.thisTransform.position);
+			Assert.Empty(Engine.errors);
+		}
+
+		[Fact]
 		public void QuickPlayOpensARoomAndPlaysOnline()
 		{
 			Start("KungfuMenuStart");

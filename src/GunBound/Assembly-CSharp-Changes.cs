@@ -576,7 +576,7 @@ namespace Kungfu
             }
             else if (tmpNumberTarget >= 2 && tmpNumberTarget <= 5)
             {
-                for (int i = 0; i < tmpNumberTarget; i++)
+                for (int i = 0; i < tmpNumberTarget && parentCharacter.characterTeam.targetTeam.listCharacters.Count > 0; i++)
                 {
                     tmpIndex = getTargetCharacterID + i;
                     tmpIndex = tmpIndex % parentCharacter.characterTeam.targetTeam.listCharacters.Count;
